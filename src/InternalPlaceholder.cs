@@ -1,0 +1,5 @@
+/// <summary>
+/// Holds no members and no behaviour.
+/// </summary>
+internal class InternalPlaceholder {
+}
