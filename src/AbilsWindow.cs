@@ -25,6 +25,7 @@ public class AbilsWindow : MonoBehaviour
 	public AWE_guiProcText[] AbilsCostOrCount;
 	public AWE_guiProc_image[] Stack;
 	public AWE_gui[] StackGUI = new AWE_gui[12];
+	public const int MaxStacks = 12;
 	public int[] StackPidjom = new int[12];
 	public AWE_guiProc_button[] StackTarget;
 	public AWE_guiProc_image SelectedAbil;

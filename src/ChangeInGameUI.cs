@@ -135,7 +135,7 @@ public class ChangeInGameUI : MonoBehaviour
 					// Leaving to the menu without a second controller ends local two-player mode
 					// and restores the single-view render mode.
 					AWE_trueGlobal.LocalMP = false;
-					AWE.SetRenderMode(AWE.RenderMode.cameraIntend);
+					AWE.SetRenderMode(2);
 				}
 			}
 			else

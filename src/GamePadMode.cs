@@ -1338,10 +1338,10 @@ public class GamePadMode : MonoBehaviour
 	void WaitonStart()
 	{
 		if(GamePadModeInGame.ActionOnGamePad){
-		for (int i = 0; i < AbilsPanel.abil_list.Length; i++)
+		for (int i = 0; AP != null && i < AP.AbilBtn.Length; i++)
 		{
-			if (AbilsPanel.abil_list[i] != null)
-				AbilsPanel.abil_list[i].RemoteDowned = false;
+			if (AP.AbilBtn[i] != null)
+				AP.AbilBtn[i].RemoteDowned = false;
 		}
 		GamePadModeInGame.ActionOnGamePad = false;
 		}

@@ -5,9 +5,7 @@ using System.Security.Cryptography;
 using ChartboostSDK;
 using FyberPlugin;
 
-using WPresage;
-
-public class WHandlerImpl : IADHandler {
+public class WHandlerImpl : WPresage.IADHandler {
  
  /// <summary>
  /// When no ad is found, WinLose is set to 1000 before ShowAds is called on the singleton.

@@ -1,0 +1,36 @@
+public partial class GamePadModePlayer2 {
+
+	/// <summary>
+	/// Releases the ability buttons the pad still holds down, as GamePadMode.WaitonStart does.
+	/// </summary>
+	void WaitonStart()
+	{
+		if(GamePadModeInGame.ActionOnGamePad){
+		for (int i = 0; AP != null && i < AP.AbilBtn.Length; i++)
+		{
+			if (AP.AbilBtn[i] != null)
+				AP.AbilBtn[i].RemoteDowned = false;
+		}
+		GamePadModeInGame.ActionOnGamePad = false;
+		}
+	}
+
+	/// <summary>
+	/// Writes the AWE.UI_btn_list indexes of the buttons the pad may select (shown, enabled, not
+	/// collapsed to width 0) to the front of Indexes and 999 to the rest, and returns their count.
+	/// At most 99 are taken, so slot 99, read after a failed search, stays 999.
+	/// </summary>
+	public static int FillIndexes(ushort[] Indexes)
+	{
+		int n = 0;
+		for (int i = 0; i < AWE.UI_btn_list.Count; i++)
+		{
+			AWE_guiProc_button b = AWE.UI_btn_list[i];
+			if (n < 99 && b != null && b.gameObject.activeInHierarchy && b.Enabled && b.PercentWidth > 0 && b.GetComponent<AWE_gui>().Visible)
+				Indexes[n++] = (ushort)i;
+		}
+		for (int i = n; i < Indexes.Length; i++)
+			Indexes[i] = 999;
+		return n;
+	}
+}

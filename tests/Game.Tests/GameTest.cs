@@ -1,0 +1,69 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a fresh world: engine reset, the game's static state back to its initial
+/// values, one PlayerPrefs folder for the whole run, emptied per test.
+/// </summary>
+public abstract class GameTest
+{
+	static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest()
+	{
+		EngineHost.PersistentDataPath = Prefs;
+		EngineHost.Reset();
+		EngineHost.LevelLoaded = null;
+		PlayerPrefs.DeleteAll();
+		if (Initial == null)
+		{
+			Initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(AWE).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsLiteral && !f.IsInitOnly) Initial[f] = Copy(f.GetValue(null));
+				}
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> f in Initial)
+		{
+			f.Key.SetValue(null, Copy(f.Value));
+		}
+	}
+
+	/// <summary>
+	/// The game's static fields as the run began; every test starts from a copy of them.
+	/// </summary>
+	static Dictionary<FieldInfo, object> Initial;
+
+	static object Copy(object v)
+	{
+		if (v is Array a)
+		{
+			Array c = (Array)a.Clone();
+			if (a.Rank == 1) for (int i = 0; i < a.Length; i++) c.SetValue(Copy(a.GetValue(i)), i);
+			return c;
+		}
+		if (v is IList list && v.GetType().IsGenericType)
+		{
+			IList c = (IList)Activator.CreateInstance(v.GetType());
+			foreach (object o in list) c.Add(o);
+			return c;
+		}
+		return v;
+	}
+
+	protected static void NoErrors()
+	{
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
