@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The start: builds the splash, runs the player loop, builds each screen the game loads and
-/// prints what it shows.
+/// The start: builds the splash, runs the player loop, builds each screen the game loads, plays it
+/// as a player would and prints what it shows: splash, main menu, map, a short match, the map again.
 /// </summary>
 public static class Program
 {
@@ -23,6 +23,7 @@ public static class Program
 		string shown = "";
 		bool menu = Stage.RunUntil(() =>
 		{
+			if (Application.loadedLevel == AWE.RM_MENU) return true;
 			string now = "";
 			foreach (AWE_gui g in UnityEngine.Object.FindObjectsOfType<AWE_gui>())
 			{
@@ -33,9 +34,17 @@ public static class Program
 				shown = now;
 				Console.WriteLine("t=" + Time.time.ToString("0.0") + "s shows: " + (now == "" ? "nothing" : now));
 			}
-			return Application.loadedLevel == AWE.RM_MENU;
+			return false;
 		}, 30f);
 		Console.WriteLine(menu ? "the game asked for the main menu (screen " + AWE.RenderMode + ")" : "the splash did not end");
-		return menu ? 0 : 1;
+		if (!menu) return 1;
+
+		int[] route = { 1, 2, 3, 2 };
+		for (int i = 0; i < route.Length && Application.loadedLevel == route[i]; i++)
+		{
+			Screens.Play(route[i]);
+		}
+		Console.WriteLine(EngineHost.Exceptions.Count == 0 ? "the start ended without script errors" : EngineHost.Exceptions.Count + " script errors");
+		return 0;
 	}
 }

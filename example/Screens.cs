@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Builds, in code, the objects each screen's scripts use (scenes are not written): the host's
-/// part of loading a level.
+/// part of loading a level. Each screen's file adds its Build and its Play (what a player presses
+/// there, printing what the screen shows, until the game loads another screen).
 /// </summary>
 public static partial class Screens
 {
@@ -11,7 +12,26 @@ public static partial class Screens
 	{
 		Stage.Core();
 		if (level == 0) Splash();
+		if (level == 1) BuildMenu();
+		if (level == 2) BuildMap();
+		if (level == 3) BuildMatch();
+		if (level == 4) BuildCredits();
 	}
+
+	public static void Play(int level)
+	{
+		if (level == 1) PlayMenu();
+		if (level == 2) PlayMap();
+		if (level == 3) PlayMatch();
+	}
+
+	static partial void BuildMenu();
+	static partial void BuildMap();
+	static partial void BuildMatch();
+	static partial void BuildCredits();
+	static partial void PlayMenu();
+	static partial void PlayMap();
+	static partial void PlayMatch();
 
 	public static AWE_Logos Splash()
 	{

@@ -31,16 +31,16 @@ public class AWE_multiplayer : Photon.MonoBehaviour {
 		PhotonNetwork.JoinLobby(new TypedLobby("myLobby",LobbyType.SqlLobby));
 	}
 	/// <summary>
-	/// Sent by the master (STEAM_AWE_multiplayer) to the other player. The master sends its own
-	/// side as team 1; on this client that side is the opponent, team 2, so the targets swap.
-	/// The three floats come from the master's GradesCur[4] and [5]; nothing here uses them.
+	/// Sent by the master (STEAM_AWE_multiplayer) to the other player. The master plays team 1 on
+	/// both screens (A_AbilProc gives this client's guard to team 2 and inverts its result), so its
+	/// look dresses team 1 and the own look team 2, the saved own look left as it is. This client's
+	/// goals are the master's own ones, reached by team 2, as A_AbilProc judges the exact score, so
+	/// the small targets swap. The floats (grades 4 and 5) and the eyes have no use here.
 	/// </summary>
 	[PunRPC]
 	void SendServerInfo(float grade4, float grade5a, float grade5b, int country, int hat, int eye, int t1Small1, int t2Small1, int t1Small2, int t2Small2)
 	{
-		AWE_trueGlobal.CountrySelectedTeam2=country;
-		AWE_trueGlobal.hatSelectedTeam2=hat;
-		AWE_trueGlobal.eyeSelectedTeam2=eye;
+		A_AbilProc.SetTeamsVisual(country, hat, AWE_trueGlobal.CountrySelectedTeam1, AWE_trueGlobal.hatSelectedTeam1);
 		AWE_trueGlobal.team1_TargSmall1=t2Small1;
 		AWE_trueGlobal.team2_TargSmall1=t1Small1;
 		AWE_trueGlobal.team1_TargSmall2=t2Small2;

@@ -314,7 +314,7 @@ public class A_AbilProc : MonoBehaviour
 						else if (AWE_trueGlobal.FreemiumOptions){
 							AbilButtons[InstrumentSlot - 1].Enabled = false;
 							AbilAddButtons[InstrumentSlot - 1].SetVisible(true);
-							AbilAddLabel[InstrumentSlot - 1].TextLANG[AWE.LANG] = AWE_trueGlobal.Star+"10";
+							AbilAddLabel[InstrumentSlot - 1].TextLANG[AWE.LANG] = AWE_trueGlobal.Star+"20";
 							AbilAddLabel[InstrumentSlot - 1].Refreh_Text_Lang();
 						}
                     }
@@ -353,7 +353,7 @@ public class A_AbilProc : MonoBehaviour
 						script.fly = 1;
 						script.BlockedTime = 0.5f;
 						script.ExplosionDir = player.transform.position - pos;
-						Vector3.Normalize(script.ExplosionDir);
+						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						script.ExplosionDir.y *= 1.5f;
 						
@@ -401,7 +401,7 @@ public class A_AbilProc : MonoBehaviour
 						script.fly = 1;
 						script.BlockedTime = 0.5f;
 						script.ExplosionDir = player.transform.position - pos;
-						Vector3.Normalize(script.ExplosionDir);
+						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						script.ExplosionDir.y *= 1.5f;
 						
@@ -454,7 +454,7 @@ public class A_AbilProc : MonoBehaviour
 						script.BlockedTime = 0f;
 						if (BurnExplosed) script.Burning += 0.5f;
 						script.ExplosionDir = player.transform.position - pos2;
-						Vector3.Normalize(script.ExplosionDir);
+						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						
 						if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -499,7 +499,7 @@ public class A_AbilProc : MonoBehaviour
 						script.BlockedTime = 0f;
 						if (BurnExplosed) script.Burning += 0.5f;
 						script.ExplosionDir = player.transform.position - pos2;
-						Vector3.Normalize(script.ExplosionDir);
+						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						
 						if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -537,7 +537,7 @@ public class A_AbilProc : MonoBehaviour
 				script.BlockedTime = 0f;
 				if (BurnExplosed) script.Burning += 0.5f;
 				script.ExplosionDir = FAN.transform.position - pos2;
-				Vector3.Normalize(script.ExplosionDir);
+				script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 				script.ExplosionDir *= power*(radius - dist*0.5f);
 				
 				if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -574,7 +574,7 @@ public class A_AbilProc : MonoBehaviour
 				script.BlockedTime = 0f;
 				if (BurnExplosed) script.Burning += 0.5f;
 				script.ExplosionDir = FAN.transform.position - pos2;
-				Vector3.Normalize(script.ExplosionDir);
+				script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
 				script.ExplosionDir *= power*(radius - dist*0.5f);
 				
 				
@@ -613,7 +613,7 @@ public class A_AbilProc : MonoBehaviour
 				{
 					A_Ball script = Ball.GetComponent<A_Ball>();
 					script.Dir = (Ball.transform.position - pos2)*1.2f;
-					Vector3.Normalize(script.Dir);
+					script.Dir = Vector3.Normalize(script.Dir);
 					
 					if (BurnExplosed) script.Burning += 0.5f;
 					
@@ -2598,7 +2598,7 @@ public class A_AbilProc : MonoBehaviour
 								AWE_trueGlobal.WinLose = -1;
 							}
 							
-							if(AWE_trueGlobal.FreemiumOptions && AWE_trueGlobal.MapMenuMode != 2)
+							if(AWE_trueGlobal.FreemiumOptions && AWE_trueGlobal.MapMenuMode != 2 && !AWE_trueGlobal.LocalMP)
 								ExtraTime = true;
 							
 							if(AWE_trueGlobal.MapMenuMode == 2 && !AWE_trueGlobal.PhotonMaster)
@@ -2618,7 +2618,7 @@ public class A_AbilProc : MonoBehaviour
 								AWE_trueGlobal.WinLose = -1;
 							}
 							
-							if(AWE_trueGlobal.FreemiumOptions && AWE_trueGlobal.MapMenuMode != 2)
+							if(AWE_trueGlobal.FreemiumOptions && AWE_trueGlobal.MapMenuMode != 2 && !AWE_trueGlobal.LocalMP)
 								ExtraTime = true;
 						}
 					}
@@ -3877,7 +3877,7 @@ public class A_AbilProc : MonoBehaviour
 			}
 				
 			if(ReqireCredits)
-				AWE.SetRenderMode(4);
+				{ ReqireCredits = false; AWE.SetRenderMode(4); }
 			else
 				AWE.SetRenderMode(2);
 			

@@ -797,8 +797,9 @@ public class A_MainMenuProc : MonoBehaviour
                 PlayMulty.Enabled = true;
 
 
-                // Persists the multiplayer unlock under this key.
+                // Persists the multiplayer unlock under this key, and the money paid for it.
                 AWE.SAVE_int("Njj6JMU", 1);
+                A_menu_map.SAVE();
             }
             else
             {

@@ -68,6 +68,7 @@ public class A_menu_map : MonoBehaviour {
 	private int FriendListOffset;
 
 	private bool changePrices = false;
+	static bool PricesScaled;
 	public AWE_guiProcText[] ProductCost;
 
 	private byte[] buffer = null;
@@ -222,8 +223,8 @@ public class A_menu_map : MonoBehaviour {
 		AWE.SAVE_int("Firstrun", 1);
 		AWE.SAVE_string("Name", AWE_trueGlobal.Name);
 		AWE.SAVE_string("NameRec1", AWE_trueGlobal.RecentName1);
-		AWE.SAVE_string("NameRec2", AWE_trueGlobal.RecentName1);
-		AWE.SAVE_string("NameRec3", AWE_trueGlobal.RecentName1);
+		AWE.SAVE_string("NameRec2", AWE_trueGlobal.RecentName2);
+		AWE.SAVE_string("NameRec3", AWE_trueGlobal.RecentName3);
 		AWE.SAVE_int("Money", AWE_trueGlobal.Money);
 		AWE.SAVE_float("EyeTex", AWE_trueGlobal.MoneyCrypt);
 		AWE.SAVE_int("MoneyStr", AWE_trueGlobal.MoneyStars);
@@ -324,9 +325,9 @@ public class A_menu_map : MonoBehaviour {
 		}else{
 			AWE_trueGlobal.FirstRunTeamSelected = true;
 			AWE.LOAD_string("Name", ref AWE_trueGlobal.Name);
-			AWE.LOAD_string("len5", ref AWE_trueGlobal.RecentName1);
-			AWE.LOAD_string("len5", ref AWE_trueGlobal.RecentName1);
-			AWE.LOAD_string("len5", ref AWE_trueGlobal.RecentName1);
+			AWE.LOAD_string("NameRec1", ref AWE_trueGlobal.RecentName1);
+			AWE.LOAD_string("NameRec2", ref AWE_trueGlobal.RecentName2);
+			AWE.LOAD_string("NameRec3", ref AWE_trueGlobal.RecentName3);
 			AWE.LOAD_int("Money", ref AWE_trueGlobal.Money);
 			AWE.LOAD_float("EyeTex", ref AWE_trueGlobal.MoneyCrypt);
 			AWE.LOAD_int("MoneyStr", ref AWE_trueGlobal.MoneyStars);
@@ -473,10 +474,10 @@ public class A_menu_map : MonoBehaviour {
 		Application.runInBackground = false;
 		Singletone = this;
 
-		// Prices are changed in place in the shared arrays on each Start. A GS build fixes them at
+		// Prices are changed in place in the shared arrays, once per run. A GS build fixes them at
 		// 500. Otherwise they are divided by 10, or by 4 with freemium options. Integer division
 		// truncates, so 250 / 4 = 62.
-		if(AWE_trueGlobal.FreemiumOptions==false){
+		if(PricesScaled == false && AWE_trueGlobal.FreemiumOptions==false){
 			for(int i=0;i<AWE_trueGlobal.FlagsCostFreemium.Length;i++){
 				if(BuildMenu.GSBuild == true) AWE_trueGlobal.FlagsCostFreemium[i] = 500;
 				else AWE_trueGlobal.FlagsCostFreemium[i]/=10;
@@ -489,7 +490,7 @@ public class A_menu_map : MonoBehaviour {
 				if(BuildMenu.GSBuild == true) AWE_trueGlobal.EyesCost[i] = 500;
 				else AWE_trueGlobal.EyesCost[i]/=10;
 			}
-		}else{
+		}else if(PricesScaled == false){
 			for(int i=0;i<AWE_trueGlobal.FlagsCostFreemium.Length;i++){
 					AWE_trueGlobal.FlagsCostFreemium[i]/=4;
 			}
@@ -500,6 +501,7 @@ public class A_menu_map : MonoBehaviour {
 					AWE_trueGlobal.EyesCost[i]/=4;
 			}
 		}
+		PricesScaled = true;
 		
 		// Each direct child of the social panel is moved up by 0.08. Only the first matching
 		// widget type on a child is moved.
@@ -760,6 +762,11 @@ public class A_menu_map : MonoBehaviour {
 	}
 	void Update () {
 		
+		// Online, the two play buttons open the lobby at its random or its friend window.
+		if (AWE_trueGlobal.MapMenuMode == 2 && (SteamRandomPlay.Action || SteamFriendPlay.Action)) {
+			STEAM_multiplayer.gameObject.SetActive(true);
+			STEAM_multiplayer.MultiplayerWin(true, SteamRandomPlay.Action ? 1 : 1001);
+		}
 		// While the planet lock shows, the task icon is hidden and the countdown restarts at 15.
 		// After that, the icon reappears on the frame the countdown reaches 0.
 		if (planet_Locker.GetComponent<AWE_gui> ().Visible == true) {
@@ -1162,7 +1169,7 @@ public class A_menu_map : MonoBehaviour {
 		
 		Win_AbilDownPanel.SetVisible(Store.isVisible==false && MonetizationFREEMIUM.isVisible == false);
 
-		if (AWE_trueGlobal.MapMenuMode == 0 || AWE_trueGlobal.FacebookOn == false) {
+		if (AWE_trueGlobal.MapMenuMode == 0 && AWE_trueGlobal.FacebookOn == true) {
 			SocialFB.SetVisible (UniversalMenuOn);
 			
 			if (AWE_trueGlobal.FBLogin == false) {

@@ -287,11 +287,9 @@ public class AbilsPanel : MonoBehaviour {
                     else AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.lockSlotTexture2;
                 }
 
-                // A slot that is still locked right after an open or empty slot becomes
-                // lockSlotTexture3, the paid slot that opens the store when clicked. This relies
-                // on the lock values being greater than emptySlotTexture and on i never being 0
-                // here, since only i from 2 to 6 reach this branch with a lock value.
-                if (AWE_trueGlobal.SelectedAbilsType7[i] > AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType7[i - 1] <= AWE_trueGlobal.emptySlotTexture)
+                // A slot still closed by grade right after an open or empty slot becomes
+                // lockSlotTexture3, the paid slot that opens the store when clicked.
+                if (AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.lockSlotTexture2 && AWE_trueGlobal.SelectedAbilsType7[i - 1] <= AWE_trueGlobal.emptySlotTexture)
                     AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.lockSlotTexture3;
             }
 

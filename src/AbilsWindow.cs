@@ -318,6 +318,7 @@ public class AbilsWindow : MonoBehaviour
 					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", teamSizeOfTheSoftParentNOOBS.ToString());
 					if (!AWE_trueGlobal.FreemiumOptions)
 						HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Substring(0, HintAbilDesc.TextLANG[AWE.LANG].IndexOf("~"));
+					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("~", "\n");
 
 					HintAbilDesc.Refreh_Text_Lang();
 				}

@@ -365,6 +365,7 @@ public class GamePadMode : MonoBehaviour
         VS2=TeamUtility.IO.InputManager.GetAxis("VerticalSwitch", TeamUtility.IO.PlayerID.Two);
         if(VS2==0.0f)
             VS2=TeamUtility.IO.InputManager.GetAxis("VerticalSwitch2", TeamUtility.IO.PlayerID.Two);
+        CountOfButtonTemp = GamePadModePlayer2.FillIndexes(IndexesOfButtonTempX);
 		if (ChangeMainUI.BL_ChooseYourDestiny)
 		{
 			// Side picking for two pads. alignHorizontal steps by 0.7 between -0.7 (red, left), 0

@@ -40,10 +40,11 @@ public class Monetiz_Window_FREEMIUM : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A completed purchase of the last product (index 11, shown only with FreemiumOptions, the
-	/// only build with ads) removes the ads; the banners then hide (A_MainMenuProc).
+	/// Billing callback (result 0 = completed, product = requested id 1..12). No pack sizes are
+	/// known, so a completed purchase only takes the ads off for the session; the banners then hide
+	/// (A_MainMenuProc).
 	/// </summary>
 	public static void Purchase (int result, int product) {
-		if (result == 0 && product == 11) AWE_trueGlobal.AdsRemoved = true;
+		if (result == 0) AWE_trueGlobal.AdsRemoved = true;
 	}
 }

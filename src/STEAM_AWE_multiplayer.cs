@@ -163,7 +163,7 @@ public class STEAM_AWE_multiplayer : Photon.MonoBehaviour {
 	private void OnDestroy()
 	{
 		// Render mode 3 is the match itself, so the connection is kept when switching into it.
-		if(AWE.RenderMode!=3)
+		if(AWE.NewRenderMode!=3)
 		{
 			if(PhotonNetwork.connectionStateDetailed==PeerState.Joined)
 			{
@@ -174,7 +174,8 @@ public class STEAM_AWE_multiplayer : Photon.MonoBehaviour {
 	}
 	void Start () {
 		photonView=PhotonView.Get(this);
-		// Starts inactive; the menu is expected to enable it.
+		// On the map it waits switched off until the menu enables it; in the match it runs on.
+		if(AWE.RenderMode!=3)
 		gameObject.SetActive(false);
 
 	}

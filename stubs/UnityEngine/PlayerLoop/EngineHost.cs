@@ -116,6 +116,8 @@ namespace UnityEngine
 			Event.current = null;
 			foreach (Coroutine c in Coroutine.all.ToArray()) if (!c.done && c.endOfFrame && c.waiting == null) c.Resume();
 
+			// The new scene's Destroy calls from Awake are done before its first Start, as in Unity.
+			if (pendingLevel >= 0) LoadPendingLevel();
 			for (int guard = 0; guard < 100; guard++)
 			{
 				List<Object> due = new List<Object>();
@@ -123,7 +125,6 @@ namespace UnityEngine
 				if (due.Count == 0) break;
 				foreach (Object o in due) Object.DestroyNow(o, true);
 			}
-			if (pendingLevel >= 0) LoadPendingLevel();
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabledSelf && b.gameObject.activeInHierarchy; }
