@@ -11,7 +11,7 @@ using static MatchParts;
 /// </summary>
 public static partial class Screens
 {
-	static partial void BuildMatch() { Match(); }
+	static partial void BuildMatch() { Match(); if (AWE_trueGlobal.MapMenuMode == 2) Online(); }
 
 	/// <summary>
 	/// Builds the match screen as the map leaves AWE_trueGlobal; returns the match controller.
