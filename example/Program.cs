@@ -39,11 +39,13 @@ public static class Program
 		Console.WriteLine(menu ? "the game asked for the main menu (screen " + AWE.RenderMode + ")" : "the splash did not end");
 		if (!menu) return 1;
 
-		int[] route = { 1, 2, 3, 2 };
+		int[] route = { 1, 2, 3 };
 		for (int i = 0; i < route.Length && Application.loadedLevel == route[i]; i++)
 		{
 			Screens.Play(route[i]);
 		}
+		EngineHost.RunSeconds(1f);
+		Console.WriteLine(Application.loadedLevel == 2 ? "back on the map: coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars + ", stage 1 state " + AWE_trueGlobal.LevelsGRID[0] : "the start ended on screen " + Application.loadedLevel);
 		Console.WriteLine(EngineHost.Exceptions.Count == 0 ? "the start ended without script errors" : EngineHost.Exceptions.Count + " script errors");
 		return 0;
 	}

@@ -524,11 +524,12 @@ public class A_AbilProc2 : MonoBehaviour
 	for (int i = 0; i < 7; i++)
 	{
 		AWE_trueGlobal.RestoreAbils2[i] = AWE_trueGlobal.SelectedAbilsType27[i];
+		AWE_trueGlobal.SelectedAbilsCount27[i] = AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i];
 		this.AbilLabel[i].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount27[i].ToString();
 		this.AbilLabel[i].Refreh_Text_Lang();
 	}
 	AWE.SetSlowMo(1f, 100f);
-	A_AbilProc.turnSlowMo = 0f;
+	turnSlowMo = 0f;
 	AWE_trueGlobal.team1_points = 0;
 	AWE_trueGlobal.team2_points = 0;
 	AWE_trueGlobal.WinLose = 0;

@@ -1321,6 +1321,7 @@ public class A_menu_map : MonoBehaviour {
 						// restored afterwards.
 						for(int i=0;i<7;i++){
 							AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
+							AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 						}
 						
 						Win_AbilDownPanel.SetVisible(false);
@@ -1345,6 +1346,7 @@ public class A_menu_map : MonoBehaviour {
 									
 									for(int i=0;i<7;i++){
 										AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
+										AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 									}
 									
 									Win_AbilDownPanel.SetVisible(false);
@@ -1362,6 +1364,7 @@ public class A_menu_map : MonoBehaviour {
 								
 								for(int i=0;i<7;i++){
 									AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
+									AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 								}
 								
 								Win_AbilDownPanel.SetVisible(false);
@@ -1402,6 +1405,7 @@ public class A_menu_map : MonoBehaviour {
 							
 							for(int i=0;i<7;i++){
 								AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
+								AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 							}
 							
 							Win_AbilDownPanel.SetVisible(false);

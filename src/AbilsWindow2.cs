@@ -281,7 +281,7 @@ public class AbilsWindow2 : MonoBehaviour {
                     
                 // The no-slot hint appears only while points are left, because running out of
                 // points is not a slot problem. Local multiplayer shows its own hint.
-                if (!Success && AWE_trueGlobal.CurrentAbilPoints != 0) {
+                if (!Success && AWE_trueGlobal.CurrentAbilPoints2 != 0) {
                     if (!AWE_trueGlobal.LocalMP)
                         NoFreeSlots.SetVisible(true);
                     else
