@@ -11,7 +11,7 @@ using static MatchParts;
 /// </summary>
 public static partial class Screens
 {
-	static partial void BuildMatch() { Match(); if (AWE_trueGlobal.MapMenuMode == 2) Online(); }
+	static partial void BuildMatch() { TutorialScenes.Match(Match()); if (AWE_trueGlobal.MapMenuMode == 2) Online(); }
 
 	/// <summary>
 	/// Builds the match screen as the map leaves AWE_trueGlobal; returns the match controller.
@@ -165,6 +165,7 @@ public static partial class Screens
 		GUIText score = Object.FindObjectOfType<AWE_coreCalc>().pointsOut;
 		EngineHost.Step();
 		Console.WriteLine("match: level " + (A_MapPoints.PointSelected + 1) + ", rule " + AWE_trueGlobal.GameModeType + ", clock " + match.TimerLabel.GetComponent<GUIText>().text + ", target " + match.targetmain.GetComponent<GUIText>().text);
+		TutorialScenes.TapThrough();
 		Stage.RunUntil(() => match.MainGameUI.isVisible, 10f);
 		Console.WriteLine("t=" + Time.time.ToString("0.0") + "s kick-off, the ability bar shows");
 

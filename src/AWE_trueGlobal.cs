@@ -175,13 +175,14 @@ public static class AWE_trueGlobal {
 		for(int i=0;i<12;i++) product_prices[i] = "";
 
 		// Levels: every tenth stage (9, 19, ... 59) is a cup (mode 3). The first level of each
-		// mode shows trainer line 20 + mode. Difficulty 0 gives 1:00, 1 gives 1:30, 2 and 3 give
+		// mode, and the cups 29 and 59 (where the map tells of the next planet and the title),
+		// show trainer line 20 + mode. Difficulty 0 gives 1:00, 1 gives 1:30, 2 and 3 give
 		// that many minutes (modes 0 and 3); time code 701/802 is 2:00, 703/804 is 3:00.
 		string modes = "0000102003" + "0401502063" + "7080142563" + "0718240563" + "1728405613" + "2718450643";
 		bool[] seen = new bool[9];
 		for(int p=0;p<60;p++){
 			int m = modes[p] - '0';
-			TournamentTypeTime[p] = new int[]{m, p < 2 ? 0 : p < 6 ? 1 : p < 20 ? 2 : 3, seen[m] ? -1 : 20 + m, (m == 8 ? 802 : 701) + (p < 30 ? 0 : 2)};
+			TournamentTypeTime[p] = new int[]{m, p < 2 ? 0 : p < 6 ? 1 : p < 20 ? 2 : 3, seen[m] && p % 30 != 29 ? -1 : 20 + m, (m == 8 ? 802 : 701) + (p < 30 ? 0 : 2)};
 			seen[m] = true;
 			TournamentAbils[p] = new int[]{24,24,24,24,24};
 		}

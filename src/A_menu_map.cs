@@ -433,7 +433,8 @@ public class A_menu_map : MonoBehaviour {
 				AvatarMainFB.GetComponent<GUITexture>().texture = AWE_trueGlobal.userAvatar;
 				AvatarMainFB.GetComponent<AWE_gui>().SetVisible(true);
 			}else if(url.error != null){
-				AWE_trueGlobal.friendsAvatar[AvatarInd] = (Texture2D)AvatarsFB[AvatarInd].GetComponent<GUITexture>().texture;
+				// Friends past the four rows take the placeholder of the row they page into.
+				AWE_trueGlobal.friendsAvatar[AvatarInd] = (Texture2D)AvatarsFB[AvatarInd % AvatarsFB.Length].GetComponent<GUITexture>().texture;
 			}else{
 				if(Application.platform == RuntimePlatform.Android){
 					AWE_trueGlobal.friendsAvatar[AvatarInd] = new Texture2D(width, height);
@@ -447,7 +448,7 @@ public class A_menu_map : MonoBehaviour {
 
 		// Friends are sorted only by the coroutine for the highest index. That run may finish
 		// before the lower ones.
-		if(AvatarInd == AWE_trueGlobal.friendsAvatar.Length-1) A_MainMenuProc.SortFriends();
+		if(AWE_trueGlobal.friendsAvatar != null && AvatarInd == AWE_trueGlobal.friendsAvatar.Length-1) A_MainMenuProc.SortFriends();
 	}
 	/// <summary>
 	/// Returns a copy with pixels outside a circle of radius r around (cx, cy) made transparent.

@@ -133,7 +133,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 		VS = InputManager.GetAxis ("VerticalSwitch", PlayerID.Two);
 		if (VS == 0)
 			VS = InputManager.GetAxis ("VerticalSwitch2", PlayerID.Two);
-		CountOfButtonTemp = FillIndexes (IndexesOfButtonTempX);
+		CountOfButtonTemp = FillIndexes (IndexesOfButtonTempX, true);
 				
 		// On the side-selection screen the stick moves the pad icon by 0.7 per push, stopping past
 		// ±0.6. Red marks the left side and blue the right.

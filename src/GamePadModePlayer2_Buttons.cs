@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public partial class GamePadModePlayer2 {
 
 	/// <summary>
@@ -18,19 +20,27 @@ public partial class GamePadModePlayer2 {
 	/// <summary>
 	/// Writes the AWE.UI_btn_list indexes of the buttons the pad may select (shown, enabled, not
 	/// collapsed to width 0) to the front of Indexes and 999 to the rest, and returns their count.
-	/// At most 99 are taken, so slot 99, read after a failed search, stays 999.
+	/// At most 99 are taken, so slot 99, read after a failed search, stays 999. Player two's pad
+	/// passes over player one's slot row, ability list and wardrobe (the two wardrobes, 61 items
+	/// each, are open together), and leaves slot 99 as it was: its Submit after a failed search
+	/// presses list entry 0, as without this filler, instead of indexing entry 999.
 	/// </summary>
-	public static int FillIndexes(ushort[] Indexes)
+	public static int FillIndexes(ushort[] Indexes, bool Player2 = false)
 	{
 		int n = 0;
 		for (int i = 0; i < AWE.UI_btn_list.Count; i++)
 		{
 			AWE_guiProc_button b = AWE.UI_btn_list[i];
-			if (n < 99 && b != null && b.gameObject.activeInHierarchy && b.Enabled && b.PercentWidth > 0 && b.GetComponent<AWE_gui>().Visible)
+			if (n < 99 && b != null && b.gameObject.activeInHierarchy && b.Enabled && b.PercentWidth > 0 && b.GetComponent<AWE_gui>().Visible && !(Player2 && PlayerOnes(b.transform.parent)))
 				Indexes[n++] = (ushort)i;
 		}
-		for (int i = n; i < Indexes.Length; i++)
+		for (int i = n; i < (Player2 ? 99 : Indexes.Length); i++)
 			Indexes[i] = 999;
 		return n;
+	}
+
+	static bool PlayerOnes(Transform Window)
+	{
+		return Window != null && (Window.GetComponent<AbilsPanel>() != null || Window.GetComponent<AbilsWindow>() != null || Window.GetComponent<Garderobe_Window>() != null);
 	}
 }
