@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Local two-player play with two pads: the pad navigators and the second player's parts of the
-/// menu, the map and the match. The navigators are made before the screen's own controller (right
-/// after the AWE core): a button they press by setting its Action in their Update is then read by
-/// the screen in the same frame, as input scripts run first.
+/// menu, the map and the match. In the menu and the map the navigators are made before the
+/// screen's own controller (right after the AWE core): a button they press by setting its Action in
+/// their Update (Quick match after the side choice, the wardrobe call) is then read by the screen
+/// in the same frame, as input scripts run first.
 /// </summary>
 public static partial class Screens
 {
@@ -22,7 +23,7 @@ public static partial class Screens
 			g.AWEGPB_NewQuick = PadBtn("UI_mode_quick", -0.2f, 0f);
 			g.AWEGPB_NewMulti = PadBtn("UI_mode_2_0", 0.2f, 0f);
 			g.AWEGPB_FakeLocalMulti = Hidden(PadBtn("UI_mode_local", -0.2f, 0f));
-			g.AWEGPB_FakeNetMulti = Hidden(PadBtn("UI_mode_net", 0.2f, 0f));
+			g.AWEGPB_FakeNetMulti = Hidden(PadBtn("UI_mode_net", 0.6f, 0f));
 			g.AWEGPB_LocalMulti = PadBtn("UI_LocalMulti", 0f, 0f);
 			g.AWEGPB_LocalMulti.PercentWidth = 0f;
 			g.AWEGPI_GamePadP1 = Hidden(Stage.Image("GamePadP1"));
@@ -55,8 +56,8 @@ public static partial class Screens
 
 	/// <summary>
 	/// The map in local two-player play (build it with AWE_trueGlobal.LocalMP set): both pad
-	/// navigators, the map, then the second player's slot row (right of the bottom), ability list
-	/// and wardrobe (left half, on a grid of their own), the two-player layout (ChangeSecondUI) and
+	/// navigators, the map, then the second player's slot row (right of player one's, which the
+	/// layout moves left), ability list and wardrobe (left half, on a grid of their own), the two-player layout (ChangeSecondUI) and
 	/// SMLocalMP. The tutorial is held inert: it leaves the map in modes 1 and 2.
 	/// </summary>
 	public static ChangeSecondUI Lobby()
@@ -109,10 +110,10 @@ public static partial class Screens
 			a.AbilBtnBack = new AWE_guiProc_button[7];
 			a.AbilBtn = new AWE_guiProc_button[7];
 			a.AbilCount = new AWE_guiProcText[7];
-			for (int i = 0; i < 7; i++) a.AbilBtnBack[i] = PadBtn("AbilBtnBack" + i, 0.1f + 0.15f * i, -0.9f, tr);
+			for (int i = 0; i < 7; i++) a.AbilBtnBack[i] = MapBtn("AbilBtnBack" + i, tr, 8 + i, 9);
 			for (int i = 0; i < 7; i++)
 			{
-				a.AbilBtn[i] = PadBtn("AbilBtn" + i, 0.1f + 0.15f * i, -0.9f, tr);
+				a.AbilBtn[i] = MapBtn("AbilBtn" + i, tr, 8 + i, 9);
 				a.AbilCount[i] = Stage.Label("AbilCount" + i, tr);
 			}
 			a.ClearAbils = PadBtn("ClearAbils", 0.95f, -0.5f, tr);
@@ -174,8 +175,8 @@ public static partial class Screens
 	/// two pad figures (player one right of the centre, player two left), player two's bar
 	/// (A_AbilProc2 on AbilProcTeam2 with its own buttons in a row above player one's; off until
 	/// GamePadModeInGame switches it on) sharing the match's pause and result buttons, prefabs and
-	/// kits, the pad layout
-	/// (ChangeInGameUI) with the winner's line and flag, and FastChangeLine over the two bars.
+	/// kits, the pad layout (ChangeInGameUI) with the winner's line and flag in the result window,
+	/// and FastChangeLine over the two bars.
 	/// </summary>
 	public static A_AbilProc2 Match2()
 	{

@@ -1,4 +1,3 @@
-using System;
 using TeamUtility.IO;
 using UnityEngine;
 using Xunit;
@@ -65,6 +64,7 @@ public class TwoPlayerTests : GameTest
 		Stick(One, 1);
 		Lit(g.tempRect, g.AWEGPB_NewMulti);
 		Pad(One, "Submit");
+		EngineHost.Step(3);
 		Stick(One, -1);
 		Lit(g.tempRect, g.AWEGPB_FakeLocalMulti);
 		Pad(One, "Submit");
@@ -72,7 +72,7 @@ public class TwoPlayerTests : GameTest
 		Stick(One, 0, -1);
 		Lit(g.tempRect, cm.AWEGPB_MatchMode[1]);
 		Pad(One, "Submit");
-		EngineHost.Step(2);
+		EngineHost.Step(3);
 		Assert.Equal(1, AWE_trueGlobal.GameModeType);
 		Assert.True(ChangeMainUI.BL_ChooseYourDestiny && cm.AWEG_GamePadP1.Visible && cm.AWEG_GamePadP2.Visible);
 		return g;
@@ -104,7 +104,6 @@ public class TwoPlayerTests : GameTest
 		Assert.False(AWE_trueGlobal.LocalMP);
 		Stick(Two, -1);
 		Assert.Equal(0f, g.AWEGPI_GamePadP2.alignHorizontal);
-		Stick(Two, 1);
 		Stick(Two, 1);
 		Assert.Equal(0.7f, g.AWEGPI_GamePadP2.alignHorizontal);
 		Pad(One, "Start");
@@ -277,6 +276,16 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal(0, a.currentAbilUse);
 		Fire();
 		Assert.Equal(29, AWE_trueGlobal.SelectedAbilsCount27[0]);
+
+		// Holding B binds the slot on show to B; from another slot B then fires the bound one.
+		InputManager.SetHostButton(Two, "QuickAbilB", true);
+		EngineHost.RunSeconds(1.6f);
+		InputManager.SetHostButton(Two, "QuickAbilB", false);
+		Assert.Equal(0, a.quickAbilB);
+		Assert.Same(a.BButton, a.AbilQuickImages[0].GetComponent<GUITexture>().texture);
+		Pad(Two, "SwitchAbilRight");
+		Pad(Two, "QuickAbilB");
+		Assert.Equal(new[] { 28, 10 }, new[] { AWE_trueGlobal.SelectedAbilsCount27[0], AWE_trueGlobal.SelectedAbilsCount27[1] });
 
 		// Player one's Y switches both bars between their two heights.
 		FastChangeLine bars = UnityEngine.Object.FindObjectOfType<FastChangeLine>();
