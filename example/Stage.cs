@@ -140,7 +140,7 @@ public static class Stage
 
 	/// <summary>
 	/// Presses and releases the pointer on a button's on-screen rectangle, a frame each, so AWE's
-	/// hit test raises its RemoteAction; the button's Action holds in the frame after the release.
+	/// hit test raises its RemoteAction, then runs the frame in which the scripts see its Action.
 	/// </summary>
 	public static void Click(AWE_guiProc_button b)
 	{
@@ -155,6 +155,7 @@ public static class Stage
 		EngineHost.Step();
 		EngineHost.MouseButtons[0] = false;
 		EngineHost.Step();
+		EngineHost.Step();
 	}
 
 	public static void Press(KeyCode key)
@@ -162,6 +163,7 @@ public static class Stage
 		EngineHost.SetKey(key, true);
 		EngineHost.Step();
 		EngineHost.SetKey(key, false);
+		EngineHost.Step();
 		EngineHost.Step();
 	}
 

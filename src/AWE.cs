@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -90,6 +91,7 @@ public class AWE : MonoBehaviour
 	void Awake()
 	{
 		UI_btn_list.Clear();
+		StartCoroutine(UpdateButtons());
 		RenderMode = NewRenderMode = Application.loadedLevel;
 		SlowMo = SlowMoTarget = 1f;
 		Time.timeScale = 1f;
@@ -140,18 +142,30 @@ public class AWE : MonoBehaviour
 
 		ReadPointers();
 
-		for (int i = 0; i < UI_btn_list.Count; i++)
-		{
-			if (UI_btn_list[i] != null)
-			{
-				UI_btn_list[i].MyUpdate();
-			}
-		}
-
 		if (AchivePopup != null && AchivePopupTime > 0f)
 		{
 			AchivePopupTime -= Time.unscaledDeltaTime;
 			AchivePopup.SetVisible(AchivePopupTime > 0f);
+		}
+	}
+
+	/// <summary>
+	/// Buttons turn their remote flags into Action and Downed at the end of each frame, so a flag
+	/// raised during a frame (by a tap, a pad or a script) holds through the next frame's
+	/// FixedUpdate, Update and LateUpdate.
+	/// </summary>
+	IEnumerator UpdateButtons()
+	{
+		while (true)
+		{
+			yield return new WaitForEndOfFrame();
+			for (int i = 0; i < UI_btn_list.Count; i++)
+			{
+				if (UI_btn_list[i] != null)
+				{
+					UI_btn_list[i].MyUpdate();
+				}
+			}
 		}
 	}
 
@@ -200,6 +214,9 @@ public class AWE : MonoBehaviour
 			}
 			LastPos[i] = pos;
 
+			// The pointer stays over the GUI in the frame after a release, when the buttons'
+			// Action is read.
+			bool released = Input_Up[i];
 			Input_Down[i] = down;
 			Input_Downed[i] = held;
 			Input_Up[i] = up;
@@ -207,7 +224,7 @@ public class AWE : MonoBehaviour
 
 			AWE_guiProc_button over = null;
 			Input_OnGui[i] = false;
-			if (held || up)
+			if (held || up || released)
 			{
 				for (int b = UI_btn_list.Count - 1; b >= 0; b--)
 				{

@@ -234,15 +234,15 @@ public class GamepadTests : GameTest
 
 		Stick(-1, 0);
 		Lit(gpm.tempRect, left);
-		Pad("Submit");
+		Down("Submit");
 		Assert.True(left.Action);
 		Assert.False(c.Action);
 		Assert.Contains("ButtonName: Left", gpm.cons.text);
 
 		Down("Start");
-		Assert.True(aap.Win_next.RemoteAction);
+		Assert.True(aap.Win_next.Action);
 		Down("Cancel");
-		Assert.True(aap.Win_restart.RemoteAction);
+		Assert.True(aap.Win_restart.Action);
 
 		// The second pad's navigator, in local two-player play.
 		AWE_trueGlobal.LocalMP = true;
@@ -251,7 +251,7 @@ public class GamepadTests : GameTest
 		Stick(-1, 0, PlayerID.Two);
 		Lit(p2.tempRect, left);
 		InputManager.SetHostButton(PlayerID.Two, "Submit", true);
-		EngineHost.Step(2);
+		EngineHost.Step();
 		Assert.True(left.Action);
 		NoErrors();
 	}
@@ -435,14 +435,6 @@ public class GamepadTests : GameTest
 		Assert.True(ChangeMainUI.BL_QuickMatch && cm.AWEW_MatchModeSelect.isVisible);
 		Assert.False(m.ModeSelection.isVisible);
 
-		Stick(1, 0);
-		Lit(gpm.tempRect, cm.AWEGPB_MatchMode[1]);
-		// The tile also sets PlayQuick.Action in FixedUpdate; AWE's button update clears it before
-		// A_MainMenuProc reads it (script order, SLIPS.md O), so the map is not asked for.
-		Pad("Submit");
-		EngineHost.Step();
-		Assert.Equal(1, AWE_trueGlobal.GameModeType);
-
 		Pad("Cancel");
 		EngineHost.Step();
 		Assert.False(ChangeMainUI.BL_QuickMatch || cm.AWEW_MatchModeSelect.isVisible);
@@ -451,6 +443,14 @@ public class GamepadTests : GameTest
 		EngineHost.JoystickNames = new[] { "Pad A", "Pad B" };
 		EngineHost.Step();
 		Assert.True(cm.AWEGPB_FakeLocalMulti.Enabled);
+
+		// Submit opens the rules again; a rule tile sets PlayQuick.Action: the map loads as a quick match.
+		Pad("Submit");
+		Stick(1, 0);
+		Lit(gpm.tempRect, cm.AWEGPB_MatchMode[1]);
+		Pad("Submit");
+		Assert.Equal(1, AWE_trueGlobal.GameModeType);
+		Assert.True(Application.loadedLevel == 2 && AWE_trueGlobal.MapMenuMode == 1);
 		NoErrors();
 	}
 
@@ -490,7 +490,7 @@ public class GamepadTests : GameTest
 		Assert.StartsWith("Press ", t.TapAnywhere.GetComponent<GUIText>().text);
 
 		Down("SwitchLevelLeft");
-		Assert.True(GameObject.Find("A_Levelpoint28").transform.GetChild(0).GetComponent<AWE_guiProc_button>().RemoteAction);
+		Assert.True(GameObject.Find("A_Levelpoint28").transform.GetChild(0).GetComponent<AWE_guiProc_button>().Action);
 		EngineHost.Step();
 		Assert.Equal(28, A_MapPoints.PointSelected);
 		Assert.True(ui.AWEGPI_Legends_KeyLB.GetComponent<AWE_gui>().Visible && !ui.AWEGPI_Legends_KeyLT.GetComponent<AWE_gui>().Visible);
@@ -534,7 +534,7 @@ public class GamepadTests : GameTest
 		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.BeginMatch, 10f));
 
 		Down("Camera");
-		Assert.True(aap.CameraButton.RemoteAction);
+		Assert.True(aap.CameraButton.Action);
 		Pad("GuardChange");
 		EngineHost.Step();
 		Assert.True(AWE_trueGlobal.Guard_team1);

@@ -111,12 +111,17 @@ public class MenuTests : GameTest
 		m = Object.FindObjectOfType<A_MainMenuProc>();
 		Stage.Click(m.OptionsButton);
 		Stage.Click(m.Credits);
+		Assert.Equal(4, Application.loadedLevel);
 		EngineHost.SetKey(KeyCode.Escape, true);
 		EngineHost.Step();
 		Assert.Equal(1, Application.loadedLevel);
 		EngineHost.SetKey(KeyCode.Escape, false);
+		EngineHost.Step();
 
+		// The key's release reaches the menu and opens its exit dialog.
 		m = Object.FindObjectOfType<A_MainMenuProc>();
+		Assert.True(m.ExitWindow.isVisible);
+		Stage.Click(m.ExitNo);
 		Stage.Click(m.OptionsButton);
 		Stage.Click(m.Credits);
 		float start = Time.time;
