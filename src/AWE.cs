@@ -340,7 +340,8 @@ public class AWE : MonoBehaviour
 		AWE awe = FindObjectOfType<AWE>();
 		if (awe != null && awe.AchivePopup != null)
 		{
-			awe.AchivePopup.TextLANG[LANG] = AchivesNames[i];
+			string[][] names = {awe.AchivesNames_LANG0, awe.AchivesNames_LANG1, awe.AchivesNames_LANG2, awe.AchivesNames_LANG3, awe.AchivesNames_LANG4, awe.AchivesNames_LANG5, awe.AchivesNames_LANG6};
+			awe.AchivePopup.TextLANG[LANG] = names[LANG][i];
 			awe.AchivePopup.SetVisible(true);
 			awe.AchivePopup.Refreh_Text_Lang();
 			AchivePopupTime = 3f;

@@ -59,19 +59,6 @@ public class GamepadTests : GameTest
 		return c;
 	}
 
-	// The in-match pad navigator; its main-menu tile fields are wired to a collapsed button.
-	static GamePadMode Gpm(Action<GamePadMode> setup)
-	{
-		AWE_guiProc_button none = Stage.Button("None");
-		none.PercentWidth = 0f;
-		return Stage.Add<GamePadMode>("GPM", g =>
-		{
-			g.NL = Stage.Image("NL").gameObject;
-			g.cons = new GameObject("cons").AddComponent<GUIText>();
-			g.AWEGPB_NewMulti = g.AWEGPB_LocalMulti = g.AWEGPB_NewQuick = g.AWEGPB_FakeLocalMulti = g.AWEGPB_FakeNetMulti = g.AWEGPB_AdditionalMenu = none;
-			setup(g);
-		});
-	}
 
 	// The match controller's Next and Restart, which Start and Cancel press in the match.
 	static A_AbilProc ResultButtons()

@@ -77,18 +77,6 @@ public class TutorialTests : GameTest
 		EngineHost.Step();
 	}
 
-	static GamePadMode Gpm(Action<GamePadMode> setup)
-	{
-		AWE_guiProc_button none = Stage.Button("None");
-		none.PercentWidth = 0f;
-		return Stage.Add<GamePadMode>("GPM", g =>
-		{
-			g.NL = Stage.Image("NL").gameObject;
-			g.cons = new GameObject("cons").AddComponent<GUIText>();
-			g.AWEGPB_NewMulti = g.AWEGPB_LocalMulti = g.AWEGPB_NewQuick = g.AWEGPB_FakeLocalMulti = g.AWEGPB_FakeNetMulti = g.AWEGPB_AdditionalMenu = none;
-			setup(g);
-		});
-	}
 
 	[Fact]
 	public void J22_MapTutorialLeadsThroughTheFirstTwoStages()
