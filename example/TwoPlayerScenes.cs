@@ -3,10 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Local two-player play with two pads: the pad navigators and the second player's parts of the
-/// menu, the map and the match. In the menu and the map the navigators are made before the
-/// screen's own controller (right after the AWE core): a button they press by setting its Action in
-/// their Update (Quick match after the side choice, the wardrobe call) is then read by the screen
-/// in the same frame, as input scripts run first.
+/// menu (pad builds), the map and the match (while AWE_trueGlobal.LocalMP is set).
 /// </summary>
 public static partial class Screens
 {
