@@ -121,7 +121,7 @@ public class TwoPlayerTests : GameTest
 		AWE_trueGlobal.ProfileOpenedAbilities[1] = true;
 		AWE_trueGlobal.LocalMP = true;
 		AWE_trueGlobal.MapMenuMode = 1;
-		EngineHost.LevelLoaded = l => { Stage.Core(); Screens.Lobby(); };
+		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(2);
 		EngineHost.Step();
 		EngineHost.LevelLoaded = null;
@@ -241,7 +241,7 @@ public class TwoPlayerTests : GameTest
 		AWE_trueGlobal.CountrySelectedTeam2 = 6;
 		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 25, 25, 25, 26, 26 };
 		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 0, 0, 0, 0, 0 };
-		EngineHost.LevelLoaded = l => { Stage.Core(); Screens.Match2(); };
+		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
 		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.BeginMatch, 10f));
