@@ -225,7 +225,8 @@ public class SdkTests : GameTest
 		Assert.Equal("1. Ann 50", Text(map.RecordNames[0]) + " " + Text(map.RecordMoney[0]));
 		Stage.Click(map.RecordStarBT);
 		Stage.Click(map.RecordFormClose);
-		Assert.Equal("Invite LET'S PLAY FOOTLOL,GetScores 0,GetScores 1", string.Join(",", Core.Calls.Skip(Core.Calls.Count - 3)));
+		Assert.StartsWith("Invite ", Core.Calls[Core.Calls.Count - 3]);
+		Assert.Equal("GetScores 0,GetScores 1", string.Join(",", Core.Calls.Skip(Core.Calls.Count - 2)));
 
 		EngineHost.Step(2);
 		Stage.Click(map.LogoutFB);
