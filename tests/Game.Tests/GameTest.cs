@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using TeamUtility.IO;
 using UnityEngine;
 using Xunit;
 
@@ -76,6 +77,30 @@ public abstract class GameTest
 			g.AWEGPB_NewMulti = g.AWEGPB_LocalMulti = g.AWEGPB_NewQuick = g.AWEGPB_FakeLocalMulti = g.AWEGPB_FakeNetMulti = g.AWEGPB_AdditionalMenu = none;
 			setup(g);
 		});
+	}
+
+	/// <summary>
+	/// A pad press: the buttons held for a frame, then released for one.
+	/// </summary>
+	protected static void Pad(PlayerID p, params string[] buttons)
+	{
+		foreach (string b in buttons) InputManager.SetHostButton(p, b, true);
+		EngineHost.Step();
+		foreach (string b in buttons) InputManager.SetHostButton(p, b, false);
+		EngineHost.Step();
+	}
+
+	/// <summary>
+	/// A push of the pad's stick for a frame, then back to the middle for one.
+	/// </summary>
+	protected static void Stick(PlayerID p, float h, float v = 0f)
+	{
+		InputManager.SetHostAxis(p, "HorizontalSwitch", h);
+		InputManager.SetHostAxis(p, "VerticalSwitch", v);
+		EngineHost.Step();
+		InputManager.SetHostAxis(p, "HorizontalSwitch", 0);
+		InputManager.SetHostAxis(p, "VerticalSwitch", 0);
+		EngineHost.Step();
 	}
 
 	protected static void NoErrors()

@@ -33,12 +33,7 @@ public class GamepadTests : GameTest
 
 	static void Stick(float h, float v, PlayerID p = PlayerID.One)
 	{
-		InputManager.SetHostAxis(p, "HorizontalSwitch", h);
-		InputManager.SetHostAxis(p, "VerticalSwitch", v);
-		EngineHost.Step();
-		InputManager.SetHostAxis(p, "HorizontalSwitch", 0);
-		InputManager.SetHostAxis(p, "VerticalSwitch", 0);
-		EngineHost.Step();
+		Stick(p, h, v);
 	}
 
 	static AWE_guiProc_button Btn(string name, float x, float y, Transform parent = null)

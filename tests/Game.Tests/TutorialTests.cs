@@ -69,14 +69,6 @@ public class TutorialTests : GameTest
 		G.GamePadMode = true;
 	}
 
-	static void Pad(string b)
-	{
-		InputManager.SetHostButton(PlayerID.One, b, true);
-		EngineHost.Step();
-		InputManager.SetHostButton(PlayerID.One, b, false);
-		EngineHost.Step();
-	}
-
 
 	[Fact]
 	public void J22_MapTutorialLeadsThroughTheFirstTwoStages()
@@ -184,13 +176,13 @@ public class TutorialTests : GameTest
 			EngineHost.Step();
 		}
 		Assert.Equal(map.MusicMute.alignHorizontal, gpm.tempRect.alignHorizontal);
-		Pad("Submit");
+		Pad(PlayerID.One, "Submit");
 		Assert.True(tut.ClickAnywhere1);
 		Assert.Equal(0, G.SelectedAbilsType7[0]);
-		Pad("Submit");
+		Pad(PlayerID.One, "Submit");
 		Assert.True(tut.ClickAnywhere2);
 		Assert.Equal(1f, AWE.Volume);
-		Pad("Submit");
+		Pad(PlayerID.One, "Submit");
 		Assert.Equal(0f, AWE.Volume);
 		NoErrors();
 	}
@@ -297,10 +289,10 @@ public class TutorialTests : GameTest
 		Assert.Same(t.playerAttachingGPM, t.Arrow.AttachedToObject);
 
 		Assert.True(hint.activeSelf);
-		Pad("Pause");
+		Pad(PlayerID.One, "Pause");
 		Assert.True(G.Pause && aap.Pause_Pause.State);
 		Assert.False(hint.activeSelf);
-		Pad("Pause");
+		Pad(PlayerID.One, "Pause");
 		Assert.True(hint.activeSelf);
 
 		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 1);

@@ -14,24 +14,6 @@ public class TwoPlayerTests : GameTest
 	}
 
 	// A press of one player's buttons: down for a frame, released the next.
-	static void Pad(PlayerID p, params string[] buttons)
-	{
-		foreach (string b in buttons) InputManager.SetHostButton(p, b, true);
-		EngineHost.Step();
-		foreach (string b in buttons) InputManager.SetHostButton(p, b, false);
-		EngineHost.Step();
-	}
-
-	static void Stick(PlayerID p, float h, float v = 0f)
-	{
-		InputManager.SetHostAxis(p, "HorizontalSwitch", h);
-		InputManager.SetHostAxis(p, "VerticalSwitch", v);
-		EngineHost.Step();
-		InputManager.SetHostAxis(p, "HorizontalSwitch", 0);
-		InputManager.SetHostAxis(p, "VerticalSwitch", 0);
-		EngineHost.Step();
-	}
-
 	static void Lit(AWE_guiProc_image rect, AWE_guiProc_button b)
 	{
 		Assert.Equal(new[] { b.alignHorizontal, b.alignVertical }, new[] { rect.alignHorizontal, rect.alignVertical });
