@@ -203,8 +203,9 @@ public static partial class Screens
 	}
 
 	/// <summary>
-	/// On a fresh profile the wardrobe asks for a country first. Then the rule (quick play) or the
-	/// stage the map chose (campaign), one ability picked from the list, Play; the points left are
+	/// On a fresh profile the wardrobe asks for a country first, then the map tutorial (where the
+	/// start added it) is tapped through. Then the rule (quick play) or the stage the map chose
+	/// (campaign), one ability picked from the list if points are left, Play; the points left are
 	/// spent by answering Yes in NotAllAbilsUsedWin, and the match loads.
 	/// </summary>
 	static partial void PlayMap()
@@ -221,6 +222,8 @@ public static partial class Screens
 			EngineHost.RunSeconds(0.5f);
 			MapShows(m, "choosing " + AWE_trueGlobal.Countries[AWE_trueGlobal.CountrySelectedTeam1] + " in the wardrobe");
 		}
+		TutorialScenes.TapThroughMap();
+		if (UnityEngine.Object.FindObjectOfType<Tutorz>() != null) MapShows(m, "the tutorial's taps");
 		if (AWE_trueGlobal.MapMenuMode > 0)
 		{
 			Stage.Click(GameObject.Find("GameMode_3").GetComponent<AWE_guiProc_button>());

@@ -16,6 +16,7 @@ public static class Program
 		{
 			Console.WriteLine("== screen " + level + " loaded");
 			Screens.Build(level);
+			if (level == 2 && AWE_trueGlobal.MapMenuMode == 0) TutorialScenes.Map(UnityEngine.Object.FindObjectOfType<A_menu_map>());
 		};
 		Screens.Build(0);
 

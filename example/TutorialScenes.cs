@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 /// the campaign they remove themselves in Awake): the map's Tutorz (trainer steps, pulsing arrow,
 /// shadow, "tap anywhere") and the match's Tutorz_inGame with the pad pause hint (NewTutPause).
 /// The match screen adds its part; the map screen does not (its tests play the first stages
-/// without the tutorial's locks), so the map's part is added where wanted.
+/// without the tutorial's locks), so the start and the tutorial's tests add the map's part.
 /// </summary>
 public static class TutorialScenes
 {
@@ -84,9 +84,23 @@ public static class TutorialScenes
 	public static void TapThrough()
 	{
 		Tutorz_inGame t = Object.FindObjectOfType<Tutorz_inGame>();
-		for (int i = 0; t != null && i < 3 && Stage.RunUntil(() => t.TapAnywhere.gameObject.activeSelf || AWE_trueGlobal.BeginMatch, 7f) && !AWE_trueGlobal.BeginMatch; i++)
+		if (t != null) TapThrough(t.TapAnywhere, t.Trener_text, () => AWE_trueGlobal.BeginMatch, 7f);
+	}
+
+	/// <summary>
+	/// The same on the map: while Tutorz asks for a tap anywhere (it shows briefly between steps).
+	/// </summary>
+	public static void TapThroughMap()
+	{
+		Tutorz t = Object.FindObjectOfType<Tutorz>();
+		if (t != null) TapThrough(t.TapAnywhere, t.Trener_text, () => false, 1f);
+	}
+
+	static void TapThrough(AWE_guiProcText prompt, AWE_guiProcText trainer, Func<bool> done, float wait)
+	{
+		for (int i = 0; i < 3 && Stage.RunUntil(() => prompt.gameObject.activeSelf || done(), wait) && !done(); i++)
 		{
-			Console.WriteLine("the trainer says \"" + t.Trener_text.GetComponent<GUIText>().text.Replace("\n", " ") + "\"; tap anywhere");
+			Console.WriteLine("the trainer says \"" + trainer.GetComponent<GUIText>().text.Replace("\n", " ") + "\"; tap anywhere");
 			Stage.Tap(Clear());
 			EngineHost.Step();
 		}

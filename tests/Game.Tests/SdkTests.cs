@@ -186,14 +186,16 @@ public class SdkTests : GameTest
 	[Fact]
 	public void J37_MenuLinksThenTheMapsFacebookFriendsInviteRecordsAndLogout()
 	{
-		Props("FBOOK=1 SSLST=111 Wap_Java=1 UMG=1 LANG_ID=ru");
+		Props("FBOOK=1 SSLST=111 Wap_Java=1 UMG=1 LANG_ID=ru EveryplayOn=1");
 		A_MainMenuProc m = Menu();
 		G.CountrySelectedTeam1 = 1;
 		Stage.Click(m.Play);
-		// No news service and no replay recording here: their buttons stay hidden.
-		Assert.False(m.NewsBtn.isVisible || Shown(m.EveryPlayButton));
-		foreach (AWE_guiProc_button b in new[] { m.VKButton, m.TwitterButton, m.FacebookButton, m.MoreGamesButton }) Stage.Click(b);
-		Assert.Equal("openExternalNetworkURL VK,openExternalNetworkURL TWITTER,openExternalNetworkURL FB,openMoreGamesURL", string.Join(",", Core.Calls));
+		// The news service has no articles: the inactive news button shows.
+		Assert.True(m.NewsBtn.isVisible && Shown(m.NewsInactiveButton) && !Shown(m.NewsActiveButton) && Shown(m.EveryPlayButton));
+		foreach (AWE_guiProc_button b in new[] { m.VKButton, m.TwitterButton, m.FacebookButton, m.MoreGamesButton, m.NewsInactiveButton, m.EveryPlayButton }) Stage.Click(b);
+		Assert.Equal(4, EngineHost.OpenedURLs.Distinct().Count());
+		Assert.Equal(new[] { "ServerArticles.Show" }, Core.Calls);
+		Assert.Equal(new[] { "Initialize", "Show" }, Everyplay.Calls);
 		Core.Calls.Clear();
 
 		Stage.Click(m.PlayTournament);
@@ -288,8 +290,9 @@ public class SdkTests : GameTest
 		Assert.Equal(signedIn, Core.Calls.Contains("SubmitData level_1"));
 		Assert.Equal(signedIn, Shown(match.FBPublishButton));
 		Assert.Equal(new[] { "Initialize", "StartRecording", "StopRecording" }, Everyplay.Calls);
-		// Replays cannot be recorded here, so the share button hides.
-		Assert.False(Shown(match.ReplayPublish));
+		Stage.Click(match.ReplayPublish);
+		Assert.Equal("ShowSharingModal", Everyplay.Calls.Last());
+		Assert.Equal(1, Everyplay.Metadata["Level"]);
 		Stage.Click(match.FBPublishButton);
 		Assert.Equal(signedIn ? new[] { "FeedShare http://www.game.example/" } : new string[0], Facebook.Unity.FB.Calls);
 		NoErrors();

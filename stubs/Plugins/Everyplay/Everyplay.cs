@@ -1,4 +1,4 @@
-// Stand-in for the Everyplay replay SDK: keeps the recording state; nothing is recorded or shown.
+// Stand-in for the Everyplay replay SDK: keeps the recording state and records the calls; nothing is recorded or shown.
 using System.Collections.Generic;
 
 public static class Everyplay
@@ -11,7 +11,7 @@ public static class Everyplay
 	public static bool SettingsIsValid { get { return true; } }
 
 	public static bool IsSupported() { return true; }
-	public static bool IsRecordingSupported() { return false; }
+	public static bool IsRecordingSupported() { return true; }
 	public static bool IsRecording() { return recording; }
 
 	public static void Initialize() { Calls.Add("Initialize"); }

@@ -8,7 +8,7 @@ namespace HeroCraft.SDK
 {
 	public static class Core
 	{
-		/// <summary>SDK calls that reach no service here, e.g. "SubmitScores 1 120", "openExternalNetworkURL VK".</summary>
+		/// <summary>SDK calls that reach no service here, e.g. "SubmitScores 1 120", "ServerArticles.Show".</summary>
 		public static List<string> Calls = new List<string>();
 
 		public static bool Initialized() { return true; }
@@ -62,7 +62,8 @@ namespace HeroCraft.SDK
 		/// <summary>Host (tests only): a purchase of the product completes.</summary>
 		public static void HostCompletePurchase(int product) { if (purchase != null) purchase(0, product); }
 
-		public static void openExternalNetworkURL(SocialNetwork network) { Core.Calls.Add("openExternalNetworkURL " + network); }
+		// The network's page opens in the browser.
+		public static void openExternalNetworkURL(SocialNetwork network) { Application.OpenURL(new[] { "https://vk.com/", "https://twitter.com/", "https://www.facebook.com/" }[(int)network]); }
 		public static void GetData(SocialNetworkProfiler network, SNUser user, string[] keys) { Core.Calls.Add("GetData " + string.Join(",", keys)); }
 		public static void SubmitData(SocialNetworkProfiler network, string key, byte[] data, bool a, bool b) { Core.Calls.Add("SubmitData " + key); }
 		public static void Invite(SocialNetworkProfiler network, string text, bool a, bool b) { Core.Calls.Add("Invite " + text); }
@@ -89,7 +90,7 @@ namespace HeroCraft.SDK
 			if (ProfileManager.logout != null) ProfileManager.logout(0, (int)network);
 		}
 
-		public static void openMoreGamesURL() { Core.Calls.Add("openMoreGamesURL"); }
+		public static void openMoreGamesURL() { Application.OpenURL("http://www.game.example/games"); }
 
 		public static Texture2D LoadTexture(byte[] data, bool a, bool b)
 		{
@@ -115,8 +116,9 @@ namespace HeroCraft.SDK
 
 	public static class ServerArticles
 	{
-		public static bool isSupported() { return false; }
-		public static void init(int channel, Action<int, int> cb) { }
+		// The news service is there and has no articles.
+		public static bool isSupported() { return true; }
+		public static void init(int channel, Action<int, int> cb) { cb(channel, 0); }
 		public static void Show() { Core.Calls.Add("ServerArticles.Show"); }
 		public static int getQuantity(bool all) { return 0; }
 	}
