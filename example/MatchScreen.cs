@@ -173,7 +173,9 @@ public static partial class Screens
 		if (slot >= 0)
 		{
 			int charges = AWE_trueGlobal.SelectedAbilsCount7[slot];
+			TutorialScenes.Guide();
 			Stage.Click(match.AbilButtons[slot]);
+			TutorialScenes.Guide();
 			Transform ball = GameObject.FindWithTag("Ball").transform;
 			Stage.RunUntil(() => Array.Exists(Object.FindObjectsOfType<A_PlayerAI>(), p => Vector3.Distance(p.transform.position, ball.position) < 0.1f), 3f);
 			Stage.Tap(Camera.main.WorldToScreenPoint(new Vector3(ball.position.x, 0f, ball.position.z)));

@@ -88,6 +88,18 @@ public static class TutorialScenes
 	}
 
 	/// <summary>
+	/// Waits (up to 3 s) for the match trainer and prints his line and the game's time scale.
+	/// </summary>
+	public static void Guide()
+	{
+		Tutorz_inGame t = Object.FindObjectOfType<Tutorz_inGame>();
+		if (t != null && Stage.RunUntil(() => t.Trener.Visible, 3f))
+		{
+			Console.WriteLine("time runs at " + Time.timeScale.ToString("0.00") + ", the trainer says \"" + t.Trener_text.GetComponent<GUIText>().text.Replace("\n", " ") + "\"");
+		}
+	}
+
+	/// <summary>
 	/// The same on the map: while Tutorz asks for a tap anywhere (it shows briefly between steps).
 	/// </summary>
 	public static void TapThroughMap()
