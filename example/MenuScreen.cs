@@ -8,15 +8,6 @@ using UnityEngine;
 /// </summary>
 public static partial class Screens
 {
-	/// <summary>
-	/// The menu scene of this build: its build flags (touch and PC, no pad UI), then the menu.
-	/// </summary>
-	static partial void BuildMenu()
-	{
-		Stage.Add<BuildMenu>("BuildMenu");
-		Menu();
-	}
-
 	static partial void BuildCredits()
 	{
 		Cast();

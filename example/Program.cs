@@ -5,11 +5,28 @@ using UnityEngine;
 /// <summary>
 /// The start: builds the splash, runs the player loop, builds each screen the game loads, plays it
 /// as a player would and prints what it shows: splash, main menu, map, a short match, the map again.
+/// Its arguments name the build's flavour, BuildMenu's bools to turn on (none: the touch build).
 /// </summary>
 public static class Program
 {
 	public static int Main(string[] args)
 	{
+		foreach (string f in args)
+		{
+			if (typeof(BuildMenu).GetField(f) == null || typeof(BuildMenu).GetField(f).IsStatic)
+			{
+				Console.WriteLine("not a build flag: " + f + " (GSKit, ChangeUI, GamePadModeBuild, Fremium, UnlockMultiPlayerQuickMatch)");
+				return 2;
+			}
+		}
+		Screens.Flavour = args;
+		if (Array.IndexOf(args, "Fremium") >= 0)
+		{
+			// The freemium build: its own switch, and its remote config turns the freemium options on.
+			AWE.Freemium = true;
+			HeroCraft.SDK.Tools.Strings.Properties["FreemiumOptions"] = "1";
+		}
+		Console.WriteLine("== build: " + (args.Length == 0 ? "touch" : string.Join(" ", args)));
 		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset();
 		EngineHost.LevelLoaded = level =>

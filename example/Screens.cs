@@ -12,7 +12,7 @@ public static partial class Screens
 	{
 		Stage.Core();
 		if (level == 0) Splash();
-		if (level == 1) { if (AWE_trueGlobal.GamePadMode) PadMenu(); else BuildMenu(); }
+		if (level == 1) { if (AWE_trueGlobal.GamePadMode) PadMenu(); else Menu(); }
 		if (level == 2) { if (AWE_trueGlobal.LocalMP && AWE_trueGlobal.MapMenuMode > 0) Lobby(); else BuildMap(); }
 		if (level == 3) { if (AWE_trueGlobal.LocalMP) Match2(); else BuildMatch(); }
 		if (level == 4) BuildCredits();
@@ -25,7 +25,6 @@ public static partial class Screens
 		if (level == 3) PlayMatch();
 	}
 
-	static partial void BuildMenu();
 	static partial void BuildMap();
 	static partial void BuildMatch();
 	static partial void BuildCredits();
@@ -33,8 +32,21 @@ public static partial class Screens
 	static partial void PlayMap();
 	static partial void PlayMatch();
 
+	/// <summary>
+	/// The build's flavour: the names of BuildMenu's bools that this build turns on.
+	/// </summary>
+	public static string[] Flavour = new string[0];
+
+	/// <summary>
+	/// The first scene: the build flags (BuildMenu, once per run, before anything reads them), the
+	/// four logos and the splash.
+	/// </summary>
 	public static AWE_Logos Splash()
 	{
+		Stage.Add<BuildMenu>("BuildMenu", b =>
+		{
+			foreach (string f in Flavour) typeof(BuildMenu).GetField(f).SetValue(b, true);
+		});
 		for (int i = 1; i <= 4; i++)
 		{
 			Stage.Image("Logo" + i).GetComponent<AWE_gui>().Visible = false;

@@ -82,7 +82,7 @@ public class AWE : MonoBehaviour
 	public AWE_guiProcText AchivePopup;
 	private static float AchivePopupTime;
 
-	private static bool ProfileLoaded;
+	private static bool KeysLoaded, ProfileLoaded;
 	private static int LastWidth, LastHeight;
 	private static Vector3[] PressPos = new Vector3[2];
 	private static Vector3[] LastPos = new Vector3[2];
@@ -96,17 +96,34 @@ public class AWE : MonoBehaviour
 		SlowMo = SlowMoTarget = 1f;
 		Time.timeScale = 1f;
 
+		if (!KeysLoaded)
+		{
+			KeysLoaded = true;
+			LOAD_KEYS();
+		}
+		// The menu reads the profile once its remote config has set FreemiumOptions; a screen
+		// reached without the menu reads it here.
+		if (Application.loadedLevel > RM_MENU) LOAD_PROFILE();
+	}
+
+	/// <summary>
+	/// Reads the profile once per run, after the build flag and the remote config have set
+	/// FreemiumOptions, which decides what LOAD grants.
+	/// </summary>
+	public static void LOAD_PROFILE()
+	{
 		if (!ProfileLoaded)
 		{
 			ProfileLoaded = true;
-			LOAD_PROFILE();
+			A_menu_map.LOAD();
 		}
 	}
 
 	/// <summary>
-	/// Reads, once per run of the game, the profile and the keys that src saves outside it.
+	/// Reads, once per run of the game from its first screen, the keys that src saves outside the
+	/// profile.
 	/// </summary>
-	public static void LOAD_PROFILE()
+	static void LOAD_KEYS()
 	{
 		LOAD_int("language", ref LANG);
 		for (int i = 0; i < AchivesGained.Length; i++)
@@ -120,7 +137,6 @@ public class AWE : MonoBehaviour
 		AWE_trueGlobal.FBFirstLogin = PlayerPrefs.GetInt("FirstLogin", 0) == 1;
 		LOAD_int("N69J6TLR", ref AWE_trueGlobal.MultiplayerMatchPlayed);
 		AWE_trueGlobal.MultiplayerUnlocked = PlayerPrefs.GetInt("Njj6JMU", 0) == 1;
-		A_menu_map.LOAD();
 	}
 
 	void Update()

@@ -605,6 +605,7 @@ public class A_MainMenuProc : MonoBehaviour
 
             #region Fremmium?
             AWE_trueGlobal.FreemiumOptions = HeroCraft.SDK.Tools.Strings.getProperty("FreemiumOptions").Equals("1");
+            AWE.LOAD_PROFILE();
 
             AWE.CanBuyForReal = HeroCraft.SDK.Tools.Strings.getProperty("MoneyStore").Equals("1");
 

@@ -369,7 +369,7 @@ public class GamepadTests : GameTest
 		EngineHost.JoystickNames = new[] { "Pad A" };
 		Application.LoadLevel(1);
 		EngineHost.Step();
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		AWE_trueGlobal.LevelsGRID[4] = 2;
 		A_MainMenuProc m = Screens.Menu();
 		Transform w = m.ModeSelection.transform;

@@ -14,7 +14,7 @@ public class LoadoutTests : GameTest
 		AWE.Freemium = AWE_trueGlobal.FreemiumOptions = freemium;
 		AWE_trueGlobal.SlotsOpened = slots;
 		AWE_trueGlobal.GradesCur[0] = grade;
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		map = Screens.Map();
 		panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
 		list = map.Win_AbilList.GetComponent<AbilsWindow>();

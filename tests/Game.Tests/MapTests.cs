@@ -180,7 +180,7 @@ public class MapTests : GameTest
 		AWE_trueGlobal.CountrySelectedTeam1 = AWE_trueGlobal.hatSelectedTeam1 = AWE_trueGlobal.eyeSelectedTeam1 = -1;
 		AWE_trueGlobal.WinsCounter = AWE_trueGlobal.Ach_Victories = AWE_trueGlobal.Ach_WebWins = 0;
 		AWE_trueGlobal.ProfileOpenedAbilities[5] = AWE_trueGlobal.HatStore[6] = AWE_trueGlobal.EyeStore[9] = AWE_trueGlobal.PlanetsOpen[1] = AWE_trueGlobal.FixedCamera = false;
-		AWE.LOAD_PROFILE();
+		A_menu_map.LOAD();
 		Assert.Equal(saved, Profile());
 		Assert.Equal(1, AWE_trueGlobal.LevelsFirstLaunch[3]);
 	}

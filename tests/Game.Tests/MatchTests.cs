@@ -363,7 +363,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void J19_EmptySlotRefillCostsTwentyStars()
 	{
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		G.FreemiumOptions = true;
 		G.MoneyStars = 25;
 		Load(1, 0, 0, 6, 1, 0, 1);
@@ -454,7 +454,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void J20_NextGoesToTheCreditsOnlyAfterTheFirstLastCup()
 	{
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		G.LevelsGRID[59] = 6;
 		int[] next = new int[2];
 		for (int i = 0; i < 2; i++)

@@ -12,6 +12,7 @@ public class MenuTests : GameTest
 	/// </summary>
 	static A_MainMenuProc Menu()
 	{
+		Stage.Add<BuildMenu>("BuildMenu");
 		EngineHost.LevelLoaded = level => { if (level != 2) Screens.Build(level); };
 		Application.LoadLevel(1);
 		EngineHost.Step(2);

@@ -340,7 +340,7 @@ public class SdkTests : GameTest
 	[Fact]
 	public void InterstitialNetworksRotateAndOguryFallsBackWhenItFindsNoAd()
 	{
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		G.FreemiumOptions = G.OguryOn = true;
 		G.LevelsGRID[2] = 1;
 		for (int i = 1; i <= 3; i++)

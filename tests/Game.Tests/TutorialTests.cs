@@ -11,7 +11,7 @@ public class TutorialTests : GameTest
 	A_AbilProc aap;
 	int loaded = -1;
 
-	// A touch build, as the menu's BuildMenu leaves it.
+	// A touch build, as the first scene's BuildMenu leaves it.
 	public TutorialTests() { GamePadMode.ChangeUI = false; }
 
 	/// <summary>

@@ -36,7 +36,7 @@ public class TwoPlayerTests : GameTest
 	{
 		Application.LoadLevel(1);
 		EngineHost.Step();
-		Stage.Core();
+		Stage.Core(); AWE.LOAD_PROFILE();
 		AWE_trueGlobal.LevelsGRID[4] = 2;
 		AWE_trueGlobal.LevelsGRID[9] = 7;
 		GamePadMode g = Screens.PadMenu();
