@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public static partial class Screens
 {
-	static partial void BuildMap() { Map(); if (AWE_trueGlobal.MapMenuMode == 2) Online(); }
+	static partial void BuildMap() { Map(); MapSocial(); if (AWE_trueGlobal.MapMenuMode == 2) Online(); }
 
 	/// <summary>
 	/// Loads the map as the main menu does (MapMenuMode = mode, then level 2), the host building it;

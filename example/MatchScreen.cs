@@ -204,9 +204,20 @@ public static partial class Screens
 		}, 120f);
 		EngineHost.RunSeconds(3f);
 		Transform result = match.WinLoseWin.transform;
-		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text + (AWE_trueGlobal.WinLose == 1 ? ", " + result.GetChild(11).GetComponent<GUIText>().text : "") + ", level stars " + AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected] + ", coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars);
+		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text + (AWE_trueGlobal.WinLose == 1 ? ", " + result.GetChild(11).GetComponent<GUIText>().text : "") + ", stage " + StageState(AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected]) + ", coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars);
 		Stage.Click(match.Win_next);
 		Stage.RunUntil(() => Application.loadedLevel != 3, 2f);
+	}
+
+	/// <summary>
+	/// A stage's state as LevelsGRID keeps it: 0 and 5 locked, 1 and 6 open with no stars, then one
+	/// to three stars (2-4 on a stage, 7-9 on a cup).
+	/// </summary>
+	public static string StageState(int state)
+	{
+		if (state == 0 || state == 5) return "locked";
+		int stars = state % 5 - 1;
+		return stars == 0 ? "open, no stars" : stars + (stars == 1 ? " star" : " stars");
 	}
 }
 

@@ -63,7 +63,7 @@ public static class Program
 			Screens.Play(route[i]);
 		}
 		EngineHost.RunSeconds(1f);
-		Console.WriteLine(Application.loadedLevel == 2 ? "back on the map: coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars + ", stage 1 state " + AWE_trueGlobal.LevelsGRID[0] : "the start ended on screen " + Application.loadedLevel);
+		Console.WriteLine(Application.loadedLevel == 2 ? "back on the map: coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars + ", stage 1 " + Screens.StageState(AWE_trueGlobal.LevelsGRID[0]) : "the start ended on screen " + Application.loadedLevel);
 		Console.WriteLine(EngineHost.Exceptions.Count == 0 ? "the start ended without script errors" : EngineHost.Exceptions.Count + " script errors");
 		return 0;
 	}

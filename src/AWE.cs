@@ -303,7 +303,8 @@ public class AWE : MonoBehaviour
 	/// </summary>
 	public static void SetRenderMode(int mode)
 	{
-		if (NewRenderMode != mode)
+		// A request for the screen already shown leaves a pending switch to another in place.
+		if (NewRenderMode != mode && RenderMode != mode)
 		{
 			NewRenderMode = mode;
 			Application.LoadLevel(mode);

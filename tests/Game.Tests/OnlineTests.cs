@@ -141,6 +141,32 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
+	public void TheLastFreeOnlineMatchLeftByMenuLandsInTheMenuWithOnlinePlayLocked()
+	{
+		HeroCraft.SDK.Tools.Strings.Properties["FreemiumOptions"] = "1";
+		try
+		{
+			PlayerPrefs.SetInt("N69J6TLR", 2);
+			AWE.Freemium = AWE_trueGlobal.FreemiumOptions = true;
+			Match();
+			A_AbilProc match = Object.FindObjectOfType<A_AbilProc>();
+			Stage.Click(match.Pause_Pause);
+			Stage.Click(match.Pause_Menu);
+			EngineHost.RunSeconds(1f);
+			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal(3, PlayerPrefs.GetInt("N69J6TLR"));
+			A_MainMenuProc m = Object.FindObjectOfType<A_MainMenuProc>();
+			Stage.Click(m.Play);
+			Assert.False(m.PlayMulty.Enabled);
+			NoErrors();
+		}
+		finally
+		{
+			HeroCraft.SDK.Tools.Strings.Properties["FreemiumOptions"] = "0";
+		}
+	}
+
+	[Fact]
 	public void RecentRoomNamesRoundTripThroughSaveAndLoad()
 	{
 		PlayerPrefs.SetString("NameRec1", "Alpha1");

@@ -24,24 +24,17 @@ public class SdkTests : GameTest
 	}
 
 	/// <summary>
-	/// The game loads the main menu of a build (its first frame sets the SDK up); every screen the
-	/// game loads next is built, the map with its Facebook panel.
+	/// The game loads the main menu of a build, whose flags its first scene set (its first frame
+	/// sets the SDK up); every screen the game loads next is built, the match with its friend results.
 	/// </summary>
 	static A_MainMenuProc Menu(bool freemium = false, bool gs = false)
 	{
+		Stage.Add<BuildMenu>("BuildMenu", b => { b.Fremium = freemium; b.GSKit = gs; });
 		EngineHost.LevelLoaded = l =>
 		{
-			if (l != 1)
-			{
-				Screens.Build(l);
-				if (l == 2) Screens.MapSocial();
-				if (l == 3) Screens.MatchSocial();
-				return;
-			}
-			Stage.Core();
-			Stage.Add<BuildMenu>("BuildMenu", b => { b.Fremium = freemium; b.GSKit = gs; });
-			if (gs) Screens.GSKit();
-			Screens.Menu();
+			Screens.Build(l);
+			if (l == 1 && gs) Screens.GSKit();
+			if (l == 3) Screens.MatchSocial();
 		};
 		Application.LoadLevel(1);
 		EngineHost.Step(3);
@@ -93,8 +86,12 @@ public class SdkTests : GameTest
 	public void J36_FirstMenuFrameSetsTheSdkUpFromItsProperties()
 	{
 		Props("LANG_ID=fr FreemiumOptions=1 MoneyStore=1 EveryplayOn=1 CHT=1 FBOOK=1 GPGS=1 MPMODE=0 OGURY=1 SSLST=101 Wap_Java=1");
-		A_MainMenuProc m = Menu(true);
+		A_MainMenuProc m = Menu();
 		Assert.True(G.SDKinited);
+		// The profile is read once the remote config has turned the freemium options on: a new
+		// profile owns none of the paid build's hats and eyes.
+		Assert.False(G.HatStore[0] || G.EyeStore[4]);
+		Assert.Equal(0, PlayerPrefs.GetInt("Hat0"));
 		Assert.Equal(3, AWE.LANG);
 		Assert.Equal(3, PlayerPrefs.GetInt("language"));
 		Assert.Equal("fr", Strings.Localization);
@@ -302,7 +299,7 @@ public class SdkTests : GameTest
 	public void J38_MenuBannersThenAnInterstitialAfterAMatch()
 	{
 		Props("FreemiumOptions=1");
-		A_MainMenuProc m = Menu(true);
+		A_MainMenuProc m = Menu();
 		G.LevelsGRID[2] = 1;
 		Stage.Click(m.Play);
 		Stage.Click(m.PlayTournament);
