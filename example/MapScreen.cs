@@ -226,8 +226,8 @@ public static partial class Screens
 		if (UnityEngine.Object.FindObjectOfType<Tutorz>() != null) MapShows(m, "the tutorial's taps");
 		if (AWE_trueGlobal.MapMenuMode > 0)
 		{
-			Stage.Click(GameObject.Find("GameMode_3").GetComponent<AWE_guiProc_button>());
-			MapShows(m, "choosing GameMode_3");
+			Stage.Click(GameObject.Find("GameMode_1").GetComponent<AWE_guiProc_button>());
+			MapShows(m, "choosing GameMode_1, the timed rule");
 		}
 		int free = Array.IndexOf(AWE_trueGlobal.SelectedAbilsType7, AWE_trueGlobal.emptySlotTexture);
 		if (free >= 0 && AWE_trueGlobal.CurrentAbilPoints > 0)

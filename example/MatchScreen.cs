@@ -201,7 +201,7 @@ public static partial class Screens
 				Stage.Click(match.WinLoseNextExtra);
 			}
 			return match.WinLoseWin.isVisible;
-		}, 120f);
+		}, 240f);
 		EngineHost.RunSeconds(3f);
 		Transform result = match.WinLoseWin.transform;
 		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text + (AWE_trueGlobal.WinLose == 1 ? ", " + result.GetChild(11).GetComponent<GUIText>().text : "") + ", stage " + StageState(AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected]) + ", coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars);

@@ -55,6 +55,7 @@ public static class Program
 			return false;
 		}, 30f);
 		Console.WriteLine(menu ? "the game asked for the main menu (screen " + AWE.RenderMode + ")" : "the splash did not end");
+		if (BuildMenu.GSBuild) Console.WriteLine("the GS build's GameKit was asked to: " + string.Join(", ", GSGroupSdk.GameKit.Calls));
 		if (!menu) return 1;
 
 		int[] route = { 1, 2, 3 };
