@@ -1076,10 +1076,12 @@ public class A_menu_map : MonoBehaviour {
 			if (isAll == true && AWE.AchivesGained [14] == false) {
 				if (AWE.Freemium == false) {
 					AWE_trueGlobal.OpenedAbilPoints ++;
+					AWE_trueGlobal.CurrentAbilPoints ++;
 				} else {
 					AWE_trueGlobal.ChangeMoneyStars (Mathf.Abs (AWE_trueGlobal.AchiveBringStars [9]));
 				}
 				AWE.GainAhive (14);
+				SAVE ();
 			}
 		}
 		
@@ -1209,6 +1211,7 @@ public class A_menu_map : MonoBehaviour {
 			AWE.GainAhive(13);
 			if(AWE.Freemium == false){
 				AWE_trueGlobal.OpenedAbilPoints ++;
+				AWE_trueGlobal.CurrentAbilPoints ++;
 			}else{
 				AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[8]));
 			}
@@ -1225,6 +1228,7 @@ public class A_menu_map : MonoBehaviour {
 				}else{
 					AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[4]));
 				}
+				SAVE();
 			}
 		}
 		

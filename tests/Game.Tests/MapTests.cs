@@ -244,11 +244,13 @@ public class MapTests : GameTest
 	{
 		Saved(1);
 		A_menu_map map = Open();
+		// Stage 15 counts as won: the map grants achievement 13 and its point.
+		AWE_trueGlobal.LevelsGRID[14] = 2;
 		AbilsWindow list = map.Win_AbilList.GetComponent<AbilsWindow>();
 		Stage.Click(map.Win_AbilDownPanel.GetComponent<AbilsPanel>().AbilBtn[0]);
 		Stage.Click(list.AbilsListButtons[0]);
 		Stage.Click(list.Close);
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 
 		EngineHost.Step();
 		Stage.Click(map.PlayButton);
@@ -260,7 +262,7 @@ public class MapTests : GameTest
 		EngineHost.Step();
 		Assert.Equal(3, loaded);
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
-		Assert.Equal(new[] { 30, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
+		Assert.Equal(new[] { 40, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
 		NoErrors();
 	}
 

@@ -200,6 +200,16 @@ public class MenuTests : GameTest
 		Assert.Equal("Three in a row\n3 wins\nin a row", Shown(a.Describe));
 		Stage.Click(a.Close);
 		Assert.False(a.AchWind.isVisible);
+
+		// The map pays achievements 13 (a point) and 9 (coins) in one frame, then 14 (a point) once
+		// all others are gained; each reward is saved at once and each point is there to spend.
+		for (int i = 0; i < 13; i++) AWE.AchivesGained[i] = i != 9;
+		AWE_trueGlobal.LevelsGRID[14] = AWE_trueGlobal.LevelsGRID[29] = 2;
+		EngineHost.Step();
+		Assert.Equal(AWE_trueGlobal.Start_Money + 1000, PlayerPrefs.GetInt("Money"));
+		EngineHost.Step();
+		Assert.Equal(5, PlayerPrefs.GetInt("Abils"));
+		Assert.Equal(5, AWE_trueGlobal.CurrentAbilPoints);
 		NoErrors();
 	}
 
