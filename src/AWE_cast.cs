@@ -208,7 +208,7 @@ public class AWE_cast : MonoBehaviour
 		// A tap that was not a drag, or Escape, leaves at once.
 		if	(!AWE.Input_Moving[0])
 		{
-			if (AWE.Input_click[0] || Input.GetKeyDown(KeyCode.Escape))
+			if (AWE.Input_click[0] || Input.GetKeyUp(KeyCode.Escape))
 			{
 				EXIT = true;
 			}

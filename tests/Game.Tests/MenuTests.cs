@@ -114,14 +114,14 @@ public class MenuTests : GameTest
 		Assert.Equal(4, Application.loadedLevel);
 		EngineHost.SetKey(KeyCode.Escape, true);
 		EngineHost.Step();
-		Assert.Equal(1, Application.loadedLevel);
 		EngineHost.SetKey(KeyCode.Escape, false);
 		EngineHost.Step();
+		Assert.Equal(1, Application.loadedLevel);
+		EngineHost.Step();
 
-		// The key's release reaches the menu and opens its exit dialog.
+		// The key leaves on its release, which the menu does not see: no exit dialog.
 		m = Object.FindObjectOfType<A_MainMenuProc>();
-		Assert.True(m.ExitWindow.isVisible);
-		Stage.Click(m.ExitNo);
+		Assert.False(m.ExitWindow.isVisible);
 		Stage.Click(m.OptionsButton);
 		Stage.Click(m.Credits);
 		float start = Time.time;
