@@ -767,6 +767,7 @@ public class A_menu_map : MonoBehaviour {
 		if (AWE_trueGlobal.MapMenuMode == 2 && (SteamRandomPlay.Action || SteamFriendPlay.Action)) {
 			STEAM_multiplayer.gameObject.SetActive(true);
 			STEAM_multiplayer.MultiplayerWin(true, SteamRandomPlay.Action ? 1 : 1001);
+			A_AbilProc.BeginWaitTimer = 7;
 		}
 		// While the planet lock shows, the task icon is hidden and the countdown restarts at 15.
 		// After that, the icon reappears on the frame the countdown reaches 0.

@@ -115,13 +115,26 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void OpponentLeavingLateGivesTheWin()
+	public void OpponentLeavingLateGivesTheWinAndTheNextRoomStartsFromTheMap()
 	{
 		Match();
 		AWE_trueGlobal.min = 1;
 		AWE_trueGlobal.sec = 30f;
 		PhotonNetwork.HostRemotePlayerLeaves();
 		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.WinLose == 1, 1f));
+
+		A_AbilProc match = Object.FindObjectOfType<A_AbilProc>();
+		Assert.True(Stage.RunUntil(() => match.WinLoseWin.isVisible, 5f));
+		Stage.Click(match.Win_next);
+		Assert.True(Stage.RunUntil(() => Application.loadedLevel == 2, 1f));
+		Assert.True(Stage.RunUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.JoinedLobby, 1f));
+		PhotonNetwork.HostCreateRemoteRoom("Kilo99", null, 2);
+		STEAM_AWE_multiplayer lobby = A_menu_map.Singletone.STEAM_multiplayer;
+		Stage.Click(A_menu_map.Singletone.SteamFriendPlay);
+		Type("RoomBar", "Kilo99");
+		Stage.Click(lobby.Buttona[4]);
+		Assert.True(Stage.RunUntil(() => Application.loadedLevel == 3, 1f));
+		Assert.Equal("Kilo99", PlayerPrefs.GetString("NameRec1"));
 		NoErrors();
 	}
 
