@@ -767,6 +767,7 @@ public class A_menu_map : MonoBehaviour {
 		if (AWE_trueGlobal.MapMenuMode == 2 && (SteamRandomPlay.Action || SteamFriendPlay.Action)) {
 			STEAM_multiplayer.gameObject.SetActive(true);
 			STEAM_multiplayer.MultiplayerWin(true, SteamRandomPlay.Action ? 1 : 1001);
+			A_AbilProc.BeginWaitTimer = 7;
 		}
 		// While the planet lock shows, the task icon is hidden and the countdown restarts at 15.
 		// After that, the icon reappears on the frame the countdown reaches 0.
@@ -1076,10 +1077,12 @@ public class A_menu_map : MonoBehaviour {
 			if (isAll == true && AWE.AchivesGained [14] == false) {
 				if (AWE.Freemium == false) {
 					AWE_trueGlobal.OpenedAbilPoints ++;
+					AWE_trueGlobal.CurrentAbilPoints ++;
 				} else {
 					AWE_trueGlobal.ChangeMoneyStars (Mathf.Abs (AWE_trueGlobal.AchiveBringStars [9]));
 				}
 				AWE.GainAhive (14);
+				SAVE ();
 			}
 		}
 		
@@ -1209,6 +1212,7 @@ public class A_menu_map : MonoBehaviour {
 			AWE.GainAhive(13);
 			if(AWE.Freemium == false){
 				AWE_trueGlobal.OpenedAbilPoints ++;
+				AWE_trueGlobal.CurrentAbilPoints ++;
 			}else{
 				AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[8]));
 			}
@@ -1225,6 +1229,7 @@ public class A_menu_map : MonoBehaviour {
 				}else{
 					AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[4]));
 				}
+				SAVE();
 			}
 		}
 		
