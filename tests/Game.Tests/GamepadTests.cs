@@ -528,6 +528,16 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Assert.False(AWE_trueGlobal.Pause || g.GPM.enabled);
 		Assert.True(aap.MainGameUI.gameObject.activeSelf);
+
+		// At full time the navigator is on again: Start presses the collapsed Next, back to the map.
+		AWE_trueGlobal.min = 0;
+		AWE_trueGlobal.sec = 2f;
+		Assert.True(Stage.RunUntil(() => aap.WinLoseWin.isVisible, 10f));
+		EngineHost.Step();
+		Assert.True(g.GPM.enabled);
+		Pad("Start");
+		EngineHost.Step();
+		Assert.Equal(2, Application.loadedLevel);
 		NoErrors();
 	}
 
