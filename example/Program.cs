@@ -33,7 +33,8 @@ public static class Program
 		{
 			Console.WriteLine("== screen " + level + " loaded");
 			Screens.Build(level);
-			if (level == 2 && AWE_trueGlobal.MapMenuMode == 0) TutorialScenes.Map(UnityEngine.Object.FindObjectOfType<A_menu_map>());
+			// The pad build's map carries its tutorial already.
+			if (level == 2 && AWE_trueGlobal.MapMenuMode == 0 && !AWE_trueGlobal.GamePadMode) TutorialScenes.Map(UnityEngine.Object.FindObjectOfType<A_menu_map>());
 		};
 		Screens.Build(0);
 

@@ -13,8 +13,8 @@ public static partial class Screens
 		Stage.Core();
 		if (level == 0) Splash();
 		if (level == 1) { if (AWE_trueGlobal.GamePadMode) PadMenu(); else Menu(); }
-		if (level == 2) { if (AWE_trueGlobal.LocalMP && AWE_trueGlobal.MapMenuMode > 0) Lobby(); else BuildMap(); }
-		if (level == 3) { if (AWE_trueGlobal.LocalMP) Match2(); else BuildMatch(); }
+		if (level == 2) { if (AWE_trueGlobal.GamePadMode) Lobby(); else BuildMap(); }
+		if (level == 3) { if (AWE_trueGlobal.GamePadMode) Match2(); else BuildMatch(); }
 		if (level == 4) BuildCredits();
 	}
 

@@ -2,14 +2,17 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Local two-player play with two pads: the pad navigators and the second player's parts of the
-/// menu (pad builds), the map and the match (while AWE_trueGlobal.LocalMP is set).
+/// The screens of the pad build (AWE_trueGlobal.GamePadMode): the pad navigators, the pad layouts,
+/// the pad assignment and the second player's parts of the menu, the map and the match, which
+/// switch the second player's parts on in local two-player play (AWE_trueGlobal.LocalMP).
 /// </summary>
 public static partial class Screens
 {
 	/// <summary>
 	/// The main menu in pad mode: the tiles for quick and multiplayer play, the local and online
-	/// choices, the four rules, and the two pad icons for choosing sides; TestForMP on Quick match.
+	/// choices, the four rules, the two pad icons for choosing sides, and the pads (Controllers).
+	/// TestForMP is left out: the side choice sets LocalMP itself before it presses Quick match, and
+	/// on Quick match TestForMP would make every pad quick match a local two-player one.
 	/// </summary>
 	public static GamePadMode PadMenu()
 	{
@@ -46,16 +49,16 @@ public static partial class Screens
 		gpm.AWEGPB_NewMulti.transform.parent = m.ModeSelection.transform;
 		new GameObject("UI_MultiWin");
 		gpm.AMMP = cm.AMMP = m;
-		Stage.Add<ChangeControllers>("Controllers", c => c.MainMenu = true);
-		Stage.Add<TestForMP>("TestForMP", t => t.QuickMatch = m.PlayQuick);
+		Controllers();
 		return gpm;
 	}
 
 	/// <summary>
-	/// The map in local two-player play (build it with AWE_trueGlobal.LocalMP set): both pad
-	/// navigators, the map, then the second player's slot row (right of player one's, which the
-	/// layout moves left), ability list and wardrobe (left half, on a grid of their own), the two-player layout (ChangeSecondUI) and
-	/// SMLocalMP. The tutorial is held inert: it leaves the map in modes 1 and 2.
+	/// The map in the pad build: both pad navigators, the map with its tutorial (which leaves the
+	/// map in modes 1 and 2) and ActionGPM on Play, then the second player's slot row (right of
+	/// player one's, which the layout moves left), ability list and wardrobe (left half, on a grid of
+	/// their own), the pad layout (ChangeSecondUI), SMLocalMP (it switches the second player's parts
+	/// on in local play only), the pads (Controllers) and, in mode 2, the online parts.
 	/// </summary>
 	public static ChangeSecondUI Lobby()
 	{
@@ -68,11 +71,8 @@ public static partial class Screens
 		});
 		A_menu_map map = Map();
 		AbilsPanel panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
-		GameObject inert = new GameObject("Tutorial");
-		inert.SetActive(false);
-		Tutorz t = inert.AddComponent<Tutorz>();
-		t.TapAnywhere = Stage.Label("TapAnywhere");
-		t.PlayButton = map.PlayButton;
+		Tutorz t = TutorialScenes.Map(map);
+		map.PlayButton.gameObject.AddComponent<ActionGPM>();
 		gpm.AMM = map;
 		gpm.AP = panel;
 		gpm.PR = UnityEngine.Object.FindObjectOfType<PlanetRotor>();
@@ -137,6 +137,8 @@ public static partial class Screens
 			g.FormChanged = MapOff(Stage.Image("FormChanged", tr)).GetComponent<AWE_gui>();
 		});
 		Stage.Add<SMLocalMP>("SMLocalMP", s => { s.GPMP2 = gp2.gameObject; s.SelP2 = gp2.tempRect.gameObject; s.AbilPanelP2 = panel2.gameObject; s.AbilWinP2 = list.gameObject; });
+		Controllers();
+		if (AWE_trueGlobal.MapMenuMode == 2) Online();
 		return Stage.Add<ChangeSecondUI>("ChangeSecondUI", c =>
 		{
 			c.AMM = map; c.T = t; c.PR = gpm.PR; c.GPM = gpm; c.GPMP2 = gp2; c.AP2 = panel2;
@@ -168,12 +170,13 @@ public static partial class Screens
 	}
 
 	/// <summary>
-	/// The match in local two-player play (build it with AWE_trueGlobal.LocalMP set): the match, the
-	/// two pad figures (player one right of the centre, player two left), player two's bar
-	/// (A_AbilProc2 on AbilProcTeam2 with its own buttons in a row above player one's; off until
-	/// GamePadModeInGame switches it on) sharing the match's pause and result buttons, prefabs and
-	/// kits, the pad layout (ChangeInGameUI) with the winner's line and flag in the result window,
-	/// and FastChangeLine over the two bars.
+	/// The match in the pad build: the match with its tutorial, the two pad figures (player one
+	/// right of the centre, player two left), player two's bar (A_AbilProc2 on AbilProcTeam2 with
+	/// its own buttons in a row above player one's; off until GamePadModeInGame switches it on in
+	/// local play) sharing the match's pause and result buttons, prefabs and kits, the pad layout
+	/// (ChangeInGameUI) with the winner's line and flag and the pad hints in the result window, the
+	/// lobby window's two name buttons and the keyboard they open, FastChangeLine over the two bars,
+	/// CheaterWin with the ball, the pads (Controllers) and, in mode 2, the online parts.
 	/// </summary>
 	public static A_AbilProc2 Match2()
 	{
@@ -218,24 +221,25 @@ public static partial class Screens
 
 		GameObject lobby = new GameObject("UI_MultiPlayer");
 		lobby.SetActive(false);
-		AWE_window keys = Stage.Window("Keyboard", false);
-		GameObject held = new GameObject("Tutorz_inGame");
-		held.SetActive(false);
-		Tutorz_inGame tig = held.AddComponent<Tutorz_inGame>();
-		tig.TapAnywhere = Stage.Label("TapAnywhere");
-		tig.TapAnywhereBG = Stage.Image("TapAnywhereBG");
-		tig.Trener = tig.TapAnywhereBG.GetComponent<AWE_gui>();
+		KeyBoardGPM kb = Keyboard(gpm, lobby);
+		AWE_window keys = kb.GetComponent<AWE_window>();
+		Tutorz_inGame tig = TutorialScenes.Match(aap);
 		Stage.Add<ChangeInGameUI>("ChangeInGameUI", c =>
 		{
 			c.AAP = aap;
 			c.AAP2 = aap2;
 			c.TIG = tig;
-			c.GMon = c.GMoff = c.AWEGPB_InputBTName = c.AWEGPB_InputBTNet = gpm.AWEGPB_NewMulti;
+			c.GMon = c.GMoff = gpm.AWEGPB_NewMulti;
+			c.AWEGPB_InputBTName = PadBtn("InputBTName", -0.95f, 0.2f, lobby.transform);
+			c.AWEGPB_InputBTNet = PadBtn("InputBTNet", -0.95f, -0.2f, lobby.transform);
 			c.KeyboardGO = keys.gameObject;
-			c.MultiPlayerWindow = c.MultiPlayerWindowBG = lobby;
+			c.MultiPlayerWindow = lobby;
+			c.MultiPlayerWindowBG = kb.MultiPlayerWindowBG;
 			c.Draw = new string[7];
 			for (int i = 0; i < 7; i++) c.Draw[i] = "Draw";
 			c.TXTWinTeam = Stage.Label("TXTWinTeam", aap.WinLoseWin.transform);
+			c.TXTRestart = MenuText("TXTRestart", aap.WinLoseWin.transform, "Press        to restart the match.");
+			c.TXTContinue = MenuText("TXTContinue", aap.WinLoseWin.transform, "Press        to return to the main menu.");
 			for (int i = 0; i < 7; i++) c.TXTWinTeam.TextLANG[i] = "Winner: ";
 		});
 		Stage.Add<FastChangeLine>("FastChangeLine");
@@ -255,7 +259,53 @@ public static partial class Screens
 			g.UI_ForTeam2 = ui2.gameObject;
 			g.TIG = tig;
 		});
+		Stage.Add<CheaterWin>("CheaterWin", c => c.Ball = GameObject.FindWithTag("Ball"));
+		Controllers();
+		if (AWE_trueGlobal.MapMenuMode == 2) Online();
 		return aap2;
+	}
+
+	/// <summary>
+	/// The match's on-screen keyboard for names (KeyBoardGPM on a window): 43 letter keys on 4 rows
+	/// of 11, its six other keys in a fifth row, the field it types into, and the two name bars it
+	/// writes (the lobby's name and the network name).
+	/// </summary>
+	static KeyBoardGPM Keyboard(GamePadMode gpm, GameObject lobby)
+	{
+		AWE_window keys = Stage.Window("Keyboard", false);
+		return MatchParts.With<KeyBoardGPM>(keys.gameObject, k =>
+		{
+			k.GPM = gpm;
+			k.AWEGPB_Buttons = new AWE_guiProc_button[43];
+			k.AWEGPT_Letters = new AWE_guiProcText[43];
+			for (int i = 0; i < 43; i++)
+			{
+				k.AWEGPB_Buttons[i] = PadBtn("Key" + i, -0.8f + 0.16f * (i % 11), 0.6f - 0.4f * (i / 11), keys.transform);
+				k.AWEGPB_Buttons[i].PercentWidth = k.AWEGPB_Buttons[i].PercentHeight = 0.05f;
+				k.AWEGPT_Letters[i] = Stage.Label("Letter" + i, keys.transform);
+			}
+			k.AWEGPB_Enter = PadBtn("Enter", 0.8f, -0.9f, keys.transform);
+			k.AWEGPB_Space = PadBtn("Space", 0f, -0.9f, keys.transform);
+			k.AWEGPB_Exit = PadBtn("Exit", -0.8f, -0.9f, keys.transform);
+			k.AWEGPB_Lang = PadBtn("Lang", -0.5f, -0.9f, keys.transform);
+			k.AWEGPB_Shift = PadBtn("Shift", -0.25f, -0.9f, keys.transform);
+			k.AWEGPB_BackSpace = PadBtn("BackSpace", 0.5f, -0.9f, keys.transform);
+			k.MultiPlayerWindow = lobby;
+			Stage.Fill(k);
+		});
+	}
+
+	/// <summary>
+	/// The pads (ChangeControllers, in every pad screen) and the countdown shown while none is left.
+	/// </summary>
+	static void Controllers()
+	{
+		Stage.Add<ChangeControllers>("Controllers");
+		Stage.Add<TimerControllers>("TimerControllers", t =>
+		{
+			t.gameObject.AddComponent<GUIText>();
+			t.TimerText = MenuText("TimerText", null, "Connect a pad: the game quits in");
+		});
 	}
 
 	/// <summary>

@@ -326,7 +326,7 @@ public class ChangeSecondUI : MonoBehaviour
 
         // Width zero means the trainer is hidden. Saving only nonzero widths keeps the last
         // visible size, so hiding it and then restoring it does not leave it at width zero.
-        if (!AWE_trueGlobal.LocalMP && AWEGPI_tempTrener.PercentWidth != 0)
+        if (AWE_trueGlobal.MapMenuMode == 0 && !AWE_trueGlobal.LocalMP && AWEGPI_tempTrener.PercentWidth != 0)
         {
             tempPercentTrener = AWEGPI_tempTrener.PercentWidth;
         }

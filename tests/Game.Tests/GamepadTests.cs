@@ -68,59 +68,19 @@ public class GamepadTests : GameTest
 		Assert.Equal(b.PercentWidth, rect.PercentWidth);
 	}
 
-	// A quick match (Screens.Match) with its pad parts: the figure, the in-match navigator and layout, the
-	// online lobby window with its name buttons and the on-screen keyboard (43 keys on 4 rows of 11).
+	// A quick match as the pad build's screen has it (its pad parts: the figures, the in-match navigator
+	// and layout, the lobby window with its name buttons and the on-screen keyboard, the pads); the
+	// lobby's name bar reads "Bob".
 	static GamePadModeInGame PadMatch()
 	{
+		AWE_trueGlobal.MapMenuMode = 1;
+		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
-		Stage.Core();
-		A_AbilProc aap = Screens.Match();
-		GamePadMode gpm = Gpm(g => { g.inGame = true; g.AAP = aap; });
-		AWE_guiProc_button none = gpm.AWEGPB_NewMulti;
-		A_PlayerControl pc = Inert<A_PlayerControl>(p => p.AAP = aap);
-		for (int i = 0; i < 3; i++) new GameObject("Part" + i).transform.parent = pc.transform;
-		GameObject lobby = new GameObject("UI_MultiPlayer");
-		lobby.SetActive(false);
-		AWE_window keys = Stage.Window("Keyboard", false);
-		KeyBoardGPM kb = keys.gameObject.AddComponent<KeyBoardGPM>();
-		kb.GPM = gpm;
-		kb.AWEGPB_Buttons = new AWE_guiProc_button[43];
-		kb.AWEGPT_Letters = new AWE_guiProcText[43];
-		for (int i = 0; i < 43; i++)
-		{
-			kb.AWEGPB_Buttons[i] = Btn("Key" + i, -0.8f + 0.16f * (i % 11), 0.6f - 0.4f * (i / 11), keys.transform);
-			kb.AWEGPB_Buttons[i].PercentWidth = 0.05f;
-			kb.AWEGPT_Letters[i] = Stage.Label("Letter" + i, keys.transform);
-		}
-		kb.AWEGPB_Enter = kb.AWEGPB_Space = kb.AWEGPB_Exit = kb.AWEGPB_Lang = kb.AWEGPB_Shift = kb.AWEGPB_BackSpace = none;
-		kb.MultiPlayerWindow = lobby;
-		Stage.Fill(kb);
-		kb.AWEGPTB_Name.text = "Bob";
-		Stage.Add<ChangeInGameUI>("ChangeInGameUI", c =>
-		{
-			c.AAP = aap;
-			c.AAP2 = Inert<A_AbilProc2>(a => { a.GuardModeButton = none; a.MainGameUI = Stage.Window("UI_Team2", true); });
-			c.TIG = Inert<Tutorz_inGame>(t => { t.TapAnywhere = Stage.Label("TapAnywhere"); t.TapAnywhereBG = Stage.Image("TapAnywhereBG"); t.Trener = t.TapAnywhereBG.GetComponent<AWE_gui>(); });
-			c.GMon = c.GMoff = none;
-			c.KeyboardGO = keys.gameObject;
-			c.MultiPlayerWindow = lobby;
-			c.MultiPlayerWindowBG = kb.MultiPlayerWindowBG;
-			c.AWEGPB_InputBTName = Btn("InputBTName", -0.95f, 0.2f, lobby.transform);
-			c.AWEGPB_InputBTNet = Btn("InputBTNet", -0.95f, -0.2f, lobby.transform);
-		});
-		return Stage.Add<GamePadModeInGame>("GamePadModeInGame", g =>
-		{
-			g.Player1 = pc.gameObject;
-			g.GPM = gpm;
-			g.awew = keys;
-			g.UI_multiwin = lobby;
-			g.Pause_Restart = aap.Pause_Restart.GetComponent<AWE_gui>();
-			g.Pause = aap.Pause_Pause;
-			g.cam = aap.CameraButton;
-			g.Guard = aap.GuardModeButton;
-			g.AQMAI = UnityEngine.Object.FindObjectOfType<A_QuickMatchAI>();
-		});
+		EngineHost.LevelLoaded = null;
+		GamePadModeInGame g = UnityEngine.Object.FindObjectOfType<GamePadModeInGame>();
+		g.awew.GetComponent<KeyBoardGPM>().AWEGPTB_Name.text = "Bob";
+		return g;
 	}
 
 	[Fact]
@@ -181,11 +141,8 @@ public class GamepadTests : GameTest
 	{
 		AWE_trueGlobal.LocalMP = true;
 		EngineHost.JoystickNames = new[] { "Pad A", "Pad B" };
-		Application.LoadLevel(3);
-		EngineHost.Step();
-		Stage.Core();
-		Stage.Add<ChangeControllers>("Controllers");
-		GUIText shown = Stage.Add<TimerControllers>("Timer", t => t.gameObject.AddComponent<GUIText>()).GetComponent<GUIText>();
+		PadMatch();
+		GUIText shown = UnityEngine.Object.FindObjectOfType<TimerControllers>().GetComponent<GUIText>();
 		EngineHost.Step(2);
 		Assert.False(shown.enabled);
 
@@ -282,29 +239,28 @@ public class GamepadTests : GameTest
 	[Fact]
 	public void J30_ConsoleAndCheatCombos()
 	{
+		// In the pad match the ball keys do nothing while the cheats are off.
 		EngineHost.JoystickNames = new[] { "Pad A" };
+		PadMatch();
+		Transform ball = UnityEngine.Object.FindObjectOfType<CheaterWin>().Ball.transform;
+		EngineHost.Step(2);
+		Vector3 kickOff = ball.position;
+		Down("CheatGoalTeam1");
+		Assert.Equal(kickOff, ball.position);
+
+		// The combos on a navigator of its own, where Start and Cancel press nothing that leaves.
+		Application.LoadLevel(0);
+		EngineHost.Step();
 		Stage.Core();
-		GameObject ball = new GameObject("Ball");
-		Stage.Add<CheaterWin>("Cheater", c => c.Ball = ball);
 		GamePadMode gpm = Gpm(g => { g.inGame = true; g.AAP = ResultButtons(); });
 		EngineHost.Step(3);
 		Assert.Contains("0 Pad A", gpm.cons.text);
-
-		Pad("CheatGoalTeam1");
-		Assert.Equal(Vector3.zero, ball.transform.position);
 		Pad("Start", "Cancel");
 		Assert.False(gpm.cons.gameObject.activeSelf);
 
 		Pad("Submit", "CheatGoalTeam1", "CheatGoalTeam2", "Cancel");
 		Assert.True(CheaterWin.Cheats);
 		Assert.Contains("Cheater!!!", gpm.cons.text);
-		Pad("CheatGoalTeam1");
-		Assert.Equal(new Vector3(-1.689f, 0.063f, 0), ball.transform.position);
-		Pad("CheatGoalTeam2");
-		Assert.Equal(new Vector3(1.66f, 0.063f, 0), ball.transform.position);
-		Pad("CheatZero");
-		Assert.Equal(new Vector3(0, 1, 0), ball.transform.position);
-
 		Pad("CheatGoalTeam1", "CheatGoalTeam2", "SwitchPlanetLeft", "SwitchPlanetRight");
 		Assert.True(AWE_trueGlobal.ChWin);
 
@@ -312,6 +268,20 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Pad("Submit", "Start", "Cancel");
 		Assert.False(GamePadMode.ChangeUI);
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", 0);
+
+		// With the cheats on, the ball keys put the match's ball in either goal or above the centre.
+		PadMatch();
+		ball = UnityEngine.Object.FindObjectOfType<CheaterWin>().Ball.transform;
+		EngineHost.Step(2);
+		Down("CheatGoalTeam1");
+		Assert.Equal(new Vector3(-1.689f, 0.063f, 0), ball.position);
+		EngineHost.Step();
+		Down("CheatGoalTeam2");
+		Assert.Equal(new Vector3(1.66f, 0.063f, 0), ball.position);
+		EngineHost.Step();
+		Down("CheatZero");
+		Assert.Equal(new Vector3(0, 1, 0), ball.position);
 		NoErrors();
 	}
 
@@ -371,34 +341,10 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Stage.Core(); AWE.LOAD_PROFILE();
 		AWE_trueGlobal.LevelsGRID[4] = 2;
-		A_MainMenuProc m = Screens.Menu();
+		GamePadMode gpm = Screens.PadMenu();
+		ChangeMainUI cm = gpm.GetComponent<ChangeMainUI>();
+		A_MainMenuProc m = cm.AMMP;
 		Transform w = m.ModeSelection.transform;
-		m.ModeSelection.name = "UI_ModeSelection";
-		new GameObject("UI_MultiWin");
-		Stage.Add<ChangeControllers>("Controllers");
-		ChangeMainUI cm = null;
-		GamePadMode gpm = Gpm(g =>
-		{
-			g.MnMenu = true;
-			g.AMMP = m;
-			g.AWEGPB_NewQuick = Btn("UI_mode_quick", -0.2f, 0);
-			g.AWEGPB_NewMulti = Btn("UI_mode_2_0", 0.2f, 0, w);
-			g.AWEGPB_FakeLocalMulti = Btn("UI_mode_local", -0.2f, 0);
-			g.AWEGPB_FakeNetMulti = Btn("UI_mode_net", 0.2f, 0);
-			foreach (AWE_guiProc_button b in new[] { g.AWEGPB_NewQuick, g.AWEGPB_FakeLocalMulti, g.AWEGPB_FakeNetMulti }) b.GetComponent<AWE_gui>().Visible = false;
-			cm = g.gameObject.AddComponent<ChangeMainUI>();
-			cm.AMMP = m;
-			cm.AWEGPB_NewQuick = g.AWEGPB_NewQuick;
-			cm.AWEGPB_NewMulti = g.AWEGPB_NewMulti;
-			cm.AWEGPB_FakeLocalMulti = g.AWEGPB_FakeLocalMulti;
-			cm.AWEGPB_FakeNetMulti = g.AWEGPB_FakeNetMulti;
-			cm.AWEGPB_LocalMulti = g.AWEGPB_LocalMulti;
-			cm.AWEW_MatchModeSelect = Stage.Window("UI_MatchModes", false);
-			cm.AWEGPB_MatchMode = new AWE_guiProc_button[4];
-			cm.AWEGPB_MatchModeLabel = new AWE_guiProcText[4];
-			for (int i = 0; i < 4; i++) cm.AWEGPB_MatchMode[i] = Btn("GameMode" + i, -0.6f + 0.4f * i, 0, cm.AWEW_MatchModeSelect.transform);
-			Stage.Fill(cm);
-		});
 		EngineHost.Step(3);
 		Assert.True(m.Play.PercentWidth == 0 && m.ExitButton.PercentWidth == 0 && m.PlayQuick.PercentWidth == 0 && m.PlayMulty.PercentWidth == 0);
 		Assert.True(m.FacebookButton.PercentWidth == 0 && m.FREEMUL_Unlock.PercentWidth == 0 && !m.Credits.gameObject.activeSelf);
@@ -423,47 +369,38 @@ public class GamepadTests : GameTest
 		Assert.True(m.ModeSelection.isVisible);
 
 		EngineHost.JoystickNames = new[] { "Pad A", "Pad B" };
-		EngineHost.Step();
+		EngineHost.Step(2);
 		Assert.True(cm.AWEGPB_FakeLocalMulti.Enabled);
 
-		// Submit opens the rules again; a rule tile sets PlayQuick.Action: the map loads as a quick match.
+		// Submit opens the rules again; a rule tile sets PlayQuick.Action: the pad map loads as a quick
+		// match, where the trainer is gone (the map keeps him in the campaign only).
+		EngineHost.LevelLoaded = Screens.Build;
 		Pad("Submit");
-		Stick(1, 0);
+		Stick(0, -1);
 		Lit(gpm.tempRect, cm.AWEGPB_MatchMode[1]);
 		Pad("Submit");
 		Assert.Equal(1, AWE_trueGlobal.GameModeType);
 		Assert.True(Application.loadedLevel == 2 && AWE_trueGlobal.MapMenuMode == 1);
+		EngineHost.Step(3);
+		Assert.True(UnityEngine.Object.FindObjectOfType<ChangeSecondUI>().enabled);
 		NoErrors();
 	}
 
 	[Fact]
 	public void J27_MapByPadShouldersAdditionalMenuHintsAndStart()
 	{
-		Application.LoadLevel(2);
-		EngineHost.Step();
-		Stage.Core();
+		AWE.LOAD_PROFILE();
 		for (int i = 0; i < 29; i++) AWE_trueGlobal.LevelsGRID[i] = 3;
 		AWE_trueGlobal.LevelsGRID[29] = 7;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
-		A_menu_map map = Screens.Map();
-		PlanetRotor pr = UnityEngine.Object.FindObjectOfType<PlanetRotor>();
-		AbilsPanel panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
-		Tutorz t = Stage.Add<Tutorz>("Tutorial", x =>
-		{
-			x.PR = pr; x.MusicMute = map.MusicMute; x.Trener = map.Trener.GetComponent<AWE_guiProc_image>(); x.Trener_text = map.Trener_text;
-			x.Win_AbilList = map.Win_AbilList; x.Store = map.Store; x.Garderobe = map.Garderobe; x.Achives = map.AchiveWindow; x.ConfirmPlanetBuy = map.ConfirmPlanetBuy;
-			x.Monetization = map.Monetization; x.MonetizationFreemium = map.MonetizationFREEMIUM; x.Win_AbilDownPanel = map.Win_AbilDownPanel;
-			x.CallStore = map.callstore; x.CallGarde = map.callgarder; x.CallAchives = map.callachive; x.PlayButton = map.PlayButton;
-			x.RandomBTN = panel.RandomAbils; x.LinkToPanel = panel;
-		});
-		AWE_guiProc_button more = Btn("UI_AdditionalMenu", 0.9f, 0.9f);
-		GamePadMode gpm = Gpm(g => { g.SCMenu = true; g.AMM = map; g.AP = panel; g.PR = pr; g.tutorial = t; g.AWEGPB_AdditionalMenu = more; });
-		ChangeSecondUI ui = Stage.Add<ChangeSecondUI>("ChangeSecondUI", c =>
-		{
-			c.AMM = map; c.T = t; c.PR = pr; c.GPM = gpm; c.AWEGPB_AdditionalMenu = more; c.textHint = t.TapAnywhere;
-			c.AWEW_abilwin2 = Inert<AWE_window>(w => w.gameObject.AddComponent<AbilsWindow2>().Close = Stage.Button("Close2"));
-		});
-		map.PlayButton.gameObject.AddComponent<ActionGPM>();
+		EngineHost.LevelLoaded = Screens.Build;
+		Application.LoadLevel(2);
+		EngineHost.Step();
+		EngineHost.LevelLoaded = null;
+		ChangeSecondUI ui = UnityEngine.Object.FindObjectOfType<ChangeSecondUI>();
+		A_menu_map map = ui.AMM;
+		PlanetRotor pr = ui.PR;
+		Tutorz t = ui.T;
 		EngineHost.Step(3);
 		Assert.True(map.PlayButton.PercentWidth == 0 && map.ExitButton.PercentWidth == 0 && pr.PlanetNext.PercentWidth == 0 && !map.MoneyAddButton.Enabled);
 		Assert.Equal(new[] { -0.35f, 0f, 0.35f }, new[] { map.callachive.alignHorizontal, map.callgarder.alignHorizontal, map.callstore.alignHorizontal });
@@ -548,7 +485,6 @@ public class GamepadTests : GameTest
 		EngineHost.JoystickNames = new[] { "Pad A", "Pad B" };
 		GamePadModeInGame g = PadMatch();
 		A_AbilProc aap = g.GPM.AAP;
-		Stage.Add<ChangeControllers>("Controllers");
 		EngineHost.Step(2);
 		Assert.True(g.Player1.activeSelf && g.Player2.activeSelf && g.AbilProcTeam2.activeSelf && g.UI_ForTeam2.activeSelf);
 		Assert.False(g.AQMAI.enabled);
