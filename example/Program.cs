@@ -6,6 +6,7 @@ using UnityEngine;
 /// The start: builds the splash, runs the player loop, builds each screen the game loads, plays it
 /// as a player would and prints what it shows: splash, main menu, map, a short match, the map again.
 /// Its arguments name the build's flavour, BuildMenu's bools to turn on (none: the touch build).
+/// In the pad build (GamePadModeBuild) pads play it: one pad, then two (Screens' pad play).
 /// </summary>
 public static class Program
 {
@@ -29,6 +30,14 @@ public static class Program
 		Console.WriteLine("== build: " + (args.Length == 0 ? "touch" : string.Join(" ", args)));
 		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset();
+		bool pads = Array.IndexOf(args, "GamePadModeBuild") >= 0;
+		if (pads)
+		{
+			// One FixedUpdate a frame, so a pad press reaches the scripts that read it there.
+			EngineHost.FrameDeltaTime = Time.fixedDeltaTime;
+			EngineHost.JoystickNames = new[] { "Pad 1" };
+			Console.WriteLine("== one pad connected");
+		}
 		EngineHost.LevelLoaded = level =>
 		{
 			Console.WriteLine("== screen " + level + " loaded");
@@ -58,7 +67,7 @@ public static class Program
 		Console.WriteLine(menu ? "the game asked for the main menu (screen " + AWE.RenderMode + ")" : "the splash did not end");
 		if (!menu) return 1;
 
-		int[] route = { 1, 2, 3 };
+		int[] route = pads ? new[] { 1, 2, 3, 2, 1, 2, 3 } : new[] { 1, 2, 3 };
 		for (int i = 0; i < route.Length && Application.loadedLevel == route[i]; i++)
 		{
 			Screens.Play(route[i]);

@@ -20,6 +20,7 @@ public static partial class Screens
 
 	public static void Play(int level)
 	{
+		if (AWE_trueGlobal.GamePadMode) { PadPlay(level); return; }
 		if (level == 1) PlayMenu();
 		if (level == 2) PlayMap();
 		if (level == 3) PlayMatch();
