@@ -6,6 +6,7 @@ using UnityEngine;
 /// The start: builds the splash, runs the player loop, builds each screen the game loads, plays it
 /// as a player would and prints what it shows: splash, main menu, map, a short match, the map again.
 /// Its arguments name the build's flavour, BuildMenu's bools to turn on (none: the touch build).
+/// In the pad build (GamePadModeBuild) pads play it: one pad, then two (Screens' pad play).
 /// </summary>
 public static class Program
 {
@@ -29,11 +30,20 @@ public static class Program
 		Console.WriteLine("== build: " + (args.Length == 0 ? "touch" : string.Join(" ", args)));
 		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset();
+		bool pads = Array.IndexOf(args, "GamePadModeBuild") >= 0;
+		if (pads)
+		{
+			// One FixedUpdate a frame, so a pad press reaches the scripts that read it there.
+			EngineHost.FrameDeltaTime = Time.fixedDeltaTime;
+			EngineHost.JoystickNames = new[] { "Pad 1" };
+			Console.WriteLine("== one pad connected");
+		}
 		EngineHost.LevelLoaded = level =>
 		{
 			Console.WriteLine("== screen " + level + " loaded");
 			Screens.Build(level);
-			if (level == 2 && AWE_trueGlobal.MapMenuMode == 0) TutorialScenes.Map(UnityEngine.Object.FindObjectOfType<A_menu_map>());
+			// The pad build's map carries its tutorial already.
+			if (level == 2 && AWE_trueGlobal.MapMenuMode == 0 && !AWE_trueGlobal.GamePadMode) TutorialScenes.Map(UnityEngine.Object.FindObjectOfType<A_menu_map>());
 		};
 		Screens.Build(0);
 
@@ -58,7 +68,7 @@ public static class Program
 		if (BuildMenu.GSBuild) Console.WriteLine("the GS build's GameKit was asked to: " + string.Join(", ", GSGroupSdk.GameKit.Calls));
 		if (!menu) return 1;
 
-		int[] route = { 1, 2, 3 };
+		int[] route = pads ? new[] { 1, 2, 3, 2, 1, 2, 3 } : new[] { 1, 2, 3 };
 		for (int i = 0; i < route.Length && Application.loadedLevel == route[i]; i++)
 		{
 			Screens.Play(route[i]);
