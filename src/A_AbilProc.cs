@@ -353,7 +353,7 @@ public class A_AbilProc : MonoBehaviour
 						script.fly = 1;
 						script.BlockedTime = 0.5f;
 						script.ExplosionDir = player.transform.position - pos;
-						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+						Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						script.ExplosionDir.y *= 1.5f;
 						
@@ -401,7 +401,7 @@ public class A_AbilProc : MonoBehaviour
 						script.fly = 1;
 						script.BlockedTime = 0.5f;
 						script.ExplosionDir = player.transform.position - pos;
-						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+						Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						script.ExplosionDir.y *= 1.5f;
 						
@@ -454,7 +454,7 @@ public class A_AbilProc : MonoBehaviour
 						script.BlockedTime = 0f;
 						if (BurnExplosed) script.Burning += 0.5f;
 						script.ExplosionDir = player.transform.position - pos2;
-						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+						Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						
 						if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -499,7 +499,7 @@ public class A_AbilProc : MonoBehaviour
 						script.BlockedTime = 0f;
 						if (BurnExplosed) script.Burning += 0.5f;
 						script.ExplosionDir = player.transform.position - pos2;
-						script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+						Vector3.Normalize(script.ExplosionDir);
 						script.ExplosionDir *= power*(radius - dist*0.5f);
 						
 						if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -537,7 +537,7 @@ public class A_AbilProc : MonoBehaviour
 				script.BlockedTime = 0f;
 				if (BurnExplosed) script.Burning += 0.5f;
 				script.ExplosionDir = FAN.transform.position - pos2;
-				script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+				Vector3.Normalize(script.ExplosionDir);
 				script.ExplosionDir *= power*(radius - dist*0.5f);
 				
 				if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
@@ -574,7 +574,7 @@ public class A_AbilProc : MonoBehaviour
 				script.BlockedTime = 0f;
 				if (BurnExplosed) script.Burning += 0.5f;
 				script.ExplosionDir = FAN.transform.position - pos2;
-				script.ExplosionDir = Vector3.Normalize(script.ExplosionDir);
+				Vector3.Normalize(script.ExplosionDir);
 				script.ExplosionDir *= power*(radius - dist*0.5f);
 				
 				
@@ -613,7 +613,7 @@ public class A_AbilProc : MonoBehaviour
 				{
 					A_Ball script = Ball.GetComponent<A_Ball>();
 					script.Dir = (Ball.transform.position - pos2)*1.2f;
-					script.Dir = Vector3.Normalize(script.Dir);
+					Vector3.Normalize(script.Dir);
 					
 					if (BurnExplosed) script.Burning += 0.5f;
 					

@@ -540,7 +540,7 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
-	public void BlastThrowsWhatIsInReachAlongAUnitDirection()
+	public void BlastThrowsWhatIsInReachByItsOffset()
 	{
 		Load(1, 0, 0);
 		EngineHost.Step();
@@ -550,7 +550,7 @@ public class MatchTests : GameTest
 		Put(shielded, -0.1f, 0.0535f, 0f);
 		shielded.InShield = true;
 		A_AbilProc.Explosion(Vector3.zero, 0.2f, 180f, true, 1);
-		Vector3 dir = Vector3.Normalize(new Vector3(0.1f, 0.1235f, 0f)) * 180f * (0.04f - 0.5f * (0.01f + 0.0535f * 0.0535f));
+		Vector3 dir = new Vector3(0.1f, 0.1235f, 0f) * 180f * (0.04f - 0.5f * (0.01f + 0.0535f * 0.0535f));
 		dir.y *= 1.7f;
 		Assert.Equal(1, near.fly);
 		Assert.Equal(0.5f, near.Burning);
