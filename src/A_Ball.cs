@@ -43,8 +43,9 @@ public class A_Ball : MonoBehaviour
                 }
             }
 
-            Vector3 pos = transform.position + Dir * Time.deltaTime;
+            // Gravity first: the ball lands no faster than it rose, so it settles at any frame rate.
             Dir.y -= 2.7f * Time.deltaTime;
+            Vector3 pos = transform.position + Dir * Time.deltaTime;
 
             // The ball rests at y 0.03, low enough for the kick (y < 0.048) and mine tests.
             if (pos.y <= 0.03f)
@@ -55,8 +56,9 @@ public class A_Ball : MonoBehaviour
                 {
                     Dir.y = 0;
                 }
-                Dir.x -= Dir.x * 0.8f * Time.deltaTime;
-                Dir.z -= Dir.z * 0.8f * Time.deltaTime;
+                // At 0.4 a kick (power 0.7 + 0.3 x distance, A_PlayerFAN.Punch) rolls to the goal.
+                Dir.x -= Dir.x * 0.4f * Time.deltaTime;
+                Dir.z -= Dir.z * 0.4f * Time.deltaTime;
             }
 
             if (Mathf.Abs(pos.z) > 1.1f)

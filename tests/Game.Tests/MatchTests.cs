@@ -221,6 +221,25 @@ public class MatchTests : GameTest
 		NoErrors();
 	}
 
+	[Theory]
+	[InlineData(30)]
+	[InlineData(60)]
+	public void BallFliesAndRollsAlikeAtAnyFrameRate(int fps)
+	{
+		EngineHost.FrameDeltaTime = 1f / fps;
+		Load(1, 0, 0);
+		KickOff();
+		foreach (A_PlayerAI p in Object.FindObjectsOfType<A_PlayerAI>()) p.gameObject.SetActive(false);
+		A_Ball ball = Ball();
+		Put(ball, -1f, 0.03f, 0f);
+		ball.Dir = new Vector3(1f, 0.4f, 0f);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(0f, ball.Dir.y);
+		Assert.Equal(0.03f, ball.transform.position.y);
+		Assert.InRange(ball.transform.position.x, 0.22f, 0.32f);
+		NoErrors();
+	}
+
 	[Fact]
 	public void J17_ClockCountsDownGoalsShowAndTheClockDecides()
 	{
