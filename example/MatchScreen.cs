@@ -237,11 +237,11 @@ static class MatchParts
 		a.MeteorSmokePref = Pref("MeteorSmoke");
 		a.MeteorSmokePref.AddComponent<ParticleSystem>();
 		a.MeteorSmokePref.AddComponent<A_MeteorSmoke>();
-		a.PortalPref = Pfx("Portal", "Portal");
-		With<A_Portal>(a.PortalPref, p => p.OutPortalPrefab = With<A_portalOutDestr>(Pfx("PortalExit"), null).gameObject);
+		a.PortalPref = Pfx("Portal", "Portal", true);
+		With<A_Portal>(a.PortalPref, p => p.OutPortalPrefab = With<A_portalOutDestr>(Pfx("PortalExit", loop: true), null).gameObject);
 		a.FirewallPref = Pref("Firewall");
 		a.RainPref = Pref("Rain");
-		a.SpartaPref = Pfx("Sparta");
+		a.SpartaPref = Pfx("Sparta", loop: true);
 		a.SpartaPref.AddComponent<_A_sparta>();
 		a.CagePref = Pref("Cage");
 		With<_A_Cage>(a.CagePref, c =>
@@ -301,12 +301,16 @@ static class MatchParts
 	}
 
 	/// <summary>
-	/// A particle effect prefab that removes itself once its particles are gone.
+	/// A particle effect prefab that removes itself once its particles are gone: a burst (0.1 s of
+	/// particles that live 0.4 s), or with loop, emitting until its script turns emission off.
 	/// </summary>
-	public static GameObject Pfx(string name, string tag = "Untagged")
+	public static GameObject Pfx(string name, string tag = "Untagged", bool loop = false)
 	{
 		GameObject go = Pref(name, tag);
-		go.AddComponent<ParticleSystem>();
+		ParticleSystem particles = go.AddComponent<ParticleSystem>();
+		particles.loop = loop;
+		particles.duration = 0.1f;
+		particles.startLifetime = 0.4f;
 		go.AddComponent<AutoDestroyPFX>();
 		return go;
 	}

@@ -204,11 +204,18 @@ namespace UnityEngine
 		}
 	}
 
-	// No particles are ever simulated: particleCount is always 0.
+	// Particles are counted, not simulated: while it plays and its emission is on, a system emits
+	// emissionRate a second (for duration when it does not loop); each particle lives startLifetime.
 	public sealed class ParticleSystem : Component
 	{
 		[NonSerialized] bool playing = true, paused;
-		public bool enableEmission { get; set; } = true;
+		[NonSerialized] float emitFrom = Time.time, emitTo = float.MaxValue;
+		bool emitting = true;
+		public bool enableEmission
+		{
+			get { return emitting; }
+			set { if (value != emitting) { emitting = value; if (value) Emitting(); else emitTo = Time.time; } }
+		}
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 		public Color startColor { get; set; } = Color.white;
 		public float startSize { get; set; } = 1f;
@@ -220,21 +227,29 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public float duration { get; set; } = 5f;
 		public float time { get; set; }
-		public int particleCount { get { return 0; } }
+		public int particleCount
+		{
+			get
+			{
+				float from = Mathf.Max(emitFrom, Time.time - startLifetime), to = Mathf.Min(Time.time, loop ? emitTo : Mathf.Min(emitTo, emitFrom + duration));
+				return to > from ? Mathf.CeilToInt((to - from) * emissionRate) : 0;
+			}
+		}
 		public bool isPlaying { get { return playing && !paused; } }
 		public bool isPaused { get { return paused; } }
 		public bool isStopped { get { return !playing; } }
 
 		public void Play() { Play(true); }
-		public void Play(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) { p.playing = true; p.paused = false; } }
+		public void Play(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) { if (!p.playing) p.Emitting(); p.playing = true; p.paused = false; } }
 		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) { p.playing = false; p.paused = false; } }
+		public void Stop(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) { if (p.playing) p.emitTo = Mathf.Min(p.emitTo, Time.time); p.playing = false; p.paused = false; } }
 		public void Pause() { Pause(true); }
 		public void Pause(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) p.paused = true; }
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
 		public void Emit(int count) { }
 		public void Simulate(float t) { }
+		void Emitting() { emitFrom = Time.time; emitTo = emitting ? float.MaxValue : emitFrom; }
 		ParticleSystem[] Family(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 
 		public struct EmissionModule

@@ -602,5 +602,11 @@ public class MatchTests : GameTest
 		Assert.Equal(0.35f, ball.transform.position.z, 3);
 		Assert.Equal(1, G.Ach_PortalBallOnly);
 		Assert.NotNull(Find("PortalOut(Clone)"));
+		EngineHost.RunSeconds(2.5f);
+		Put(ball, 0.15f, 0.03f, 0.35f);
+		EngineHost.Step();
+		Assert.Equal(2, G.Ach_PortalBallOnly);
+		EngineHost.RunSeconds(1f);
+		Assert.True(portal == null && Find("PortalExit(Clone)") == null);
 	}
 }
