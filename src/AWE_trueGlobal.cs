@@ -32,7 +32,8 @@ public static class AWE_trueGlobal {
 	// Only the mine is open on a new profile; the others open with the levels (TournamentAbils).
 	public static bool[] ProfileOpenedAbilities = new bool[24];
 	public static int SlotsOpened = 1;
-	public static int[] GradesCur = new int[6];
+	// A new profile starts at points grade 1 (4 points), the figures Tutorz's stage-2 lesson takes.
+	public static int[] GradesCur = {0, 0, 0, 1, 0, 0};
 	public static int[] abilsCountPick = new int[24];
 
 	//-------- Match

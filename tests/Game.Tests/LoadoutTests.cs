@@ -87,11 +87,11 @@ public class LoadoutTests : GameTest
 		Assert.True(map.Win_AbilList.isVisible);
 		Click(list.AbilsListButtons[0]);
 		Assert.Equal("0,24,24,25,25,26,26", Slots());
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 		Click(panel.AbilBtn[0]);
 		Assert.Equal("24,24,24,25,25,26,26", Slots());
 		Assert.Equal(0, AWE_trueGlobal.SelectedAbilsCount7[0]);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 		Click(list.Close);
 
 		Click(panel.AbilBtn[3]);
@@ -107,7 +107,7 @@ public class LoadoutTests : GameTest
 		Assert.Contains("Auto_Abil From=campaing", Analytics.Events);
 		Click(panel.ClearAbils);
 		Assert.Equal("24,24,24,25,25,26,26", Slots());
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
 		// Back from a lost match: the last match's loadout comes back.
 		AWE_trueGlobal.RestoreAbils = new[] { 1, 0, 24, 25, 25, 26, 26 };
@@ -141,7 +141,7 @@ public class LoadoutTests : GameTest
 
 		Click(list.AbilsListButtons[1]);
 		Assert.Equal(20, AWE_trueGlobal.SelectedAbilsCount7[0]);
-		Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
 
 		Click(list.AbilsListButtons[2]);
 		Assert.Equal("Opens at level 3,\nor unlock it now: 600$", Text(list.HintAbilDesc));
@@ -152,7 +152,7 @@ public class LoadoutTests : GameTest
 		Assert.Contains("Unlock_abil Type=2", Analytics.Events);
 		Click(list.AbilsListButtons[2]);
 		Assert.Equal("1,2,1000", Slots().Substring(0, 8));
-		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
 		NoErrors();
 	}
 
@@ -230,12 +230,10 @@ public class LoadoutTests : GameTest
 		Click(list.AbilsListButtons[0]);
 		Click(list.AbilsListButtons[1]);
 		Assert.True(list.NoFreeSlots.isVisible);
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 		Click(list.CloseNoFrPlace);
-		Click(list.AbilsListButtons[0]);
-		Click(list.AbilsListButtons[0]);
-		Click(list.AbilsListButtons[0]);
-		Assert.Equal(30, AWE_trueGlobal.SelectedAbilsCount7[0]);
+		for (int i = 0; i < 4; i++) Click(list.AbilsListButtons[0]);
+		Assert.Equal(40, AWE_trueGlobal.SelectedAbilsCount7[0]);
 		Assert.True(map.NotEnoughtAbils.isVisible);
 		Assert.False(map.Win_AbilList.isVisible);
 		NoErrors();

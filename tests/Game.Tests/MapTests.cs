@@ -43,8 +43,8 @@ public class MapTests : GameTest
 		Assert.Equal(AWE_trueGlobal.Start_MoneyStars, AWE_trueGlobal.MoneyStars);
 		Assert.Equal(new[] { true, false, false, false }, AWE_trueGlobal.PlanetsOpen);
 		Assert.Equal(0, AWE_trueGlobal.PlanetSelectedInSpace);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints2);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints2);
 		Assert.Equal("1000", map.MoneyLabel.GetComponent<GUIText>().text);
 		Assert.Contains("SubmitData levelsdone", HeroCraft.SDK.Core.Calls);
 
@@ -106,7 +106,7 @@ public class MapTests : GameTest
 		A_menu_map map = Open();
 		Assert.Equal("1000", map.MoneyLabel.GetComponent<GUIText>().text);
 		Assert.Equal("100", map.StarsLabel.GetComponent<GUIText>().text);
-		Assert.Same(map.ProgressBARAbilsEMPTY[3], map.AbilsBar_CUR.texture);
+		Assert.Same(map.ProgressBARAbilsEMPTY[4], map.AbilsBar_CUR.texture);
 		Assert.Same(map.ProgressBARAbils[0], map.AbilsBar_LIM.texture);
 		Assert.Equal(AWE_trueGlobal.TranerSpeech[20 + AWE.LANG * 70], map.Trener_text.GetComponent<GUIText>().text);
 		Assert.True(Shown(map.Trener));
@@ -131,7 +131,7 @@ public class MapTests : GameTest
 
 		Stage.Click(map.Win_AbilDownPanel.GetComponent<AbilsPanel>().RandomAbils);
 		EngineHost.Step();
-		Assert.Same(map.ProgressBARAbils[3], map.AbilsBar_LIM.texture);
+		Assert.Same(map.ProgressBARAbils[4], map.AbilsBar_LIM.texture);
 		A_menu_map.TrenerOverlay = 52;
 		EngineHost.Step();
 		Assert.Equal(AWE_trueGlobal.TranerSpeech[52 + AWE.LANG * 70], map.Trener_text.GetComponent<GUIText>().text);
@@ -248,7 +248,7 @@ public class MapTests : GameTest
 		Stage.Click(map.Win_AbilDownPanel.GetComponent<AbilsPanel>().AbilBtn[0]);
 		Stage.Click(list.AbilsListButtons[0]);
 		Stage.Click(list.Close);
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 
 		EngineHost.Step();
 		Stage.Click(map.PlayButton);
@@ -260,7 +260,7 @@ public class MapTests : GameTest
 		EngineHost.Step();
 		Assert.Equal(3, loaded);
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
-		Assert.Equal(new[] { 30, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
+		Assert.Equal(new[] { 40, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
 		NoErrors();
 	}
 

@@ -95,7 +95,10 @@ public class TutorialTests : GameTest
 		EngineHost.Step();
 		Assert.Equal(3, loaded);
 
-		// Stage 2 teaches the mine; the first stage cannot be picked meanwhile.
+		// Stage 2 teaches the mine, then the shield with the last point (the first win opened it and
+		// slot 2); the first stage cannot be picked meanwhile.
+		G.SlotsOpened = 2;
+		G.ProfileOpenedAbilities[1] = true;
 		Map(1);
 		panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
 		AbilsWindow list = map.Win_AbilList.GetComponent<AbilsWindow>();
@@ -119,6 +122,10 @@ public class TutorialTests : GameTest
 		Stage.Click(list.AbilsListButtons[0]);
 		Stage.Click(list.AbilsListButtons[0]);
 		EngineHost.Step();
+		Assert.Equal(Say(61), MapSays());
+		Stage.Click(list.AbilsListButtons[1]);
+		EngineHost.Step();
+		Assert.Equal(new[] { 0, 1 }, new[] { G.SelectedAbilsType7[0], G.SelectedAbilsType7[1] });
 		Assert.Equal(0, G.CurrentAbilPoints);
 		Assert.False(map.Win_AbilList.isVisible);
 		Assert.True(map.PlayButton.Enabled);
@@ -129,7 +136,7 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void MapHintsShieldWhenFewPointsLeftThenAchievementsOnceThenTheNextPlanet()
 	{
-		// Freemium counts one point more: one left is under 3 - 2 + 1, so the shield is next.
+		// Freemium counts one point more: two left are under 3 + 1 - 2 + 1, so the shield is next.
 		AWE.Freemium = true;
 		Map(1);
 		AbilsWindow list = map.Win_AbilList.GetComponent<AbilsWindow>();

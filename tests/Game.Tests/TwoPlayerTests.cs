@@ -116,16 +116,16 @@ public class TwoPlayerTests : GameTest
 	{
 		ChangeSecondUI ui = Lobby();
 		AbilsWindow2 list = ui.AWEW_abilwin2.GetComponent<AbilsWindow2>();
-		Assert.Equal(new[] { 3, 3 }, new[] { AWE_trueGlobal.CurrentAbilPoints, AWE_trueGlobal.CurrentAbilPoints2 });
+		Assert.Equal(new[] { 4, 4 }, new[] { AWE_trueGlobal.CurrentAbilPoints, AWE_trueGlobal.CurrentAbilPoints2 });
 
 		// Player one's A opens his ability list; player two's opens with it.
 		Pad(One, "Submit");
 		EngineHost.Step(2);
 		Assert.True(ui.AMM.Win_AbilList.isVisible && ui.AWEW_abilwin2.isVisible);
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
-		for (int i = 0; i < 3; i++) Pad(Two, "Submit");
+		for (int i = 0; i < 4; i++) Pad(Two, "Submit");
 		Assert.Equal(new[] { 0, 25 }, new[] { AWE_trueGlobal.SelectedAbilsType27[0], AWE_trueGlobal.SelectedAbilsType27[1] });
-		Assert.Equal(30, AWE_trueGlobal.SelectedAbilsCount27[0]);
+		Assert.Equal(40, AWE_trueGlobal.SelectedAbilsCount27[0]);
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints2);
 		Reach(ui.GPMP2, list.Close);
 		Pad(Two, "Submit");
@@ -151,7 +151,7 @@ public class TwoPlayerTests : GameTest
 		Pad(One, "Start");
 		EngineHost.Step(2);
 		Assert.Equal(3, Application.loadedLevel);
-		Assert.Equal(new[] { 30, 0 }, new[] { AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[0], AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[1] });
+		Assert.Equal(new[] { 40, 0 }, new[] { AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[0], AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[1] });
 		NoErrors();
 	}
 
@@ -195,7 +195,7 @@ public class TwoPlayerTests : GameTest
 		EngineHost.Step();
 		Assert.Equal("Нет свободных слотов", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
-		for (int i = 0; i < 3; i++) Pad(Two, "Submit");
+		for (int i = 0; i < 4; i++) Pad(Two, "Submit");
 		EngineHost.Step();
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		// Out of points, a full slot row gives no slot hint, though player one still has points.
@@ -203,7 +203,7 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "Submit");
 		EngineHost.Step();
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
 		// Nothing lies left of his first column: after that failed search Submit goes to list entry 0.
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
