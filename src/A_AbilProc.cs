@@ -3432,7 +3432,7 @@ public class A_AbilProc : MonoBehaviour
 						LevelMoney = calc_revard;
 						
 						if (VideoBonusTxt != null)
-							VideoBonusTxt.GetComponent<GUIText>().text = "+" + Mathf.RoundToInt(calc_revard * 0.2f).ToString() + "$";
+							VideoBonusTxt.TextLANG[AWE.LANG] = VideoBonusTxt.GetComponent<GUIText>().text = "+" + Mathf.RoundToInt(calc_revard * 0.2f).ToString() + "$";
 						
 						FinalScore.TextLANG[AWE.LANG] = AWE_trueGlobal.team1_points + ":" + AWE_trueGlobal.team2_points;
 						FinalScore.GetComponent<GUIText>().text = AWE_trueGlobal.team1_points + ":" + AWE_trueGlobal.team2_points;

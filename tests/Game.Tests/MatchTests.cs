@@ -436,6 +436,7 @@ public class MatchTests : GameTest
 		int reward = G.Money - money;
 		Stage.Click(match.VideoBonusBtn);
 		EngineHost.RunSeconds(1f);
+		Assert.Equal("+" + Mathf.RoundToInt(reward * 0.2f) + "$", Text(match.VideoBonusTxt));
 		Assert.Equal(3, Monetiz_Window_FREEMIUM.CurrencyType);
 		Assert.Equal(money + reward, G.Money);
 		A_AbilProc.bonusMoney = true;
