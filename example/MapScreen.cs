@@ -131,17 +131,23 @@ public static partial class Screens
 				a.Close = MapBtn("Close", t, 15, 7);
 			}).GetComponent<AWE_window>();
 
-			// The ability list: 24 buttons on the right; the flying stacks stay outside it.
+			// The ability list: 24 buttons on the right, each tinted while it shows the picked
+			// texture (SelectedAbil); the flying stacks stay outside it.
 			AbilsWindow list = MapWindow<AbilsWindow>("Win_AbilList", false, (w, t) =>
 			{
 				w.AbilListWindow = w.GetComponent<AWE_window>();
 				w.menuMapLink = m;
 				w.AbilsListButtons = new AWE_guiProc_button[24];
 				w.AbilsCostOrCount = new AWE_guiProcText[24];
+				w.PickedButton = new Texture2D(1, 1);
 				for (int i = 0; i < 24; i++)
 				{
 					w.AbilsListButtons[i] = MapBtn("Abil" + i, t, 10 + i % 6, i / 6);
 					w.AbilsCostOrCount[i] = Stage.Label("Cost" + i, t);
+					SelectedAbil tint = w.AbilsListButtons[i].gameObject.AddComponent<SelectedAbil>();
+					tint.Selected = w.PickedButton;
+					tint.ColorSelected = Color.white;
+					tint.ColorNotSelected = Color.grey;
 				}
 				w.Close = MapBtn("Close", t, 15, 5);
 				w._UNLOCK = MapOff(MapBtn("_UNLOCK", t, 14, 5));
@@ -154,17 +160,23 @@ public static partial class Screens
 			});
 			m.Win_AbilList = list.GetComponent<AWE_window>();
 
-			// The slot row at the bottom, each decrease (back) layer under its slot.
+			// The slot row at the bottom, each decrease (back) layer under its slot; the two flip
+			// while the slot shows the "Empty" texture (AbilPanelInstr).
 			AbilsPanel panel = MapWindow<AbilsPanel>("Win_AbilDownPanel", true, (a, t) =>
 			{
 				a.AbilBtnBack = new AWE_guiProc_button[7];
 				a.AbilBtn = new AWE_guiProc_button[7];
+				a.ABIL = new Texture[26];
+				a.ABIL[24] = new Texture2D(1, 1);
+				a.ABIL[24].name = "Empty";
 				a.AbilCount = new AWE_guiProcText[7];
 				for (int i = 0; i < 7; i++) a.AbilBtnBack[i] = MapBtn("AbilBtnBack" + i, t, 3 + i, 9);
 				for (int i = 0; i < 7; i++)
 				{
 					a.AbilBtn[i] = MapBtn("AbilBtn" + i, t, 3 + i, 9);
+					a.AbilBtn[i].GetComponent<GUITexture>().texture = a.ABIL[24];
 					a.AbilCount[i] = Stage.Label("AbilCount" + i, t);
+					a.AbilBtn[i].gameObject.AddComponent<AbilPanelInstr>().Bound = a.AbilBtnBack[i].transform;
 				}
 				a.ClearAbils = MapBtn("ClearAbils", t, 11, 9);
 				a.RandomAbils = MapBtn("Random", t, 12, 9);
@@ -172,7 +184,6 @@ public static partial class Screens
 				a.ClosedSlotClose = MapBtn("ClosedSlotClose", a.ClosedSlotMessage.transform, 7, 7);
 				a.AbilsListlink = m.Win_AbilList;
 				a.Store = m.Store;
-				a.ABIL = new Texture[26];
 			});
 			list.abilpanelLink = panel;
 			m.Win_AbilDownPanel = panel.GetComponent<AWE_window>();

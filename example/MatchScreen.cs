@@ -63,6 +63,9 @@ public static partial class Screens
 		{
 			new GameObject("Spectator" + i, typeof(A_public)).transform.position = new Vector3(i * 0.5f - 0.75f, 0.3f, -1.6f);
 		}
+		// A cap the first spectator can put on (SettingParent), and an advert board (Spam).
+		Stage.Add<SettingParent>("Cap", s => { s.parent = GameObject.Find("Spectator0").transform; s.child = s.transform; });
+		Stage.Add<Spam>("AdvertBoard");
 
 		Camera.main.transform.position = new Vector3(0f, 1.012f, 1.822f);
 		Camera.main.gameObject.AddComponent<CameraAlign>();

@@ -19,30 +19,9 @@ public class LoadoutTests : GameTest
 		panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
 		list = map.Win_AbilList.GetComponent<AbilsWindow>();
 		wardrobe = map.Garderobe.GetComponent<Garderobe_Window>();
-		// What the map leaves blank: the frames that flip on the "Empty" slot texture, the tint of
-		// picked list buttons, the closed-slot text.
-		panel.ABIL[24].name = "Empty";
+		// What the map leaves blank: the closed-slot text.
 		for (int l = 0; l < 7; l++) panel.ClosedSlotlabel.TextLANG[l] = "Opens at level 99";
-		for (int i = 0; i < 7; i++)
-		{
-			Transform frame = panel.AbilBtnBack[i].transform;
-			Off<AbilPanelInstr>(panel.AbilBtn[i], f => f.Bound = frame);
-		}
-		foreach (AWE_guiProc_button b in list.AbilsListButtons)
-		{
-			Off<SelectedAbil>(b, s => { s.Selected = list.PickedButton; s.ColorSelected = Color.white; s.ColorNotSelected = Color.grey; });
-		}
 		EngineHost.Step(30);
-	}
-
-	/// <summary>
-	/// Adds T to a button's object while it is inactive, so setup comes before OnEnable.
-	/// </summary>
-	static void Off<T>(AWE_guiProc_button b, System.Action<T> setup) where T : Component
-	{
-		b.gameObject.SetActive(false);
-		setup(b.gameObject.AddComponent<T>());
-		b.gameObject.SetActive(true);
 	}
 
 	void Country()

@@ -534,7 +534,7 @@ public class MatchTests : GameTest
 		Assert.True(top > ground);
 		Assert.NotSame(frame, flag.sharedMesh);
 		EngineHost.RunSeconds(4f);
-		Assert.True(match.rekl.mainTextureOffset.y > 0f);
+		Assert.True(match.rekl.mainTextureOffset.y > 0f && Object.FindObjectOfType<Spam>().rekl.mainTextureOffset.y > 0f);
 
 		GameObject blast = Object.Instantiate(match.ExplosionPref);
 		EngineHost.RunSeconds(0.3f);
@@ -542,9 +542,7 @@ public class MatchTests : GameTest
 		EngineHost.RunSeconds(0.3f);
 		Assert.True(blast == null);
 
-		SettingParent setting = new GameObject("Setting").AddComponent<SettingParent>();
-		setting.parent = fan;
-		setting.child = new GameObject("Cap").transform;
+		SettingParent setting = Object.FindObjectOfType<SettingParent>();
 		setting.SetToParent();
 		Assert.Same(fan, setting.child.parent);
 
