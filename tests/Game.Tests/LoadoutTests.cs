@@ -19,30 +19,9 @@ public class LoadoutTests : GameTest
 		panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
 		list = map.Win_AbilList.GetComponent<AbilsWindow>();
 		wardrobe = map.Garderobe.GetComponent<Garderobe_Window>();
-		// What the map leaves blank: the frames that flip on the "Empty" slot texture, the tint of
-		// picked list buttons, the closed-slot text.
-		panel.ABIL[24].name = "Empty";
+		// What the map leaves blank: the closed-slot text.
 		for (int l = 0; l < 7; l++) panel.ClosedSlotlabel.TextLANG[l] = "Opens at level 99";
-		for (int i = 0; i < 7; i++)
-		{
-			Transform frame = panel.AbilBtnBack[i].transform;
-			Off<AbilPanelInstr>(panel.AbilBtn[i], f => f.Bound = frame);
-		}
-		foreach (AWE_guiProc_button b in list.AbilsListButtons)
-		{
-			Off<SelectedAbil>(b, s => { s.Selected = list.PickedButton; s.ColorSelected = Color.white; s.ColorNotSelected = Color.grey; });
-		}
 		EngineHost.Step(30);
-	}
-
-	/// <summary>
-	/// Adds T to a button's object while it is inactive, so setup comes before OnEnable.
-	/// </summary>
-	static void Off<T>(AWE_guiProc_button b, System.Action<T> setup) where T : Component
-	{
-		b.gameObject.SetActive(false);
-		setup(b.gameObject.AddComponent<T>());
-		b.gameObject.SetActive(true);
 	}
 
 	void Country()
@@ -87,11 +66,11 @@ public class LoadoutTests : GameTest
 		Assert.True(map.Win_AbilList.isVisible);
 		Click(list.AbilsListButtons[0]);
 		Assert.Equal("0,24,24,25,25,26,26", Slots());
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 		Click(panel.AbilBtn[0]);
 		Assert.Equal("24,24,24,25,25,26,26", Slots());
 		Assert.Equal(0, AWE_trueGlobal.SelectedAbilsCount7[0]);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 		Click(list.Close);
 
 		Click(panel.AbilBtn[3]);
@@ -107,7 +86,7 @@ public class LoadoutTests : GameTest
 		Assert.Contains("Auto_Abil From=campaing", Analytics.Events);
 		Click(panel.ClearAbils);
 		Assert.Equal("24,24,24,25,25,26,26", Slots());
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
 		// Back from a lost match: the last match's loadout comes back.
 		AWE_trueGlobal.RestoreAbils = new[] { 1, 0, 24, 25, 25, 26, 26 };
@@ -141,7 +120,7 @@ public class LoadoutTests : GameTest
 
 		Click(list.AbilsListButtons[1]);
 		Assert.Equal(20, AWE_trueGlobal.SelectedAbilsCount7[0]);
-		Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
 
 		Click(list.AbilsListButtons[2]);
 		Assert.Equal("Opens at level 3,\nor unlock it now: 600$", Text(list.HintAbilDesc));
@@ -152,7 +131,7 @@ public class LoadoutTests : GameTest
 		Assert.Contains("Unlock_abil Type=2", Analytics.Events);
 		Click(list.AbilsListButtons[2]);
 		Assert.Equal("1,2,1000", Slots().Substring(0, 8));
-		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
 		NoErrors();
 	}
 
@@ -230,12 +209,10 @@ public class LoadoutTests : GameTest
 		Click(list.AbilsListButtons[0]);
 		Click(list.AbilsListButtons[1]);
 		Assert.True(list.NoFreeSlots.isVisible);
-		Assert.Equal(2, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 		Click(list.CloseNoFrPlace);
-		Click(list.AbilsListButtons[0]);
-		Click(list.AbilsListButtons[0]);
-		Click(list.AbilsListButtons[0]);
-		Assert.Equal(30, AWE_trueGlobal.SelectedAbilsCount7[0]);
+		for (int i = 0; i < 4; i++) Click(list.AbilsListButtons[0]);
+		Assert.Equal(40, AWE_trueGlobal.SelectedAbilsCount7[0]);
 		Assert.True(map.NotEnoughtAbils.isVisible);
 		Assert.False(map.Win_AbilList.isVisible);
 		NoErrors();

@@ -221,6 +221,25 @@ public class MatchTests : GameTest
 		NoErrors();
 	}
 
+	[Theory]
+	[InlineData(30)]
+	[InlineData(60)]
+	public void BallFliesAndRollsAlikeAtAnyFrameRate(int fps)
+	{
+		EngineHost.FrameDeltaTime = 1f / fps;
+		Load(1, 0, 0);
+		KickOff();
+		foreach (A_PlayerAI p in Object.FindObjectsOfType<A_PlayerAI>()) p.gameObject.SetActive(false);
+		A_Ball ball = Ball();
+		Put(ball, -1f, 0.03f, 0f);
+		ball.Dir = new Vector3(1f, 0.4f, 0f);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(0f, ball.Dir.y);
+		Assert.Equal(0.03f, ball.transform.position.y);
+		Assert.InRange(ball.transform.position.x, 0.22f, 0.32f);
+		NoErrors();
+	}
+
 	[Fact]
 	public void J17_ClockCountsDownGoalsShowAndTheClockDecides()
 	{
@@ -417,6 +436,7 @@ public class MatchTests : GameTest
 		int reward = G.Money - money;
 		Stage.Click(match.VideoBonusBtn);
 		EngineHost.RunSeconds(1f);
+		Assert.Equal("+" + Mathf.RoundToInt(reward * 0.2f) + "$", Text(match.VideoBonusTxt));
 		Assert.Equal(3, Monetiz_Window_FREEMIUM.CurrencyType);
 		Assert.Equal(money + reward, G.Money);
 		A_AbilProc.bonusMoney = true;
@@ -514,7 +534,7 @@ public class MatchTests : GameTest
 		Assert.True(top > ground);
 		Assert.NotSame(frame, flag.sharedMesh);
 		EngineHost.RunSeconds(4f);
-		Assert.True(match.rekl.mainTextureOffset.y > 0f);
+		Assert.True(match.rekl.mainTextureOffset.y > 0f && Object.FindObjectOfType<Spam>().rekl.mainTextureOffset.y > 0f);
 
 		GameObject blast = Object.Instantiate(match.ExplosionPref);
 		EngineHost.RunSeconds(0.3f);
@@ -522,9 +542,7 @@ public class MatchTests : GameTest
 		EngineHost.RunSeconds(0.3f);
 		Assert.True(blast == null);
 
-		SettingParent setting = new GameObject("Setting").AddComponent<SettingParent>();
-		setting.parent = fan;
-		setting.child = new GameObject("Cap").transform;
+		SettingParent setting = Object.FindObjectOfType<SettingParent>();
 		setting.SetToParent();
 		Assert.Same(fan, setting.child.parent);
 
@@ -540,7 +558,7 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
-	public void BlastThrowsWhatIsInReachAlongAUnitDirection()
+	public void BlastThrowsWhatIsInReachByItsOffset()
 	{
 		Load(1, 0, 0);
 		EngineHost.Step();
@@ -550,7 +568,7 @@ public class MatchTests : GameTest
 		Put(shielded, -0.1f, 0.0535f, 0f);
 		shielded.InShield = true;
 		A_AbilProc.Explosion(Vector3.zero, 0.2f, 180f, true, 1);
-		Vector3 dir = Vector3.Normalize(new Vector3(0.1f, 0.1235f, 0f)) * 180f * (0.04f - 0.5f * (0.01f + 0.0535f * 0.0535f));
+		Vector3 dir = new Vector3(0.1f, 0.1235f, 0f) * 180f * (0.04f - 0.5f * (0.01f + 0.0535f * 0.0535f));
 		dir.y *= 1.7f;
 		Assert.Equal(1, near.fly);
 		Assert.Equal(0.5f, near.Burning);
@@ -583,5 +601,11 @@ public class MatchTests : GameTest
 		Assert.Equal(0.35f, ball.transform.position.z, 3);
 		Assert.Equal(1, G.Ach_PortalBallOnly);
 		Assert.NotNull(Find("PortalOut(Clone)"));
+		EngineHost.RunSeconds(2.5f);
+		Put(ball, 0.15f, 0.03f, 0.35f);
+		EngineHost.Step();
+		Assert.Equal(2, G.Ach_PortalBallOnly);
+		EngineHost.RunSeconds(1f);
+		Assert.True(portal == null && Find("PortalExit(Clone)") == null);
 	}
 }
