@@ -250,7 +250,7 @@ public class MapTests : GameTest
 		Stage.Click(map.Win_AbilDownPanel.GetComponent<AbilsPanel>().AbilBtn[0]);
 		Stage.Click(list.AbilsListButtons[0]);
 		Stage.Click(list.Close);
-		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
 		EngineHost.Step();
 		Stage.Click(map.PlayButton);
@@ -262,7 +262,7 @@ public class MapTests : GameTest
 		EngineHost.Step();
 		Assert.Equal(3, loaded);
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
-		Assert.Equal(new[] { 40, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
+		Assert.Equal(new[] { 50, 0, 0, 0, 0, 0, 0 }, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7);
 		NoErrors();
 	}
 

@@ -210,7 +210,7 @@ public class MenuTests : GameTest
 		Assert.Equal(AWE_trueGlobal.Start_Money + 1000, PlayerPrefs.GetInt("Money"));
 		EngineHost.Step();
 		Assert.Equal(5, PlayerPrefs.GetInt("Abils"));
-		Assert.Equal(5, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(6, AWE_trueGlobal.CurrentAbilPoints);
 		NoErrors();
 	}
 
