@@ -199,11 +199,9 @@ public static partial class Screens
 		aap2.Pause_Restart = aap.Pause_Restart;
 		aap2.Win_next = aap.Win_next;
 		aap2.Win_restart = aap.Win_restart;
-		aap2.MinePref = aap.MinePref;
-		aap2.BallPref = aap.BallPref;
-		aap2.ExplosionPref = aap.ExplosionPref;
-		aap2.FlagTeam1Pref = aap.FlagTeam1Pref;
-		aap2.FlagTeam2Pref = aap.FlagTeam2Pref;
+		// Every ability prefab player one's controller has (MinePref .. FansPrefab, the ball, the flags).
+		foreach (System.Reflection.FieldInfo f in typeof(A_AbilProc2).GetFields())
+			if (f.Name.Contains("Pref")) f.SetValue(aap2, typeof(A_AbilProc).GetField(f.Name).GetValue(aap));
 		aap2.Team1_Mtrl = aap.Team1_Mtrl;
 		aap2.Team2_Mtrl = aap.Team2_Mtrl;
 		Stage.Fill(aap2);

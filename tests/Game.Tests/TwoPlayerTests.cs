@@ -213,7 +213,7 @@ public class TwoPlayerTests : GameTest
 		NoErrors();
 	}
 
-	// A local match as the lobby leaves it: player two has mines (30) and slow motion (10).
+	// A local match as the lobby leaves it: player two has mines (30), slow motion (10), a shield and a speed-up.
 	static A_AbilProc2 Match(int mines = 30)
 	{
 		Stage.Core();
@@ -221,8 +221,8 @@ public class TwoPlayerTests : GameTest
 		AWE_trueGlobal.MapMenuMode = 1;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
 		AWE_trueGlobal.CountrySelectedTeam2 = 6;
-		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 25, 25, 25, 26, 26 };
-		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 0, 0, 0, 0, 0 };
+		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 1, 2, 25, 26, 26 };
+		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 1, 1, 0, 0, 0 };
 		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
@@ -254,7 +254,7 @@ public class TwoPlayerTests : GameTest
 		Assert.InRange(p2.position.x, -0.88f, -0.84f);
 		Pad(Two, "SwitchAbilRight");
 		Assert.Equal(1, a.currentAbilUse);
-		Pad(Two, "SwitchAbilRight");
+		Pad(Two, "SwitchAbilLeft");
 		Assert.Equal(0, a.currentAbilUse);
 		Fire();
 		Assert.Equal(29, AWE_trueGlobal.SelectedAbilsCount27[0]);
@@ -268,6 +268,13 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "SwitchAbilRight");
 		Pad(Two, "QuickAbilB");
 		Assert.Equal(new[] { 28, 10 }, new[] { AWE_trueGlobal.SelectedAbilsCount27[0], AWE_trueGlobal.SelectedAbilsCount27[1] });
+
+		// The shield and the speed-up go on the player nearest his figure.
+		Pad(Two, "SwitchAbilRight");
+		Fire();
+		Pad(Two, "SwitchAbilRight");
+		Fire();
+		Assert.Equal(new[] { 0, 0 }, new[] { AWE_trueGlobal.SelectedAbilsCount27[2], AWE_trueGlobal.SelectedAbilsCount27[3] });
 
 		// Player one's Y switches both bars between their two heights.
 		FastChangeLine bars = UnityEngine.Object.FindObjectOfType<FastChangeLine>();
