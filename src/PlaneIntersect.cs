@@ -2,23 +2,25 @@ using UnityEngine;
 
 /// <summary>
 /// Cursor3D is where abilities go: the pointer (mouse or first touch) ray met with the field
-/// plane y = 0, or with a pad the figure's spot on the field (player 2's while its button is
-/// down).
+/// plane y = 0, or while the pad figure is in play its spot on the field (player 2's while its
+/// button is down).
 /// </summary>
 public class PlaneIntersect : MonoBehaviour
 {
     public static Vector3 Cursor3D;
 
     A_AbilProc2 AAP2;
+    A_PlayerControl Figure;
 
     void Start()
     {
         AAP2 = FindObjectOfType<A_AbilProc2>();
+        Figure = FindObjectOfType<A_PlayerControl>();
     }
 
     void Update()
     {
-        if (GamePadModeInGame.ActionOnGamePad)
+        if (Figure != null && Figure.isActiveAndEnabled)
         {
             Cursor3D = A_PlayerControl.PlayControlPos;
             if (AAP2 != null && AAP2.BL_ButtonDown)

@@ -524,10 +524,18 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Assert.True(AWE_trueGlobal.Pause && g.GPM.enabled);
 		Assert.False(aap.MainGameUI.gameObject.activeSelf);
+		EngineHost.Step(12);
 		Pad("Pause");
 		EngineHost.Step();
 		Assert.False(AWE_trueGlobal.Pause || g.GPM.enabled);
 		Assert.True(aap.MainGameUI.gameObject.activeSelf);
+
+		// After the pause the figure still aims: abilities go where it stands.
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 1);
+		EngineHost.RunSeconds(0.5f);
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 0);
+		Vector3 at = g.Player1.transform.position;
+		Assert.Equal(new Vector3(at.x, 0f, at.z), PlaneIntersect.Cursor3D);
 		NoErrors();
 	}
 
