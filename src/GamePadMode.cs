@@ -861,10 +861,6 @@ public class GamePadMode : MonoBehaviour
 			if (SCMenu && AWtemp.NoFreeSlots.isVisible)
 				AWtemp.CloseNoFrPlace.RemoteAction = true;
 		}
-		else
-		{
-			AbilsWindow.submitButton=false;
-		}
 		if (TeamUtility.IO.InputManager.GetButtonDown("Start", TeamUtility.IO.PlayerID.One))
 		{
 			if (!SCMenu && !inGame)
@@ -1126,6 +1122,9 @@ public class GamePadMode : MonoBehaviour
     int PStemp;
 	void LateUpdate()
 	{
+		// The list reads submitButton with the pressed entry's Action, which comes the frame after Submit.
+		if (!TeamUtility.IO.InputManager.GetButtonDown("Submit", TeamUtility.IO.PlayerID.One))
+			AbilsWindow.submitButton = false;
 		// Tutorial gates. They block button presses on levels 0 and 1 until the matching "click
 		// anywhere" steps are done.
 		if (SCMenu&&A_MapPoints.PointSelected == 1 && AWE_trueGlobal.MapMenuMode < 1)

@@ -22,12 +22,17 @@ public class TwoPlayerTests : GameTest
 	// Player two pushes the stick toward a button, a step at a time, until the highlight is on it.
 	static void Reach(GamePadModePlayer2 p2, AWE_guiProc_button b)
 	{
-		for (int i = 0; i < 12 && (p2.tempRect.alignHorizontal != b.alignHorizontal || p2.tempRect.alignVertical != b.alignVertical); i++)
+		Reach(Two, p2.tempRect, b);
+	}
+
+	static void Reach(PlayerID p, AWE_guiProc_image rect, AWE_guiProc_button b)
+	{
+		for (int i = 0; i < 12 && (rect.alignHorizontal != b.alignHorizontal || rect.alignVertical != b.alignVertical); i++)
 		{
-			Vector3 d = b.transform.position - p2.tempRect.transform.position;
-			if (Mathf.Abs(d.x) > Mathf.Abs(d.y)) Stick(Two, Mathf.Sign(d.x)); else Stick(Two, 0, Mathf.Sign(d.y));
+			Vector3 d = b.transform.position - rect.transform.position;
+			if (Mathf.Abs(d.x) > Mathf.Abs(d.y)) Stick(p, Mathf.Sign(d.x)); else Stick(p, 0, Mathf.Sign(d.y));
 		}
-		Lit(p2.tempRect, b);
+		Lit(rect, b);
 	}
 
 	// The pad menu with both modes unlocked; player one takes Play, Multiplayer, Local and a rule,
@@ -122,6 +127,10 @@ public class TwoPlayerTests : GameTest
 		Pad(One, "Submit");
 		EngineHost.Step(2);
 		Assert.True(ui.AMM.Win_AbilList.isVisible && ui.AWEW_abilwin2.isVisible);
+		// Player one's A on an entry of his list picks it, as a tap would.
+		Reach(One, ui.GPM.tempRect, ui.AMM.Win_AbilList.GetComponent<AbilsWindow>().AbilsListButtons[1]);
+		Pad(One, "Submit");
+		Assert.Equal(new[] { 1, 2 }, new[] { AWE_trueGlobal.SelectedAbilsType7[0], AWE_trueGlobal.CurrentAbilPoints });
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		for (int i = 0; i < 3; i++) Pad(Two, "Submit");
 		Assert.Equal(new[] { 0, 25 }, new[] { AWE_trueGlobal.SelectedAbilsType27[0], AWE_trueGlobal.SelectedAbilsType27[1] });
@@ -143,8 +152,8 @@ public class TwoPlayerTests : GameTest
 		EngineHost.Step(2);
 		Assert.False(ui.AMM.Garderobe.isVisible || ui.AWEW_garderob2.isVisible);
 
-		// Player one fills his loadout at random; both press Start.
-		Stick(One, -1);
+		// Player one fills the rest of his loadout at random; both press Start.
+		Reach(One, ui.GPM.tempRect, ui.GPM.AP.RandomAbils);
 		Pad(One, "Submit");
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
 		Pad(Two, "Start");
