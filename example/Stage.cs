@@ -87,8 +87,8 @@ public static class Stage
 	}
 
 	/// <summary>
-	/// Gives every unset public field of a GUI, object or asset type a blank placeholder, and fills
-	/// the empty slots of arrays sized by setup.
+	/// Gives every unset public field of a GUI, object or asset type a blank placeholder (a button
+	/// of width 0), and fills the empty slots of arrays sized by setup.
 	/// </summary>
 	public static void Fill(Component c)
 	{
@@ -121,7 +121,12 @@ public static class Stage
 
 	static object Blank(Type t, string name)
 	{
-		if (t == typeof(AWE_guiProc_button)) return Button(name);
+		if (t == typeof(AWE_guiProc_button))
+		{
+			AWE_guiProc_button b = Button(name);
+			b.PercentWidth = 0f;	// no art: the screen does not show it, a pointer or a pad can't reach it
+			return b;
+		}
 		if (t == typeof(AWE_guiProcText)) return Label(name);
 		if (t == typeof(AWE_guiProc_image)) return Image(name);
 		if (t == typeof(AWE_gui)) return Image(name).GetComponent<AWE_gui>();

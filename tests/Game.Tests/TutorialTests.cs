@@ -168,13 +168,7 @@ public class TutorialTests : GameTest
 		Map(0);
 		GamePadMode gpm = Gpm(g => { g.SCMenu = true; g.AMM = map; g.AP = map.Win_AbilDownPanel.GetComponent<AbilsPanel>(); g.PR = tut.PR; g.tutorial = tut; });
 		EngineHost.Step(3);
-		for (int i = 0; i < 2; i++)
-		{
-			InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", -1);
-			EngineHost.Step();
-			InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", 0);
-			EngineHost.Step();
-		}
+		Stick(PlayerID.One, -1);
 		Assert.Equal(map.MusicMute.alignHorizontal, gpm.tempRect.alignHorizontal);
 		Pad(PlayerID.One, "Submit");
 		Assert.True(tut.ClickAnywhere1);
