@@ -360,7 +360,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 				
 		// Submit presses the selected button through its remote flags, then collapses the
 		// highlight width. The pressed button's list index is kept in tempIndex2.
-		if (InputManager.GetButtonDown("Submit",PlayerID.Two)) {
+		if (InputManager.GetButtonDown("Submit",PlayerID.Two) && IndexesOfButtonTempX[tempIndex] != 999) {
 			BL_submit = true;
 			AbilsWindow2.submitButton=true;
 			AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].GetComponent<AWE_guiProc_button>().RemoteDowned = true;

@@ -20,10 +20,9 @@ public partial class GamePadModePlayer2 {
 	/// <summary>
 	/// Writes the AWE.UI_btn_list indexes of the buttons the pad may select (shown, enabled, not
 	/// collapsed to width 0) to the front of Indexes and 999 to the rest, and returns their count.
-	/// At most 99 are taken; slot 99, read after a failed search, gets 999, which player one's
-	/// Submit skips. Player two's pad passes over player one's slot row, ability list and wardrobe
-	/// (the two wardrobes, 61 items each, are open together) and leaves slot 99 as it was: its
-	/// Submit, which has no such test, then presses list entry 0 as without this filler.
+	/// At most 99 are taken; slot 99, read after a failed search, gets 999, which Submit skips.
+	/// Player two's pad passes over player one's slot row, ability list and wardrobe (the two
+	/// wardrobes, 61 items each, are open together).
 	/// </summary>
 	public static int FillIndexes(ushort[] Indexes, bool Player2 = false)
 	{
@@ -34,7 +33,7 @@ public partial class GamePadModePlayer2 {
 			if (n < 99 && b != null && b.gameObject.activeInHierarchy && b.Enabled && b.PercentWidth > 0 && b.GetComponent<AWE_gui>().Visible && !(Player2 && PlayerOnes(b.transform.parent)))
 				Indexes[n++] = (ushort)i;
 		}
-		for (int i = n; i < (Player2 ? 99 : Indexes.Length); i++)
+		for (int i = n; i < Indexes.Length; i++)
 			Indexes[i] = 999;
 		return n;
 	}

@@ -214,11 +214,13 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		Assert.Equal(3, AWE_trueGlobal.CurrentAbilPoints);
 
-		// Nothing lies left of his first column: after that failed search Submit goes to list entry 0.
+		// Nothing lies left of his first column: after that failed search Submit presses nothing.
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		Stick(Two, -1);
 		Lit(ui.GPMP2.tempRect, list.AbilsListButtons[0]);
-		Pad(Two, "Submit");
+		InputManager.SetHostButton(Two, "Submit", true);
+		EngineHost.Step();
+		Assert.DoesNotContain(AWE.UI_btn_list, b => b.Action);
 		NoErrors();
 	}
 
