@@ -208,6 +208,8 @@ public class ChangeInGameUI : MonoBehaviour
 			if(AWE_trueGlobal.WinLose == 1 && BL_oneTime3)
 			{
 				BL_oneTime3=false;
+				// With no country chosen team 2 plays as country 2, as A_AbilProc.SetTeamsVisual dresses it.
+				int CountryTeam2 = AWE_trueGlobal.CountrySelectedTeam2 == -1 ? 2 : AWE_trueGlobal.CountrySelectedTeam2;
 				
 				if (AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3)
 				{
@@ -219,8 +221,8 @@ public class ChangeInGameUI : MonoBehaviour
 					}
 					else if(AWE_trueGlobal.team1_points < AWE_trueGlobal.team2_points)
 					{
-						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[AWE_trueGlobal.CountrySelectedTeam2];
-						WinTeamFlag.texture = AAP.FLAGS[AWE_trueGlobal.CountrySelectedTeam2];
+						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[CountryTeam2];
+						WinTeamFlag.texture = AAP.FLAGS[CountryTeam2];
 						
 					}
 					else
@@ -243,8 +245,8 @@ public class ChangeInGameUI : MonoBehaviour
 					}
 					else if(AWE_trueGlobal.team1_points > AWE_trueGlobal.team1_TargPoints || AWE_trueGlobal.team2_points > AWE_trueGlobal.team2_TargPoints)
 					{
-						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[AWE_trueGlobal.CountrySelectedTeam2];
-						WinTeamFlag.texture = AAP.FLAGS[AWE_trueGlobal.CountrySelectedTeam2];
+						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[CountryTeam2];
+						WinTeamFlag.texture = AAP.FLAGS[CountryTeam2];
 						
 					}
 				}
@@ -261,8 +263,8 @@ public class ChangeInGameUI : MonoBehaviour
 					}
 					else if(AWE_trueGlobal.team1_points+5 == AWE_trueGlobal.team2_points)
 					{
-						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[AWE_trueGlobal.CountrySelectedTeam2];
-						WinTeamFlag.texture = AAP.FLAGS[AWE_trueGlobal.CountrySelectedTeam2];
+						TXTWinTeam.TextLANG[AWE.LANG] += AWE_trueGlobal.Countries[CountryTeam2];
+						WinTeamFlag.texture = AAP.FLAGS[CountryTeam2];
 					}
 					
 				}

@@ -224,14 +224,14 @@ public class TwoPlayerTests : GameTest
 		NoErrors();
 	}
 
-	// A local match as the lobby leaves it: player two has mines (30), slow motion (10), a shield and a speed-up.
+	// A local match as the lobby leaves it: player two has mines (30), slow motion (10), a shield and a
+	// speed-up, and chose no country.
 	static A_AbilProc2 Match(int mines = 30)
 	{
 		Stage.Core();
 		AWE_trueGlobal.LocalMP = true;
 		AWE_trueGlobal.MapMenuMode = 1;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
-		AWE_trueGlobal.CountrySelectedTeam2 = 6;
 		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 1, 2, 25, 26, 26 };
 		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 1, 1, 0, 0, 0 };
 		EngineHost.LevelLoaded = Screens.Build;
@@ -294,15 +294,15 @@ public class TwoPlayerTests : GameTest
 		Pad(One, "QuickAbilY");
 		Assert.Equal(0.06f, bars.bg2.PercentHeight);
 
-		// Team two leads as the clock runs out: its country and flag are the winner's.
+		// Team two leads as the clock runs out: the country it plays for (2, none chosen) and its flag are the winner's.
 		AWE_trueGlobal.team2_points = 3;
 		AWE_trueGlobal.min = 0;
 		AWE_trueGlobal.sec = 2f;
 		ChangeInGameUI ui = UnityEngine.Object.FindObjectOfType<ChangeInGameUI>();
 		Assert.True(Stage.RunUntil(() => ui.AAP.WinLoseWin.isVisible, 10f));
 		Assert.Equal(1, AWE_trueGlobal.WinLose);
-		Assert.Equal("Winner: " + AWE_trueGlobal.Countries[6], ui.TXTWinTeam.GetComponent<GUIText>().text);
-		Assert.Same(ui.AAP.FLAGS[6], ui.WinTeamFlag.texture);
+		Assert.Equal("Winner: " + AWE_trueGlobal.Countries[2], ui.TXTWinTeam.GetComponent<GUIText>().text);
+		Assert.Same(ui.AAP.FLAGS[2], ui.WinTeamFlag.texture);
 		NoErrors();
 	}
 
