@@ -1021,7 +1021,8 @@ public class GamePadMode : MonoBehaviour
 
 		if (SCMenu)
 		{
-			if (!ChangeSecondUI.BL_AdditionalMenu && !AWE_trueGlobal.PlanetsOpen[AWE_trueGlobal.PlanetSelectedInSpace])
+			// Not while a planet switch is on its way to PlanetRotor: the bar set for the next planet stays.
+			if (!ChangeSecondUI.BL_AdditionalMenu && !AWE_trueGlobal.PlanetsOpen[AWE_trueGlobal.PlanetSelectedInSpace] && !PR.PlanetPrev.Action && !PR.PlanetNext.Action)
 			{
 				AMM.Win_AbilDownPanel.gameObject.SetActive(false);
 			}

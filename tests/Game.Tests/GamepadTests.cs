@@ -445,6 +445,9 @@ public class GamepadTests : GameTest
 		for (int i = 0; i < 29; i++) AWE_trueGlobal.LevelsGRID[i] = 3;
 		AWE_trueGlobal.LevelsGRID[29] = 7;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
+		// The navigator comes before the map, so it runs before the map's scripts in each frame.
+		AWE_guiProc_button more = Btn("UI_AdditionalMenu", 0.9f, 0.9f);
+		GamePadMode gpm = Gpm(g => { g.SCMenu = true; g.AWEGPB_AdditionalMenu = more; });
 		A_menu_map map = Screens.Map();
 		PlanetRotor pr = UnityEngine.Object.FindObjectOfType<PlanetRotor>();
 		AbilsPanel panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
@@ -456,8 +459,7 @@ public class GamepadTests : GameTest
 			x.CallStore = map.callstore; x.CallGarde = map.callgarder; x.CallAchives = map.callachive; x.PlayButton = map.PlayButton;
 			x.RandomBTN = panel.RandomAbils; x.LinkToPanel = panel;
 		});
-		AWE_guiProc_button more = Btn("UI_AdditionalMenu", 0.9f, 0.9f);
-		GamePadMode gpm = Gpm(g => { g.SCMenu = true; g.AMM = map; g.AP = panel; g.PR = pr; g.tutorial = t; g.AWEGPB_AdditionalMenu = more; });
+		gpm.AMM = map; gpm.AP = panel; gpm.PR = pr; gpm.tutorial = t;
 		ChangeSecondUI ui = Stage.Add<ChangeSecondUI>("ChangeSecondUI", c =>
 		{
 			c.AMM = map; c.T = t; c.PR = pr; c.GPM = gpm; c.AWEGPB_AdditionalMenu = more; c.textHint = t.TapAnywhere;
@@ -487,6 +489,8 @@ public class GamepadTests : GameTest
 		Pad("SwitchPlanetLeft");
 		Assert.Equal(0, AWE_trueGlobal.PlanetSelectedInSpace);
 		Assert.Equal(29, A_MapPoints.PointSelected);
+		EngineHost.Step(3);
+		Assert.True(map.Win_AbilDownPanel.gameObject.activeSelf);
 
 		Pad("QuickAbilY");
 		EngineHost.Step();
