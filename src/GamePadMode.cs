@@ -1194,6 +1194,10 @@ public class GamePadMode : MonoBehaviour
 		tempRect.PercentWidth = AWE.UI_btn_list[IndexesOfButtonTempX[x]].PercentWidth;
 		NL.transform.localPosition = new Vector3 (0,0,AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.transform.position.z-0.0001f);
 		NL.transform.localScale = new Vector3 (1.1f, 1.1f, 1f);
+		// The glow joins the button's window so it is laid out as the button is (the wardrobe's
+		// items sit 20% lower); a window that closed around it had hidden it.
+		tempRect.transform.parent = AWE.UI_btn_list[IndexesOfButtonTempX[x]].transform.parent;
+		tempRect.SetVisible(true);
 		if (MnMenu)
 		{
 			if (AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.name.ToLower().Contains("lang") || AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.name.ToLower().Contains("col"))

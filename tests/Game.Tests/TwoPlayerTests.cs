@@ -13,10 +13,10 @@ public class TwoPlayerTests : GameTest
 		AWE_trueGlobal.GamePadMode = true;
 	}
 
-	// A press of one player's buttons: down for a frame, released the next.
+	// The highlight takes the button's place and offset.
 	static void Lit(AWE_guiProc_image rect, AWE_guiProc_button b)
 	{
-		Assert.Equal(new[] { b.alignHorizontal, b.alignVertical }, new[] { rect.alignHorizontal, rect.alignVertical });
+		Assert.Equal(new[] { b.alignHorizontal, b.alignVertical, b.YPercentOffset }, new[] { rect.alignHorizontal, rect.alignVertical, rect.YPercentOffset });
 	}
 
 	// Player two pushes the stick toward a button, a step at a time, until the highlight is on it.
@@ -27,7 +27,7 @@ public class TwoPlayerTests : GameTest
 
 	static void Reach(PlayerID p, AWE_guiProc_image rect, AWE_guiProc_button b)
 	{
-		for (int i = 0; i < 12 && (rect.alignHorizontal != b.alignHorizontal || rect.alignVertical != b.alignVertical); i++)
+		for (int i = 0; i < 12 && rect.transform.position != b.transform.position; i++)
 		{
 			Vector3 d = b.transform.position - rect.transform.position;
 			if (Mathf.Abs(d.x) > Mathf.Abs(d.y)) Stick(p, Mathf.Sign(d.x)); else Stick(p, 0, Mathf.Sign(d.y));
@@ -148,6 +148,10 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "Submit");
 		Assert.Equal(new[] { 3, 6 }, new[] { AWE_trueGlobal.CountrySelectedTeam1, AWE_trueGlobal.CountrySelectedTeam2 });
 		Assert.Equal(6, PlayerPrefs.GetInt("Flag"));
+		// Player one's glow sits on the item it lights, though his wardrobe lays its items out lower.
+		AWE_guiProc_button item = ui.AMM.Garderobe.transform.GetChild(13).GetComponent<AWE_guiProc_button>();
+		Reach(One, ui.GPM.tempRect, item);
+		Assert.Equal(item.transform.position, ui.GPM.tempRect.transform.position);
 		Pad(One, "Cancel");
 		EngineHost.Step(2);
 		Assert.False(ui.AMM.Garderobe.isVisible || ui.AWEW_garderob2.isVisible);
