@@ -274,7 +274,7 @@ public class GamepadTests : GameTest
 		AWE_guiProc_button a = Btn("A", 0, 0), b = Btn("B", 0.5f, 0);
 		Gpm(g => { g.inGame = true; g.AAP = ResultButtons(); });
 		EngineHost.Step(3);
-		Pad("Submit");
+		Down("Submit");
 		Assert.False(a.Action || b.Action);
 		NoErrors();
 	}
