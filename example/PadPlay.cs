@@ -101,7 +101,7 @@ public static partial class Screens
 			Submit(One, ui.GPM.tempRect, panel.AbilBtn[0]);
 			Console.WriteLine("the ability lists open: player one's " + m.Win_AbilList.isVisible + ", player two's " + ui.AWEW_abilwin2.isVisible);
 			Reach(Two, ui.GPMP2.tempRect, list.AbilsListButtons[0]);
-			for (int i = 0; i < 3 && AWE_trueGlobal.CurrentAbilPoints2 > 0; i++) Pad(Two, "Submit");
+			for (int i = 0; i < 10 && AWE_trueGlobal.CurrentAbilPoints2 > 0; i++) Pad(Two, "Submit");
 			Submit(Two, ui.GPMP2.tempRect, list.Close);
 			Pad(One, "QuickAbilY");
 			Console.WriteLine("player one's Y, the wardrobes open: player one's " + m.Garderobe.isVisible + ", player two's " + ui.AWEW_garderob2.isVisible);

@@ -861,10 +861,6 @@ public class GamePadMode : MonoBehaviour
 			if (SCMenu && AWtemp.NoFreeSlots.isVisible)
 				AWtemp.CloseNoFrPlace.RemoteAction = true;
 		}
-		else
-		{
-			AbilsWindow.submitButton=false;
-		}
 		if (TeamUtility.IO.InputManager.GetButtonDown("Start", TeamUtility.IO.PlayerID.One))
 		{
 			if (!SCMenu && !inGame)
@@ -1025,7 +1021,8 @@ public class GamePadMode : MonoBehaviour
 
 		if (SCMenu)
 		{
-			if (!ChangeSecondUI.BL_AdditionalMenu && !AWE_trueGlobal.PlanetsOpen[AWE_trueGlobal.PlanetSelectedInSpace])
+			// Not while a planet switch is on its way to PlanetRotor: the bar set for the next planet stays.
+			if (!ChangeSecondUI.BL_AdditionalMenu && !AWE_trueGlobal.PlanetsOpen[AWE_trueGlobal.PlanetSelectedInSpace] && !PR.PlanetPrev.Action && !PR.PlanetNext.Action)
 			{
 				AMM.Win_AbilDownPanel.gameObject.SetActive(false);
 			}
@@ -1126,6 +1123,9 @@ public class GamePadMode : MonoBehaviour
     int PStemp;
 	void LateUpdate()
 	{
+		// The list reads submitButton with the pressed entry's Action, which comes the frame after Submit.
+		if (!TeamUtility.IO.InputManager.GetButtonDown("Submit", TeamUtility.IO.PlayerID.One))
+			AbilsWindow.submitButton = false;
 		// Tutorial gates. They block button presses on levels 0 and 1 until the matching "click
 		// anywhere" steps are done.
 		if (SCMenu&&A_MapPoints.PointSelected == 1 && AWE_trueGlobal.MapMenuMode < 1)
@@ -1194,6 +1194,10 @@ public class GamePadMode : MonoBehaviour
 		tempRect.PercentWidth = AWE.UI_btn_list[IndexesOfButtonTempX[x]].PercentWidth;
 		NL.transform.localPosition = new Vector3 (0,0,AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.transform.position.z-0.0001f);
 		NL.transform.localScale = new Vector3 (1.1f, 1.1f, 1f);
+		// The glow joins the button's window so it is laid out as the button is (the wardrobe's
+		// items sit 20% lower); a window that closed around it had hidden it.
+		tempRect.transform.parent = AWE.UI_btn_list[IndexesOfButtonTempX[x]].transform.parent;
+		tempRect.SetVisible(true);
 		if (MnMenu)
 		{
 			if (AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.name.ToLower().Contains("lang") || AWE.UI_btn_list[IndexesOfButtonTempX[x]].gameObject.name.ToLower().Contains("col"))

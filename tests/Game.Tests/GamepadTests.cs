@@ -231,7 +231,7 @@ public class GamepadTests : GameTest
 		AWE_guiProc_button a = Btn("A", 0, 0), b = Btn("B", 0.5f, 0);
 		Gpm(g => { g.inGame = true; g.AAP = ResultButtons(); });
 		EngineHost.Step(3);
-		Pad("Submit");
+		Down("Submit");
 		Assert.False(a.Action || b.Action);
 		NoErrors();
 	}
@@ -424,6 +424,8 @@ public class GamepadTests : GameTest
 		Pad("SwitchPlanetLeft");
 		Assert.Equal(0, AWE_trueGlobal.PlanetSelectedInSpace);
 		Assert.Equal(29, A_MapPoints.PointSelected);
+		EngineHost.Step(3);
+		Assert.True(map.Win_AbilDownPanel.gameObject.activeSelf);
 
 		Pad("QuickAbilY");
 		EngineHost.Step();
@@ -461,10 +463,18 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Assert.True(AWE_trueGlobal.Pause && g.GPM.enabled);
 		Assert.False(aap.MainGameUI.gameObject.activeSelf);
+		EngineHost.Step(12);
 		Pad("Pause");
 		EngineHost.Step();
 		Assert.False(AWE_trueGlobal.Pause || g.GPM.enabled);
 		Assert.True(aap.MainGameUI.gameObject.activeSelf);
+
+		// After the pause the figure still aims: abilities go where it stands.
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 1);
+		EngineHost.RunSeconds(0.5f);
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 0);
+		Vector3 at = g.Player1.transform.position;
+		Assert.Equal(new Vector3(at.x, 0f, at.z), PlaneIntersect.Cursor3D);
 
 		// At full time the navigator is on again: Start presses the collapsed Next, back to the map.
 		AWE_trueGlobal.min = 0;

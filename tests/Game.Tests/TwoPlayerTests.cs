@@ -13,21 +13,26 @@ public class TwoPlayerTests : GameTest
 		AWE_trueGlobal.GamePadMode = true;
 	}
 
-	// A press of one player's buttons: down for a frame, released the next.
+	// The highlight takes the button's place and offset.
 	static void Lit(AWE_guiProc_image rect, AWE_guiProc_button b)
 	{
-		Assert.Equal(new[] { b.alignHorizontal, b.alignVertical }, new[] { rect.alignHorizontal, rect.alignVertical });
+		Assert.Equal(new[] { b.alignHorizontal, b.alignVertical, b.YPercentOffset }, new[] { rect.alignHorizontal, rect.alignVertical, rect.YPercentOffset });
 	}
 
 	// Player two pushes the stick toward a button, a step at a time, until the highlight is on it.
 	static void Reach(GamePadModePlayer2 p2, AWE_guiProc_button b)
 	{
-		for (int i = 0; i < 12 && (p2.tempRect.alignHorizontal != b.alignHorizontal || p2.tempRect.alignVertical != b.alignVertical); i++)
+		Reach(Two, p2.tempRect, b);
+	}
+
+	static void Reach(PlayerID p, AWE_guiProc_image rect, AWE_guiProc_button b)
+	{
+		for (int i = 0; i < 12 && rect.transform.position != b.transform.position; i++)
 		{
-			Vector3 d = b.transform.position - p2.tempRect.transform.position;
-			if (Mathf.Abs(d.x) > Mathf.Abs(d.y)) Stick(Two, Mathf.Sign(d.x)); else Stick(Two, 0, Mathf.Sign(d.y));
+			Vector3 d = b.transform.position - rect.transform.position;
+			if (Mathf.Abs(d.x) > Mathf.Abs(d.y)) Stick(p, Mathf.Sign(d.x)); else Stick(p, 0, Mathf.Sign(d.y));
 		}
-		Lit(p2.tempRect, b);
+		Lit(rect, b);
 	}
 
 	// The pad menu with both modes unlocked; player one takes Play, Multiplayer, Local and a rule,
@@ -122,6 +127,10 @@ public class TwoPlayerTests : GameTest
 		Pad(One, "Submit");
 		EngineHost.Step(2);
 		Assert.True(ui.AMM.Win_AbilList.isVisible && ui.AWEW_abilwin2.isVisible);
+		// Player one's A on an entry of his list picks it, as a tap would.
+		Reach(One, ui.GPM.tempRect, ui.AMM.Win_AbilList.GetComponent<AbilsWindow>().AbilsListButtons[1]);
+		Pad(One, "Submit");
+		Assert.Equal(new[] { 1, 3 }, new[] { AWE_trueGlobal.SelectedAbilsType7[0], AWE_trueGlobal.CurrentAbilPoints });
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		for (int i = 0; i < 4; i++) Pad(Two, "Submit");
 		Assert.Equal(new[] { 0, 25 }, new[] { AWE_trueGlobal.SelectedAbilsType27[0], AWE_trueGlobal.SelectedAbilsType27[1] });
@@ -139,12 +148,16 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "Submit");
 		Assert.Equal(new[] { 3, 6 }, new[] { AWE_trueGlobal.CountrySelectedTeam1, AWE_trueGlobal.CountrySelectedTeam2 });
 		Assert.Equal(6, PlayerPrefs.GetInt("Flag"));
+		// Player one's glow sits on the item it lights, though his wardrobe lays its items out lower.
+		AWE_guiProc_button item = ui.AMM.Garderobe.transform.GetChild(13).GetComponent<AWE_guiProc_button>();
+		Reach(One, ui.GPM.tempRect, item);
+		Assert.Equal(item.transform.position, ui.GPM.tempRect.transform.position);
 		Pad(One, "Cancel");
 		EngineHost.Step(2);
 		Assert.False(ui.AMM.Garderobe.isVisible || ui.AWEW_garderob2.isVisible);
 
-		// Player one fills his loadout at random; both press Start.
-		Stick(One, -1);
+		// Player one fills the rest of his loadout at random; both press Start.
+		Reach(One, ui.GPM.tempRect, ui.GPM.AP.RandomAbils);
 		Pad(One, "Submit");
 		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
 		Pad(Two, "Start");
@@ -205,24 +218,26 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
-		// Nothing lies left of his first column: after that failed search Submit goes to list entry 0.
+		// Nothing lies left of his first column: after that failed search Submit presses nothing.
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		Stick(Two, -1);
 		Lit(ui.GPMP2.tempRect, list.AbilsListButtons[0]);
-		Pad(Two, "Submit");
+		InputManager.SetHostButton(Two, "Submit", true);
+		EngineHost.Step();
+		Assert.DoesNotContain(AWE.UI_btn_list, b => b.Action);
 		NoErrors();
 	}
 
-	// A local match as the lobby leaves it: player two has mines (30) and slow motion (10).
+	// A local match as the lobby leaves it: player two has mines (30), slow motion (10), a shield and a
+	// speed-up, and chose no country.
 	static A_AbilProc2 Match(int mines = 30)
 	{
 		Stage.Core();
 		AWE_trueGlobal.LocalMP = true;
 		AWE_trueGlobal.MapMenuMode = 1;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
-		AWE_trueGlobal.CountrySelectedTeam2 = 6;
-		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 25, 25, 25, 26, 26 };
-		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 0, 0, 0, 0, 0 };
+		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 1, 2, 25, 26, 26 };
+		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 1, 1, 0, 0, 0 };
 		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
@@ -254,7 +269,7 @@ public class TwoPlayerTests : GameTest
 		Assert.InRange(p2.position.x, -0.88f, -0.84f);
 		Pad(Two, "SwitchAbilRight");
 		Assert.Equal(1, a.currentAbilUse);
-		Pad(Two, "SwitchAbilRight");
+		Pad(Two, "SwitchAbilLeft");
 		Assert.Equal(0, a.currentAbilUse);
 		Fire();
 		Assert.Equal(29, AWE_trueGlobal.SelectedAbilsCount27[0]);
@@ -269,6 +284,13 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "QuickAbilB");
 		Assert.Equal(new[] { 28, 10 }, new[] { AWE_trueGlobal.SelectedAbilsCount27[0], AWE_trueGlobal.SelectedAbilsCount27[1] });
 
+		// The shield and the speed-up go on the player nearest his figure.
+		Pad(Two, "SwitchAbilRight");
+		Fire();
+		Pad(Two, "SwitchAbilRight");
+		Fire();
+		Assert.Equal(new[] { 0, 0 }, new[] { AWE_trueGlobal.SelectedAbilsCount27[2], AWE_trueGlobal.SelectedAbilsCount27[3] });
+
 		// Player one's Y switches both bars between their two heights.
 		FastChangeLine bars = UnityEngine.Object.FindObjectOfType<FastChangeLine>();
 		Pad(One, "QuickAbilY");
@@ -276,15 +298,15 @@ public class TwoPlayerTests : GameTest
 		Pad(One, "QuickAbilY");
 		Assert.Equal(0.06f, bars.bg2.PercentHeight);
 
-		// Team two leads as the clock runs out: its country and flag are the winner's.
+		// Team two leads as the clock runs out: the country it plays for (2, none chosen) and its flag are the winner's.
 		AWE_trueGlobal.team2_points = 3;
 		AWE_trueGlobal.min = 0;
 		AWE_trueGlobal.sec = 2f;
 		ChangeInGameUI ui = UnityEngine.Object.FindObjectOfType<ChangeInGameUI>();
 		Assert.True(Stage.RunUntil(() => ui.AAP.WinLoseWin.isVisible, 10f));
 		Assert.Equal(1, AWE_trueGlobal.WinLose);
-		Assert.Equal("Winner: " + AWE_trueGlobal.Countries[6], ui.TXTWinTeam.GetComponent<GUIText>().text);
-		Assert.Same(ui.AAP.FLAGS[6], ui.WinTeamFlag.texture);
+		Assert.Equal("Winner: " + AWE_trueGlobal.Countries[2], ui.TXTWinTeam.GetComponent<GUIText>().text);
+		Assert.Same(ui.AAP.FLAGS[2], ui.WinTeamFlag.texture);
 		NoErrors();
 	}
 
