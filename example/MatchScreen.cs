@@ -188,16 +188,9 @@ public static partial class Screens
 			Console.WriteLine("used " + AWE_trueGlobal.abilsNames[AWE_trueGlobal.SelectedAbilsType7[slot]][0] + " at the ball: charges " + charges + " -> " + AWE_trueGlobal.SelectedAbilsCount7[slot] + ", players thrown " + thrown);
 		}
 
-		string goals = null;
-		float next = 0f;
 		Stage.RunUntil(() =>
 		{
-			if (score.text != goals || Time.time >= next)
-			{
-				Console.WriteLine("t=" + Time.time.ToString("0.0") + "s clock " + match.TimerLabel.GetComponent<GUIText>().text + " score " + score.text);
-				goals = score.text;
-				next = Time.time + 15f;
-			}
+			PrintScore(match, score, 15f);
 			if (match.WinLoseExtra.isVisible)
 			{
 				Console.WriteLine("lost at full time: extra time offered for a video, declined");
@@ -210,6 +203,20 @@ public static partial class Screens
 		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text + (AWE_trueGlobal.WinLose == 1 ? ", " + result.GetChild(11).GetComponent<GUIText>().text : "") + ", stage " + StageState(AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected]) + ", coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars);
 		Stage.Click(match.Win_next);
 		Stage.RunUntil(() => Application.loadedLevel != 3, 2f);
+	}
+
+	static string ShownScore;
+	static float NextScore;
+
+	/// <summary>
+	/// Prints the clock and the score when a goal changes it, or once `every` seconds have passed.
+	/// </summary>
+	static void PrintScore(A_AbilProc match, GUIText score, float every)
+	{
+		if (score.text == ShownScore && Time.time < NextScore) return;
+		Console.WriteLine("t=" + Time.time.ToString("0.0") + "s clock " + match.TimerLabel.GetComponent<GUIText>().text + " score " + score.text);
+		ShownScore = score.text;
+		NextScore = Time.time + every;
 	}
 
 	/// <summary>

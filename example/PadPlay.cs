@@ -162,16 +162,9 @@ public static partial class Screens
 			Console.WriteLine("plugged back in, player one's Pause: paused " + AWE_trueGlobal.Pause + ", pause button on " + match.Pause_Pause.Enabled);
 		}
 
-		string goals = null;
-		float next = 0f;
 		Stage.RunUntil(() =>
 		{
-			if (score.text != goals || Time.time >= next)
-			{
-				Console.WriteLine("t=" + Time.time.ToString("0.0") + "s clock " + match.TimerLabel.GetComponent<GUIText>().text + " score " + score.text);
-				goals = score.text;
-				next = Time.time + 30f;
-			}
+			PrintScore(match, score, 30f);
 			return match.WinLoseWin.isVisible || match.WinLoseExtra.isVisible;
 		}, 200f);
 		EngineHost.RunSeconds(3f);
@@ -215,7 +208,7 @@ public static partial class Screens
 	/// <summary>
 	/// A press of a player's pad buttons: held for a frame, released for one.
 	/// </summary>
-	static void Pad(PlayerID p, params string[] buttons)
+	public static void Pad(PlayerID p, params string[] buttons)
 	{
 		foreach (string b in buttons) InputManager.SetHostButton(p, b, true);
 		EngineHost.Step();
@@ -226,7 +219,7 @@ public static partial class Screens
 	/// <summary>
 	/// A push of a player's stick for a frame, then back to the middle for one.
 	/// </summary>
-	static void Stick(PlayerID p, float h, float v = 0f)
+	public static void Stick(PlayerID p, float h, float v = 0f)
 	{
 		InputManager.SetHostAxis(p, "HorizontalSwitch", h);
 		InputManager.SetHostAxis(p, "VerticalSwitch", v);

@@ -79,28 +79,14 @@ public abstract class GameTest
 		});
 	}
 
-	/// <summary>
-	/// A pad press: the buttons held for a frame, then released for one.
-	/// </summary>
 	protected static void Pad(PlayerID p, params string[] buttons)
 	{
-		foreach (string b in buttons) InputManager.SetHostButton(p, b, true);
-		EngineHost.Step();
-		foreach (string b in buttons) InputManager.SetHostButton(p, b, false);
-		EngineHost.Step();
+		Screens.Pad(p, buttons);
 	}
 
-	/// <summary>
-	/// A push of the pad's stick for a frame, then back to the middle for one.
-	/// </summary>
 	protected static void Stick(PlayerID p, float h, float v = 0f)
 	{
-		InputManager.SetHostAxis(p, "HorizontalSwitch", h);
-		InputManager.SetHostAxis(p, "VerticalSwitch", v);
-		EngineHost.Step();
-		InputManager.SetHostAxis(p, "HorizontalSwitch", 0);
-		InputManager.SetHostAxis(p, "VerticalSwitch", 0);
-		EngineHost.Step();
+		Screens.Stick(p, h, v);
 	}
 
 	protected static void NoErrors()
