@@ -182,6 +182,8 @@ public static partial class Screens
 				a.RandomAbils = MapBtn("Random", t, 12, 9);
 				a.ClosedSlotMessage = Stage.Window("ClosedSlotMessage", false);
 				a.ClosedSlotClose = MapBtn("ClosedSlotClose", a.ClosedSlotMessage.transform, 7, 7);
+				a.ClosedSlotlabel = Stage.Label("ClosedSlotlabel", a.ClosedSlotMessage.transform);
+				for (int l = 0; l < 7; l++) a.ClosedSlotlabel.TextLANG[l] = "Opens at level 99";
 				a.AbilsListlink = m.Win_AbilList;
 				a.Store = m.Store;
 			});

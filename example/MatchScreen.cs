@@ -198,8 +198,17 @@ public static partial class Screens
 			}
 			return match.WinLoseWin.isVisible;
 		}, 240f);
-		EngineHost.RunSeconds(3f);
 		Transform result = match.WinLoseWin.transform;
+		// The result counts its lines up one after another, the total last: it is read once it
+		// shown as a sum and then held for a second.
+		string total = null;
+		float held = Time.time;
+		Stage.RunUntil(() =>
+		{
+			string shown = result.GetChild(11).GetComponent<GUIText>().text;
+			if (shown != total) { total = shown; held = Time.time; }
+			return Time.time > held + 1f && (total.EndsWith("$") || AWE_trueGlobal.WinLose != 1);
+		}, 15f);
 		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text + (AWE_trueGlobal.WinLose == 1 ? ", " + result.GetChild(11).GetComponent<GUIText>().text : "") + ", stage " + StageState(AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected]) + ", coins " + AWE_trueGlobal.Money + ", stars " + AWE_trueGlobal.MoneyStars);
 		Stage.Click(match.Win_next);
 		Stage.RunUntil(() => Application.loadedLevel != 3, 2f);

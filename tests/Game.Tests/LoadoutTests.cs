@@ -19,8 +19,6 @@ public class LoadoutTests : GameTest
 		panel = map.Win_AbilDownPanel.GetComponent<AbilsPanel>();
 		list = map.Win_AbilList.GetComponent<AbilsWindow>();
 		wardrobe = map.Garderobe.GetComponent<Garderobe_Window>();
-		// What the map leaves blank: the closed-slot text.
-		for (int l = 0; l < 7; l++) panel.ClosedSlotlabel.TextLANG[l] = "Opens at level 99";
 		EngineHost.Step(30);
 	}
 
