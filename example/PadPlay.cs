@@ -42,6 +42,12 @@ public static partial class Screens
 			AWE_trueGlobal.CountrySelectedTeam1 = 8;
 			Console.WriteLine("the start plays on as a returning player: stage 5 and the first cup won (quick and multiplayer play open), team " + AWE_trueGlobal.Countries[8]);
 		}
+		if (PadMaps == 2)
+		{
+			EngineHost.JoystickNames = new[] { "Pad 1", "Pad 2" };
+			EngineHost.Step(2);
+			Console.WriteLine("a second pad is plugged in: pads " + ChangeControllers.CountControllers + ", " + PadsHeld());
+		}
 		MenuShows("the pad menu shows (pads: " + ChangeControllers.CountControllers + ")");
 		Pad(One, "Start");
 		MenuShows("after Start it shows");
@@ -85,9 +91,6 @@ public static partial class Screens
 		Console.WriteLine("the pad layout: Play width " + m.PlayButton.PercentWidth + ", hint \"" + ui.textHint.GetComponent<GUIText>().text.Replace("\n", " ") + "\"");
 		if (PadMaps == 2 && !AWE_trueGlobal.LocalMP)
 		{
-			EngineHost.JoystickNames = new[] { "Pad 1", "Pad 2" };
-			EngineHost.Step(2);
-			Console.WriteLine("a second pad is plugged in: pads " + ChangeControllers.CountControllers + ", player one " + InputManager.GetInputConfiguration(One).name + ", player two " + InputManager.GetInputConfiguration(Two).name);
 			EngineHost.RunSeconds(1.5f);
 			Pad(One, "Cancel");
 			Stage.RunUntil(() => Application.loadedLevel != 2, 1f);
@@ -96,6 +99,7 @@ public static partial class Screens
 		}
 		if (AWE_trueGlobal.LocalMP)
 		{
+			Console.WriteLine("the lobby's pads: " + PadsHeld());
 			// Player one's slot opens both ability lists, his Y both wardrobes, his B closes them.
 			AbilsWindow2 list = ui.AWEW_abilwin2.GetComponent<AbilsWindow2>();
 			Submit(One, ui.GPM.tempRect, panel.AbilBtn[0]);
@@ -152,14 +156,15 @@ public static partial class Screens
 			Pad(Two, "Fire");
 			Console.WriteLine("player two fired " + AWE_trueGlobal.abilsNames[AWE_trueGlobal.SelectedAbilsType27[0]][0] + " at his figure: charges " + charges + " -> " + AWE_trueGlobal.SelectedAbilsCount27[0]);
 
-			EngineHost.JoystickNames = new[] { "Pad 1" };
+			// Since the side choice player two holds the first pad (IM1): it is pulled.
+			EngineHost.JoystickNames = new[] { "", "Pad 2" };
 			EngineHost.RunSeconds(0.5f);
 			Console.WriteLine("player two's pad is pulled: paused " + AWE_trueGlobal.Pause + ", pause and restart buttons on " + match.Pause_Pause.Enabled + "/" + match.Pause_Restart.Enabled + ", pad navigator on " + pads.GPM.enabled);
 			EngineHost.JoystickNames = new[] { "Pad 1", "Pad 2" };
 			EngineHost.RunSeconds(0.5f);
 			Pad(One, "Pause");
 			EngineHost.Step();
-			Console.WriteLine("plugged back in, player one's Pause: paused " + AWE_trueGlobal.Pause + ", pause button on " + match.Pause_Pause.Enabled);
+			Console.WriteLine("plugged back in, player one's Pause: paused " + AWE_trueGlobal.Pause + ", pause button on " + match.Pause_Pause.Enabled + ", " + PadsHeld());
 		}
 
 		Stage.RunUntil(() =>
@@ -227,5 +232,13 @@ public static partial class Screens
 		InputManager.SetHostAxis(p, "HorizontalSwitch", 0f);
 		InputManager.SetHostAxis(p, "VerticalSwitch", 0f);
 		EngineHost.Step();
+	}
+
+	/// <summary>
+	/// The pad configuration each player holds.
+	/// </summary>
+	static string PadsHeld()
+	{
+		return "player one on " + InputManager.GetInputConfiguration(One).name + ", player two on " + InputManager.GetInputConfiguration(Two).name;
 	}
 }

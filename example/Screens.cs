@@ -40,7 +40,7 @@ public static partial class Screens
 
 	/// <summary>
 	/// The first scene: the build flags (BuildMenu, once per run, before anything reads them), the
-	/// GS build's SDK object, the four logos and the splash.
+	/// GS build's SDK object, the pad build's pads, the four logos and the splash.
 	/// </summary>
 	public static AWE_Logos Splash()
 	{
@@ -49,6 +49,7 @@ public static partial class Screens
 			foreach (string f in Flavour) typeof(BuildMenu).GetField(f).SetValue(b, true);
 		});
 		GSKit();
+		if (AWE_trueGlobal.GamePadMode) Pads();
 		for (int i = 1; i <= 4; i++)
 		{
 			Stage.Image("Logo" + i).GetComponent<AWE_gui>().Visible = false;

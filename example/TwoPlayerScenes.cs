@@ -1,5 +1,7 @@
 using System;
+using TeamUtility.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The screens of the pad build (AWE_trueGlobal.GamePadMode): the pad navigators, the pad layouts,
@@ -10,7 +12,7 @@ public static partial class Screens
 {
 	/// <summary>
 	/// The main menu in pad mode: the tiles for quick and multiplayer play, the local and online
-	/// choices, the four rules, the two pad icons for choosing sides, and the pads (Controllers).
+	/// choices, the four rules, the two pad icons for choosing sides, and the pad countdown (Controllers).
 	/// TestForMP is left out: the side choice sets LocalMP itself before it presses Quick match, and
 	/// on Quick match TestForMP would make every pad quick match a local two-player one.
 	/// </summary>
@@ -58,7 +60,7 @@ public static partial class Screens
 	/// map in modes 1 and 2) and ActionGPM on Play, then the second player's slot row (right of
 	/// player one's, which the layout moves left), ability list and wardrobe (left half, on a grid of
 	/// their own), the pad layout (ChangeSecondUI), SMLocalMP (it switches the second player's parts
-	/// on in local play only), the pads (Controllers) and, in mode 2, the online parts.
+	/// on in local play only), the pad countdown (Controllers) and, in mode 2, the online parts.
 	/// </summary>
 	public static ChangeSecondUI Lobby()
 	{
@@ -176,7 +178,7 @@ public static partial class Screens
 	/// local play) sharing the match's pause and result buttons, prefabs and kits, the pad layout
 	/// (ChangeInGameUI) with the winner's line and flag and the pad hints in the result window, the
 	/// lobby window's two name buttons and the keyboard they open, FastChangeLine over the two bars,
-	/// CheaterWin with the ball, the pads (Controllers) and, in mode 2, the online parts.
+	/// CheaterWin with the ball, the pad countdown (Controllers) and, in mode 2, the online parts.
 	/// </summary>
 	public static A_AbilProc2 Match2()
 	{
@@ -294,11 +296,21 @@ public static partial class Screens
 	}
 
 	/// <summary>
-	/// The pads (ChangeControllers, in every pad screen) and the countdown shown while none is left.
+	/// The pad device (the gamepad stand-in's InputManager) with the pad assignment (ChangeControllers
+	/// and its per-screen flags), made once in the pad build's first scene and kept through loads.
+	/// </summary>
+	public static ChangeControllers Pads()
+	{
+		InputManager im = Stage.Add<InputManager>("InputManager");
+		Object.DontDestroyOnLoad(im.gameObject);
+		return MatchParts.With<ChangeControllers>(im.gameObject, c => c.IM = im);
+	}
+
+	/// <summary>
+	/// The countdown shown while no pad is left, in every pad screen.
 	/// </summary>
 	static void Controllers()
 	{
-		Stage.Add<ChangeControllers>("Controllers");
 		Stage.Add<TimerControllers>("TimerControllers", t =>
 		{
 			t.gameObject.AddComponent<GUIText>();

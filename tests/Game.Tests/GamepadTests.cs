@@ -74,6 +74,7 @@ public class GamepadTests : GameTest
 	static GamePadModeInGame PadMatch()
 	{
 		AWE_trueGlobal.MapMenuMode = 1;
+		Screens.Pads();
 		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
@@ -341,6 +342,7 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Stage.Core(); AWE.LOAD_PROFILE();
 		AWE_trueGlobal.LevelsGRID[4] = 2;
+		Screens.Pads();
 		GamePadMode gpm = Screens.PadMenu();
 		ChangeMainUI cm = gpm.GetComponent<ChangeMainUI>();
 		A_MainMenuProc m = cm.AMMP;

@@ -44,6 +44,7 @@ public class TwoPlayerTests : GameTest
 		Stage.Core(); AWE.LOAD_PROFILE();
 		AWE_trueGlobal.LevelsGRID[4] = 2;
 		AWE_trueGlobal.LevelsGRID[9] = 7;
+		Screens.Pads();
 		GamePadMode g = Screens.PadMenu();
 		ChangeMainUI cm = g.GetComponent<ChangeMainUI>();
 		EngineHost.Step(3);
@@ -74,10 +75,12 @@ public class TwoPlayerTests : GameTest
 		Stick(Two, -1);
 		Assert.Equal(new[] { 0.7f, -0.7f }, new[] { g.AWEGPI_GamePadP1.alignHorizontal, g.AWEGPI_GamePadP2.alignHorizontal });
 		Assert.Equal(new[] { Color.blue, Color.red }, new[] { cm.AWEG_GamePadP1.OriginalColor, cm.AWEG_GamePadP2.OriginalColor });
+		EngineHost.LevelLoaded = Screens.Build;
 		Pad(One, "Submit");
 		Assert.True(AWE_trueGlobal.LocalMP);
 		Assert.Equal(new[] { 2, 1 }, new[] { Application.loadedLevel, AWE_trueGlobal.MapMenuMode });
-		// Player one took the right side: the two pads swap players.
+		EngineHost.Step(3);
+		// Player one took the right side: the two pads swap players, in the lobby too.
 		Assert.Equal(new[] { "IM2", "IM1" }, new[] { InputManager.GetInputConfiguration(One).name, InputManager.GetInputConfiguration(Two).name });
 		NoErrors();
 	}
