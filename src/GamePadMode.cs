@@ -1348,7 +1348,6 @@ public class GamePadMode : MonoBehaviour
 			if (AP.AbilBtn[i] != null)
 				AP.AbilBtn[i].RemoteDowned = false;
 		}
-		GamePadModeInGame.ActionOnGamePad = false;
 		}
 	}
 	bool connected;

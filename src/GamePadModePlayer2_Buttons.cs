@@ -13,7 +13,6 @@ public partial class GamePadModePlayer2 {
 			if (AP.AbilBtn[i] != null)
 				AP.AbilBtn[i].RemoteDowned = false;
 		}
-		GamePadModeInGame.ActionOnGamePad = false;
 		}
 	}
 

@@ -448,6 +448,8 @@ public class GamepadTests : GameTest
 	{
 		GamePadModeInGame.ActionOnGamePad = true;
 		AWE_trueGlobal.MapMenuMode = 1;
+		AWE_trueGlobal.SelectedAbilsType7 = new[] { 0, 0, 24, 24, 24, 24, 24 };
+		AWE_trueGlobal.SelectedAbilsCountSaveOnStart7 = new[] { 5, 5, 0, 0, 0, 0, 0 };
 		GamePadModeInGame g = PadMatch();
 		A_AbilProc aap = g.GPM.AAP;
 		EngineHost.Step(2);
@@ -477,6 +479,15 @@ public class GamepadTests : GameTest
 		InputManager.SetHostAxis(PlayerID.One, "HorizontalMove", 0);
 		Vector3 at = g.Player1.transform.position;
 		Assert.Equal(new Vector3(at.x, 0f, at.z), PlaneIntersect.Cursor3D);
+		// X fires the slot bound to it, not the one selected, after the pause as before it.
+		Pad("SwitchAbilRight");
+		Hold(true, "QuickAbilX");
+		EngineHost.RunSeconds(1.6f);
+		Hold(false, "QuickAbilX");
+		Pad("SwitchAbilLeft");
+		Pad("QuickAbilX");
+		EngineHost.Step();
+		Assert.Equal(new[] { 5, 4 }, new[] { AWE_trueGlobal.SelectedAbilsCount7[0], AWE_trueGlobal.SelectedAbilsCount7[1] });
 
 		// At full time the navigator is on again: Start presses the collapsed Next, back to the map.
 		AWE_trueGlobal.min = 0;
