@@ -172,6 +172,13 @@ public static partial class Screens
 			PrintScore(match, score, 30f);
 			return match.WinLoseWin.isVisible || match.WinLoseExtra.isVisible;
 		}, 200f);
+		if (match.WinLoseExtra.isVisible)
+		{
+			EngineHost.Step();
+			Console.WriteLine("not won at full time: extra time offered for a video, pad navigator on " + pads.GPM.enabled);
+			Submit(One, pads.GPM.tempRect, match.WinLoseNextExtra);
+			Stage.RunUntil(() => match.WinLoseWin.isVisible, 5f);
+		}
 		EngineHost.RunSeconds(3f);
 		ChangeInGameUI ui = Object.FindObjectOfType<ChangeInGameUI>();
 		Console.WriteLine("result: " + (AWE_trueGlobal.WinLose == 1 ? "won " : "lost ") + match.FinalScore.GetComponent<GUIText>().text

@@ -82,11 +82,11 @@ public class GamePadModeInGame : MonoBehaviour {
 	
 		// The highlight height is zeroed on disable so no highlight stays drawn once every window
 		// is closed.
-		if (!awew.isVisible && !UI_multiwin.activeSelf && !Pause_Restart.Visible && !GPM.AAP.WinLoseWin.isVisible) {
+		if (!awew.isVisible && !UI_multiwin.activeSelf && !Pause_Restart.Visible && !GPM.AAP.WinLoseWin.isVisible && !GPM.AAP.WinLoseExtra.isVisible) {
 			GPM.enabled = false;
 			GPM.tempRect.PercentHeight = 0.0f;
 		}
-		if (awew.isVisible || UI_multiwin.activeSelf || Pause_Restart.Visible || GPM.AAP.WinLoseWin.isVisible) {
+		if (awew.isVisible || UI_multiwin.activeSelf || Pause_Restart.Visible || GPM.AAP.WinLoseWin.isVisible || GPM.AAP.WinLoseExtra.isVisible) {
 			GPM.enabled = true;
 		}
 	}

@@ -502,6 +502,26 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
+	public void APadPlayerDeclinesTheExtraTimeOfferAndReachesTheResult()
+	{
+		AWE_trueGlobal.FreemiumOptions = true;
+		GamePadModeInGame g = PadMatch();
+		A_AbilProc aap = g.GPM.AAP;
+		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.BeginMatch, 10f));
+		AWE_trueGlobal.team2_points = 3;
+		AWE_trueGlobal.min = 0;
+		AWE_trueGlobal.sec = 2f;
+		Assert.True(Stage.RunUntil(() => aap.WinLoseExtra.isVisible, 10f));
+		EngineHost.Step();
+		Stick(-1, 0);
+		Lit(g.GPM.tempRect, aap.WinLoseNextExtra);
+		Pad("Submit");
+		EngineHost.Step();
+		Assert.True(Stage.RunUntil(() => aap.WinLoseWin.isVisible, 5f));
+		NoErrors();
+	}
+
+	[Fact]
 	public void LosingAPadInALocalMatchPausesItAndMenuEndsLocalPlay()
 	{
 		AWE_trueGlobal.LocalMP = true;
