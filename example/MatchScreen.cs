@@ -200,7 +200,7 @@ public static partial class Screens
 		}, 240f);
 		Transform result = match.WinLoseWin.transform;
 		// The result counts its lines up one after another, the total last: it is read once it
-		// shown as a sum and then held for a second.
+		// shows a sum that has held for a second.
 		string total = null;
 		float held = Time.time;
 		Stage.RunUntil(() =>
