@@ -29,7 +29,7 @@ public class AWE_Logos : MonoBehaviour
 	
 	/// <summary>
 	/// Sets ProvFile1 before the first yield, so Start sees it as soon as StartCoroutine returns,
-	/// even though the file may still be loading.
+	/// even though the file may still be loading; the image goes into the texture once it has loaded.
 	/// </summary>
 	IEnumerator LoadProv1(string FilePath) {
 		
@@ -38,6 +38,8 @@ public class AWE_Logos : MonoBehaviour
 		ProvFile1 = true;
 		
 		yield return prov1;
+		
+		prov1.LoadImageIntoTexture (prov1_texture);
 	}
 	
 	IEnumerator LoadProv2(string FilePath) {
@@ -47,6 +49,8 @@ public class AWE_Logos : MonoBehaviour
 		ProvFile2 = true;
 		
 		yield return prov2;
+		
+		prov2.LoadImageIntoTexture (prov2_texture);
 	}
 
 	void	Start()
@@ -67,11 +71,9 @@ public class AWE_Logos : MonoBehaviour
 		
 		if	(ProvFile1)
 		{
-			// The image is read right after the coroutine starts without waiting for the download;
-			// the 1024x768 size is replaced by the image's own size once loaded.
+			// LoadProv1 fills this texture when the download ends; the 1024x768 size is replaced by
+			// the image's own size once loaded.
 			prov1_texture = new Texture2D (1024, 768);
-			
-			prov1.LoadImageIntoTexture (prov1_texture);
 		}
 		
 		if	(File.Exists (Application.dataPath + "/splash2.png"))
@@ -86,8 +88,6 @@ public class AWE_Logos : MonoBehaviour
 		if	(ProvFile2)
 		{
 			prov2_texture = new Texture2D (1024, 768);
-			
-			prov2.LoadImageIntoTexture (prov2_texture);
 		}
 		
 		AWE_trueGlobal.HCFontValue += "-5659";
