@@ -42,6 +42,7 @@ public class AbilPanelInstr : MonoBehaviour {
 		/// </summary>
 		void OnEnable(){
 			
+			bl_oneTime = true;
 			Bound.localRotation = new Quaternion(Bound.localRotation.x,1,Bound.localRotation.z,Bound.localRotation.w);
 			gameObject.transform.localRotation = new Quaternion(Bound.localRotation.x,0,Bound.localRotation.z,Bound.localRotation.w);
 			

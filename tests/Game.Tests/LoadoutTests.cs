@@ -59,6 +59,12 @@ public class LoadoutTests : GameTest
 		Assert.Same(panel.ABIL[25], panel.AbilBtn[3].GetComponent<GUITexture>().texture);
 		// The frame flips on the "Empty" slot texture.
 		Assert.NotEqual(panel.AbilBtn[0].transform.localRotation.y, panel.AbilBtn[3].transform.localRotation.y);
+		// The row hides under the store and comes back: the empty slot flips back to its frame.
+		Click(map.callstore);
+		EngineHost.RunSeconds(1f);
+		Click(map.Store.GetComponent<Store_Window>().CloseBtn);
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(1f, panel.AbilBtn[0].transform.localRotation.y);
 
 		Click(panel.AbilBtn[0]);
 		Assert.True(map.Win_AbilList.isVisible);
