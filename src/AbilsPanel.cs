@@ -51,15 +51,16 @@ public class AbilsPanel : MonoBehaviour {
         CallClear();
         for (int j = 0; j < 20; j++)
             for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
-                if (AWE_trueGlobal.RestoreAbils[i] < 24 && AWE_trueGlobal.CurrentAbilPoints > 0)
+                if (AWE_trueGlobal.RestoreAbils[i] < 24 && AWE_trueGlobal.CurrentAbilPoints > 0 && AWE_trueGlobal.SelectedAbilsCount7[i] < AWE_trueGlobal.RestoreAbilsCount[i])
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    // Here the stored count is assigned rather than added. It is set again on
-                    // every pass, so the value in RestoreAbilsCount is the slot's total, not an
-                    // amount per point.
+                    // RestoreAbilsCount is the slot's total: each pass adds one point's stack, as
+                    // CallUseRestand does, until the slot holds that total.
                     AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.RestoreAbils[i];
-                    AWE_trueGlobal.SelectedAbilsCount7[i] = AWE_trueGlobal.RestoreAbilsCount[i];
+                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
+                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }

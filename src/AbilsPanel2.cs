@@ -35,8 +35,8 @@ public class AbilsPanel2 : MonoBehaviour {
 	{
 		CallClear();
 		
-		// Points are handed out round-robin, one per picked slot per pass, until none are left;
-		// twenty passes over seven slots bound the loop.
+		// Points are handed out round-robin, one per picked slot per pass, until each slot is back
+		// to its restored count or none are left; twenty passes over seven slots bound the loop.
 		for(int i=0; i<20; i++)
 		{
 			for(int t=0; t<7; t++)
@@ -44,12 +44,14 @@ public class AbilsPanel2 : MonoBehaviour {
 				// Slot type values: below 24 is a real ability, 24 is an open empty slot, 25 is
 				// closed, 26 is locked by grade, and 1000 is the first locked slot, which opens
 				// the store. Anything of 24 or above is skipped here.
-				if(AWE_trueGlobal.RestoreAbils[t]<24 && AWE_trueGlobal.CurrentAbilPoints2>0)
+				if(AWE_trueGlobal.RestoreAbils[t]<24 && AWE_trueGlobal.CurrentAbilPoints2>0 && AWE_trueGlobal.SelectedAbilsCount27[t]<AWE_trueGlobal.RestoreAbilsCount[t])
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
 					AWE_trueGlobal.SelectedAbilsType27[t]	= AWE_trueGlobal.RestoreAbils[t];
-					AWE_trueGlobal.SelectedAbilsCount27[t]	= AWE_trueGlobal.RestoreAbilsCount[t];
+					float sheetCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[t]];
+					sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
+					AWE_trueGlobal.SelectedAbilsCount27[t]	+= Mathf.RoundToInt(sheetCount);
 					
 					AddStack(t,AWE_trueGlobal.SelectedAbilsType27[t]);
 					

@@ -98,7 +98,9 @@ public class LoadoutTests : GameTest
 		AWE_trueGlobal.WinLose = -1;
 		EngineHost.Step();
 		Assert.Equal("1,0,24,25,25,26,26", Slots());
-		Assert.Equal(0, AWE_trueGlobal.CurrentAbilPoints);
+		// Two stacks and one give the counts back; the fourth point stays unspent.
+		Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
+		Assert.Equal(3, System.Array.FindAll(list.StackGUI, g => g.Visible).Length);
 		NoErrors();
 	}
 
