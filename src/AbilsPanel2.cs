@@ -322,7 +322,8 @@ public class AbilsPanel2 : MonoBehaviour {
 						AWE_trueGlobal.SelectedAbilsType27[i]=26;
 				}
 				// The first grade-locked slot after an open one becomes 1000, the store entry
-				// point. Its i-1 index is safe because this branch only runs for slots 2 to 6.
+				// point. Its i-1 index is safe because slot 0 is always open: SlotsOpened is at
+				// least 1 (LOAD turns a saved 0 into 1).
 				if(AWE_trueGlobal.SelectedAbilsType27[i] > 24 && AWE_trueGlobal.SelectedAbilsType27[i-1]<=24)
 					AWE_trueGlobal.SelectedAbilsType27[i]=1000;
 			}
