@@ -361,9 +361,9 @@ public class STEAM_AWE_multiplayer : Photon.MonoBehaviour {
 					if(MulWinMode==-1)
 					{
 					PhotonNetwork.LeaveRoom();
-					// Minutes and seconds are tested separately, e.g. 1:50 fails because 50 is not
-					// under 45 and shows the lost window instead.
-					if(AWE_trueGlobal.min<2 && AWE_trueGlobal.sec<45)
+					// The clock is tested as a whole: under 2:45 left (15 s of the 3:00 played),
+					// e.g. 1:50, the drop gives the win; earlier it shows the lost window.
+					if(AWE_trueGlobal.min*60+AWE_trueGlobal.sec<165)
 					{
 						AWE_trueGlobal.WinLose=1;
 						AWE_trueGlobal.min=0;

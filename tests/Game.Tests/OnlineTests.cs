@@ -119,7 +119,7 @@ public class OnlineTests : GameTest
 	{
 		Match();
 		AWE_trueGlobal.min = 1;
-		AWE_trueGlobal.sec = 30f;
+		AWE_trueGlobal.sec = 50f;
 		PhotonNetwork.HostRemotePlayerLeaves();
 		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.WinLose == 1, 1f));
 
