@@ -158,8 +158,9 @@ public class AWE_cast : MonoBehaviour
 			}
 
 			// Scrolling back: a line dropping under -1.15 wraps up and takes the credit 16 back,
-			// which assumes 16 recycled children.
-			if	(Line.alignVertical < -1.15f && LinesOuted > 15)
+			// which assumes 16 recycled children; only once a line has wrapped forward, as Awake
+			// lays the 16 out below -1.15.
+			if	(Line.alignVertical < -1.15f && LinesOuted > 16)
 			{
 				if (Credits[LinesOuted - 16].ToString().StartsWith("_"))
 				{

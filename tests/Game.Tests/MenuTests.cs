@@ -95,6 +95,8 @@ public class MenuTests : GameTest
 		float y = line.alignVertical;
 		EngineHost.RunSeconds(1f);
 		Assert.Equal(y + 0.25f, line.alignVertical, 2);
+		// The lines still under the screen keep their credits in order.
+		Assert.Equal("Game design", Shown(line.transform.parent.GetChild(2)));
 
 		EngineHost.MousePosition = new Vector3(640f, 300f);
 		EngineHost.MouseButtons[0] = true;
