@@ -157,17 +157,17 @@ public class AWE_cast : MonoBehaviour
 				Line.alignVertical -= 2.3f;
 			}
 
-			// Scrolling back: a line dropping under -1.15 wraps up and takes the credit 16 back,
-			// which assumes 16 recycled children; only once a line has wrapped forward, as Awake
-			// lays the 16 out below -1.15.
+			// Scrolling back: a line dropping under -1.15 wraps up and takes the credit 17 back,
+			// the one before the top line's, which assumes 16 recycled children; only once a line
+			// has wrapped forward, as Awake lays the 16 out below -1.15.
 			if	(Line.alignVertical < -1.15f && LinesOuted > 16)
 			{
-				if (Credits[LinesOuted - 16].ToString().StartsWith("_"))
+				if (Credits[LinesOuted - 17].ToString().StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
 					int TmpInd = AWE.LANG;
 					
-					string TmpStr = Credits[LinesOuted - 16].Remove(0, 1);
+					string TmpStr = Credits[LinesOuted - 17].Remove(0, 1);
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
 					TMP[TmpInd] = TmpStr;
@@ -182,7 +182,7 @@ public class AWE_cast : MonoBehaviour
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
 					int TmpInd = AWE.LANG;
 					
-					string TmpStr = Credits[LinesOuted - 16];
+					string TmpStr = Credits[LinesOuted - 17];
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
 					TMP[TmpInd] = TmpStr;

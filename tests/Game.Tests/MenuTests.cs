@@ -128,6 +128,15 @@ public class MenuTests : GameTest
 		Stage.Click(m.OptionsButton);
 		Stage.Click(m.Credits);
 		float start = Time.time;
+		// Dragged back once the first line has wrapped to the bottom, it takes the first credit again.
+		line = Object.FindObjectOfType<AWE_cast>().transform.GetChild(0).GetComponent<AWE_guiProcText>();
+		Assert.True(Stage.RunUntil(() => Shown(line) != "Credits", 12f));
+		EngineHost.MouseButtons[0] = true;
+		EngineHost.Step();
+		EngineHost.MousePosition += new Vector3(0f, 144f);
+		EngineHost.Step();
+		EngineHost.MouseButtons[0] = false;
+		Assert.Equal("Credits", Shown(line));
 		Assert.True(Stage.RunUntil(() => Application.loadedLevel == 1, 40f));
 		Assert.True(Time.time - start > 15f);
 		NoErrors();
