@@ -42,8 +42,8 @@ public class AWE_gui_Progressbar : MonoBehaviour {
             NewPos.x = alignHorizontal * (1 - PercentWidth) * 0.5f + 0.5f - PercentWidth * (0.5f - Progress * 0.5f);
 
         float scrHeight = Screen.height + 0.001f;
-        // Scale and y are recomputed only here, so a changing Progress shows up only with self
-        // update on or after a resolution change.
+        // Height and y are recomputed only here, with self update on or after a resolution change;
+        // otherwise the width still follows Progress, as x does.
         if (SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
             Vector3 cLS = new Vector3(PercentWidth * Progress, (float)Screen.width / scrHeight * PercentHeight, 1f);
@@ -55,6 +55,8 @@ public class AWE_gui_Progressbar : MonoBehaviour {
             }
             MyTransform.localScale = cLS;
         }
+        else
+            MyTransform.localScale = new Vector3(PercentWidth * Progress, MyTransform.localScale.y, 1f);
         if (AttachToObject)
         {
             // AttachedTo must be set when AttachToObject is on, otherwise this throws.
