@@ -493,9 +493,9 @@ public AWE_guiProc_button DisableFirstMission;
 						
 								MinesAbilButton.Enabled = false;
 								ShieldAbilButton.Enabled = true;
-								Color tmpColor = ShieldAbilButton.GetComponent<GUITexture>().color;
+								Color tmpColor = MinesAbilButton.GetComponent<GUITexture>().color;
 								tmpColor.a = 0.5f;
-								ShieldAbilButton.GetComponent<GUITexture>().color = tmpColor;
+								MinesAbilButton.GetComponent<GUITexture>().color = tmpColor;
 							
 						
 								ReqireArrow = true;
