@@ -847,11 +847,11 @@ public class A_menu_map : MonoBehaviour {
 					AvatarsFB [i].GetComponent<AWE_gui> ().SetVisible (false);
 				}
 
-				// Pages move 4 friends at a time. Next hides once fewer than 4 friends remain past
-				// the new offset. With 9 friends, the offsets go 0, 4 and 8, and Next hides at 8
-				// because 9 < 12.
+				// Pages move 4 friends at a time. Next hides once no friend remains past the new
+				// page. With 9 friends, the offsets go 0, 4 and 8, and Next hides at 8 because
+				// 9 <= 12; with 8 friends it hides at 4.
 				FriendListOffset += 4;
-				if (AWE_trueGlobal.friends.Length < FriendListOffset + 4)
+				if (AWE_trueGlobal.friends.Length <= FriendListOffset + 4)
 						NextFriends.GetComponent<AWE_gui> ().SetVisible (false);
 				
 
