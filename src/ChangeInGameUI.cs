@@ -394,7 +394,7 @@ public class ChangeInGameUI : MonoBehaviour
 	
 	/// <summary>
 	/// Places the restart and continue controller images for each language so they sit over the
-	/// gaps in the text. Only languages 2 and 4 also replace that text.
+	/// gaps in the text. Only languages 2 and 3 also replace that text.
 	/// </summary>
 	void ReplaceButtonsOutLang()
 	{
@@ -440,6 +440,8 @@ public class ChangeInGameUI : MonoBehaviour
 			BTNContinue.alignHorizontal = -0.31f;
 			BTNContinue.alignVertical = 0;
 			BTNContinue.YPercentOffset = -0.155f;
+			
+			TXTRestart.TextLANG[AWE.LANG] = "Appuyez sur        pour redémarrer\nla correspondance.";
 		}
 		else if(AWE.LANG==4)
 		{
@@ -450,8 +452,6 @@ public class ChangeInGameUI : MonoBehaviour
 			BTNContinue.alignHorizontal = -0.125f;
 			BTNContinue.alignVertical = 0;
 			BTNContinue.YPercentOffset = -0.155f;
-			
-			TXTRestart.TextLANG[AWE.LANG] = "Appuyez sur        pour redémarrer\nla correspondance.";
 		}
 		else if(AWE.LANG==5)
 		{
@@ -536,7 +536,7 @@ public class ChangeInGameUI : MonoBehaviour
 		//меняем текст подсказки2
 		AWE_trueGlobal.TranerSpeech[2] = "Нажми на кнопку А под вратарем,\n чтобы поставить мину.";
 		AWE_trueGlobal.TranerSpeech[72] = "Press A\nunder the goalkeeper\nto set a mine.";
-		AWE_trueGlobal.TranerSpeech[142] = "Tippe auf ein\nFähigkeitssymbol, um es\nauszuwählen.";
+		AWE_trueGlobal.TranerSpeech[142] = "Press A\nunder the goalkeeper\nto set a mine.";
 		AWE_trueGlobal.TranerSpeech[212] = "Appuyez sur A\nsous le gardien pour\nplacer une mine.";
 		AWE_trueGlobal.TranerSpeech[282] = "Pulsa en A\nbajo el portero para\nfijar una mina.";
 		AWE_trueGlobal.TranerSpeech[352] = "Premi sul A\ni piedi del portiere\nper piazzare una mina.";
@@ -551,10 +551,10 @@ public class ChangeInGameUI : MonoBehaviour
 		//меняем текст OK
 		TIG.TapAnywhere.TextLANG[0]="Нажми любую кнопку,\nчтобы продолжить";
 		TIG.TapAnywhere.TextLANG[1]="Press any button,\nto continue";
-		TIG.TapAnywhere.TextLANG[2]="Нажми любую кнопку,\nчтобы продолжить";
-		TIG.TapAnywhere.TextLANG[3]="Нажми любую кнопку,\nчтобы продолжить";
-		TIG.TapAnywhere.TextLANG[4]="Нажми любую кнопку,\nчтобы продолжить";
-		TIG.TapAnywhere.TextLANG[5]="Нажми любую кнопку,\nчтобы продолжить";
+		TIG.TapAnywhere.TextLANG[2]="Press any button,\nto continue";
+		TIG.TapAnywhere.TextLANG[3]="Press any button,\nto continue";
+		TIG.TapAnywhere.TextLANG[4]="Press any button,\nto continue";
+		TIG.TapAnywhere.TextLANG[5]="Press any button,\nto continue";
 		TIG.TapAnywhere.Refreh_Text_Lang();	  
 		
 		//скрываем кнопки окончания игры

@@ -1805,15 +1805,15 @@ public class ChangeSecondUI : MonoBehaviour
         AWEGPT_BHint.TextLANG[0] = "Отмена/\nВозврат в меню";
         AWEGPT_BHint.TextLANG[1] = "Cancel/\nBack to menu";
         AWEGPT_BHint.TextLANG[2] = "Abbrechen/\nZurück zum Menü";
-        AWEGPT_BHint.TextLANG[3] = "Cancelar/\nVolver al menú";
-        AWEGPT_BHint.TextLANG[4] = "Annuler/\nRetour au menu";
+        AWEGPT_BHint.TextLANG[3] = "Annuler/\nRetour au menu";
+        AWEGPT_BHint.TextLANG[4] = "Cancelar/\nVolver al menú";
         AWEGPT_BHint.TextLANG[5] = "Annulla/\nTorna al menu";
 
         AWEGPT_YHint.TextLANG[0] = "Дополнительное\nменю";
         AWEGPT_YHint.TextLANG[1] = "Additional menu";
         AWEGPT_YHint.TextLANG[2] = "Zusatzmenü";
-        AWEGPT_YHint.TextLANG[3] = "Menú adicional";
-        AWEGPT_YHint.TextLANG[4] = "Menu\nsupplémentaire";
+        AWEGPT_YHint.TextLANG[3] = "Menu\nsupplémentaire";
+        AWEGPT_YHint.TextLANG[4] = "Menú adicional";
         AWEGPT_YHint.TextLANG[5] = "menu aggiuntivo";
     }
 

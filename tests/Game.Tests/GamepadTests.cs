@@ -502,6 +502,31 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
+	public void PadTextsTakeTheSlotOfTheirLanguage()
+	{
+		// Spanish (4) keeps its restart prompt, French (3) gets the French one; where no translation
+		// is known (the continue prompt, the German mine hint) the English text stands.
+		AWE.LANG = 4;
+		PadMatch();
+		ChangeInGameUI ui = UnityEngine.Object.FindObjectOfType<ChangeInGameUI>();
+		Assert.DoesNotContain("Appuyez", ui.TXTRestart.TextLANG[4]);
+		for (int l = 2; l < 6; l++) Assert.Equal(ui.TIG.TapAnywhere.TextLANG[1], ui.TIG.TapAnywhere.TextLANG[l]);
+		Assert.Equal(AWE_trueGlobal.TranerSpeech[72], AWE_trueGlobal.TranerSpeech[142]);
+		AWE.LANG = 3;
+		PadMatch();
+		Assert.StartsWith("Appuyez", UnityEngine.Object.FindObjectOfType<ChangeInGameUI>().TXTRestart.TextLANG[3]);
+
+		// The pad map's B and Y legends, in French and Spanish.
+		EngineHost.LevelLoaded = Screens.Build;
+		Application.LoadLevel(2);
+		EngineHost.Step(3);
+		ChangeSecondUI map = UnityEngine.Object.FindObjectOfType<ChangeSecondUI>();
+		Assert.Equal(new[] { "Annuler/\nRetour au menu", "Cancelar/\nVolver al menú" }, new[] { map.AWEGPT_BHint.TextLANG[3], map.AWEGPT_BHint.TextLANG[4] });
+		Assert.Equal(new[] { "Menu\nsupplémentaire", "Menú adicional" }, new[] { map.AWEGPT_YHint.TextLANG[3], map.AWEGPT_YHint.TextLANG[4] });
+		NoErrors();
+	}
+
+	[Fact]
 	public void APadPlayerDeclinesTheExtraTimeOfferAndReachesTheResult()
 	{
 		AWE_trueGlobal.FreemiumOptions = true;
