@@ -610,6 +610,7 @@ public class ChangeMainUI : MonoBehaviour
 
         AMMP.PlayQuick.YPercentOffset = 0.0f;
         AMMP.PlayQuick.alignHorizontal = -0.54f;
+        AMMP.PlayQuick.PercentWidth = AMMP.PlayTournament.PercentWidth;
 
         AWEGPT_Quick.YPercentOffset = -0.051f;
         AWEGPT_Quick.alignVertical = 0.0f;
@@ -628,6 +629,8 @@ public class ChangeMainUI : MonoBehaviour
 
         AMMP.PlayMulty.YPercentOffset = -0.15f;
         AMMP.PlayMulty.alignHorizontal = -0.54f;
+        AMMP.PlayMulty.PercentWidth = AMMP.PlayTournament.PercentWidth;
+        AMMP.PlayMulty.gameObject.transform.parent = AMMP.ModeSelection.transform;
 
         AWEGPT_Multi.YPercentOffset = -0.201f;
         AWEGPT_Multi.alignVertical = 0.0f;

@@ -389,6 +389,27 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
+	public void SwitchingThePadLayoutOffBringsBackQuickAndMultiplayer()
+	{
+		EngineHost.JoystickNames = new[] { "Pad A" };
+		Application.LoadLevel(1);
+		EngineHost.Step();
+		Stage.Core(); AWE.LOAD_PROFILE();
+		Screens.Pads();
+		A_MainMenuProc m = Screens.PadMenu().AMMP;
+		EngineHost.Step(3);
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", -1);
+		EngineHost.Step();
+		Pad("Submit", "Start", "Cancel");
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", 0);
+		EngineHost.Step(2);
+		Assert.False(GamePadMode.ChangeUI);
+		Assert.True(m.PlayQuick.PercentWidth > 0 && m.PlayMulty.PercentWidth > 0);
+		Assert.Same(m.ModeSelection.transform, m.PlayMulty.transform.parent);
+		NoErrors();
+	}
+
+	[Fact]
 	public void J27_MapByPadShouldersAdditionalMenuHintsAndStart()
 	{
 		AWE.LOAD_PROFILE();
