@@ -359,7 +359,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 		}
 				
 		// Submit presses the selected button through its remote flags, then collapses the
-		// highlight width. The pressed button's list index is kept in tempIndex2.
+		// highlight width. A search that found nothing leaves the last button picked selected,
+		// which ChangeOriolSelect keeps in tempIndex2.
+		if (tempIndex == 99)
+			tempIndex = tempIndex2;
 		if (InputManager.GetButtonDown("Submit",PlayerID.Two) && IndexesOfButtonTempX[tempIndex] != 999) {
 			BL_submit = true;
 			AbilsWindow2.submitButton=true;
@@ -372,7 +375,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 			
 			tempRect.PercentWidth=0;
 			frm=7;
-			tempIndex2=IndexesOfButtonTempX[tempIndex];
+			tempIndex2=tempIndex;
 
 		} else {
 						AbilsWindow2.submitButton = false;
@@ -396,10 +399,11 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Copies the chosen button's layout onto the highlight rect. The glow is placed just in front
-	/// of the button, with z lowered by 0.0001.
+	/// Copies the chosen button's layout onto the highlight rect and keeps its slot in tempIndex2.
+	/// The glow is placed just in front of the button, with z lowered by 0.0001.
 	/// </summary>
 	void ChangeOriolSelect(int x){
+		tempIndex2=(ushort)x;
 		tempRect.alignHorizontal=AWE.UI_btn_list[IndexesOfButtonTempX[x]].alignHorizontal;
 		tempRect.alignVertical=AWE.UI_btn_list[IndexesOfButtonTempX[x]].alignVertical;
 		tempRect.YPercentOffset=AWE.UI_btn_list[IndexesOfButtonTempX[x]].YPercentOffset;

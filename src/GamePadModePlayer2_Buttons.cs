@@ -19,7 +19,7 @@ public partial class GamePadModePlayer2 {
 	/// <summary>
 	/// Writes the AWE.UI_btn_list indexes of the buttons the pad may select (shown, enabled, not
 	/// collapsed to width 0) to the front of Indexes and 999 to the rest, and returns their count.
-	/// At most 99 are taken; slot 99, read after a failed search, gets 999, which Submit skips.
+	/// At most 99 are taken; slot 99, read after a failed search before any pick, gets 999, which Submit skips.
 	/// Player two's pad passes over player one's slot row, ability list and wardrobe (the two
 	/// wardrobes, 61 items each, are open together).
 	/// </summary>

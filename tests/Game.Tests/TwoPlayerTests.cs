@@ -221,13 +221,14 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
-		// Nothing lies left of his first column: after that failed search Submit presses nothing.
+		// Nothing lies left of his first column: after that failed search Submit presses the
+		// button still highlighted.
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		Stick(Two, -1);
 		Lit(ui.GPMP2.tempRect, list.AbilsListButtons[0]);
 		InputManager.SetHostButton(Two, "Submit", true);
 		EngineHost.Step();
-		Assert.DoesNotContain(AWE.UI_btn_list, b => b.Action);
+		Assert.Same(list.AbilsListButtons[0], Assert.Single(AWE.UI_btn_list, b => b.Action));
 		NoErrors();
 	}
 
