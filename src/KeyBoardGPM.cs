@@ -200,12 +200,12 @@ public class KeyBoardGPM : MonoBehaviour
 				GPM.tempRect.PercentWidth = 0;
 
 			if (ChangeInGameUI.BL_Name) {
-				// The target is overwritten only when its current text is not empty or one to
+				// The target is overwritten only when the typed text is not empty or one to
 				// three spaces.
-				if (AWEGPTB_Name.text != string.Empty && AWEGPTB_Name.text != " " && AWEGPTB_Name.text != "  " && AWEGPTB_Name.text != "   ")
+				if (AWEGPT_InputField.TextLANG [AWE.LANG] != string.Empty && AWEGPT_InputField.TextLANG [AWE.LANG] != " " && AWEGPT_InputField.TextLANG [AWE.LANG] != "  " && AWEGPT_InputField.TextLANG [AWE.LANG] != "   ")
 					AWEGPTB_Name.text = AWEGPT_InputField.TextLANG [AWE.LANG];
 			} else if (ChangeInGameUI.BL_NetName) {
-				if (AWEGPTB_NetName.text != string.Empty && AWEGPTB_NetName.text != " " && AWEGPTB_NetName.text != "  " && AWEGPTB_NetName.text != "   ")
+				if (AWEGPT_InputField.TextLANG [AWE.LANG] != string.Empty && AWEGPT_InputField.TextLANG [AWE.LANG] != " " && AWEGPT_InputField.TextLANG [AWE.LANG] != "  " && AWEGPT_InputField.TextLANG [AWE.LANG] != "   ")
 					AWEGPTB_NetName.text = AWEGPT_InputField.TextLANG [AWE.LANG];
 			}
 

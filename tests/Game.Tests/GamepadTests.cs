@@ -626,6 +626,24 @@ public class GamepadTests : GameTest
 		Assert.Equal("Bobq W", kb.AWEGPTB_Name.text);
 		Assert.True(g.UI_multiwin.activeSelf);
 		Assert.False(ChangeInGameUI.BL_Name || g.awew.isVisible);
+
+		// A blank network name takes what is typed; opened again (empty) and left so, it keeps it.
+		kb.AWEGPTB_NetName.text = "";
+		Stick(0, -1);
+		Stick(0, -1);
+		Lit(g.GPM.tempRect, UnityEngine.Object.FindObjectOfType<ChangeInGameUI>().AWEGPB_InputBTNet);
+		Pad("Submit");
+		Stick(1, 0);
+		Stick(1, 0);
+		Pad("Submit");
+		Pad("Start");
+		Assert.Equal("a", kb.AWEGPTB_NetName.text);
+		Stick(-1, 0);
+		Pad("Submit");
+		EngineHost.Step();
+		Assert.True(ChangeInGameUI.BL_NetName && g.awew.isVisible);
+		Pad("Start");
+		Assert.Equal("a", kb.AWEGPTB_NetName.text);
 		NoErrors();
 	}
 }
