@@ -129,7 +129,7 @@ public class ChangeSecondUI : MonoBehaviour
     private                 bool  BL_oneTime14 = true;
     private                 bool  BL_oneTime15 = true;
     private                 bool  BL_oneTime16 = true;
-    private                 bool  BL_oneTime17 = true;
+    private                 bool  BL_oneTime17;
 
     public static bool HintPlayer11;
     public static bool HintPlayer12;
@@ -702,19 +702,24 @@ public class ChangeSecondUI : MonoBehaviour
                 // This logs every tick while no menu is open in single-player.
                 Debug.Log(A_MapPoints.PointSelected + " " + AWE_trueGlobal.PlanetSelectedInSpace);
 
-                if (T.PlayButton.Enabled && TeamUtility.IO.InputManager.GetButtonDown("Start", TeamUtility.IO.PlayerID.One))
+                // Start is read as held, so a frame without a fixed step cannot drop the press.
+                // BL_oneTime17 arms only on a tick without Start, so a press counts once and one
+                // held over from the last screen does not count.
+                if (T.PlayButton.Enabled && TeamUtility.IO.InputManager.GetButton("Start", TeamUtility.IO.PlayerID.One) && BL_oneTime17)
                 {
                     GamePadModeInGame.ActionOnGamePad = true;
                     T.PlayButton.RemoteDowned         = true;
                     T.PlayButton.RemoteAction         = true;
                 }
+                BL_oneTime17 = !TeamUtility.IO.InputManager.GetButton("Start", TeamUtility.IO.PlayerID.One);
             }
             else
             {
                 // Start toggles ready. Readying needs zero ability points left, otherwise a "not
-                // all points used" notice is requested. BL_oneTime5 and BL_oneTime6 act as edge
-                // guards so that holding Start does not toggle it every tick.
-                if (TeamUtility.IO.InputManager.GetButtonDown("Start", TeamUtility.IO.PlayerID.One))
+                // all points used" notice is requested. Start and Cancel are read as held, so a
+                // frame without a fixed step cannot drop the press; BL_oneTime5 and BL_oneTime6 act
+                // as edge guards so that holding Start does not toggle it every tick.
+                if (TeamUtility.IO.InputManager.GetButton("Start", TeamUtility.IO.PlayerID.One))
                 {
                     if (BL_oneTime5)
                     {
@@ -746,7 +751,7 @@ public class ChangeSecondUI : MonoBehaviour
                     BL_oneTime5 = true;
                 }
 
-                if (TeamUtility.IO.InputManager.GetButtonDown("Cancel", TeamUtility.IO.PlayerID.One))
+                if (TeamUtility.IO.InputManager.GetButton("Cancel", TeamUtility.IO.PlayerID.One))
                 {
                     if (BL_FirstPlayerReady)
                     {
@@ -759,7 +764,7 @@ public class ChangeSecondUI : MonoBehaviour
 
                 // Player two has no exit-button lock, because only the first player's ready state
                 // controls ExitButton.
-                if (TeamUtility.IO.InputManager.GetButtonDown("Start", TeamUtility.IO.PlayerID.Two))
+                if (TeamUtility.IO.InputManager.GetButton("Start", TeamUtility.IO.PlayerID.Two))
                 {
                     if (BL_oneTime6)
                     {
@@ -787,7 +792,7 @@ public class ChangeSecondUI : MonoBehaviour
                     BL_oneTime6 = true;
                 }
 
-                if (TeamUtility.IO.InputManager.GetButtonDown("Cancel", TeamUtility.IO.PlayerID.Two))
+                if (TeamUtility.IO.InputManager.GetButton("Cancel", TeamUtility.IO.PlayerID.Two))
                 {
                     if (BL_SecondPlayerReady)
                     {

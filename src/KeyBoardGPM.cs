@@ -81,7 +81,7 @@ public class KeyBoardGPM : MonoBehaviour
 			BL_oneTimeSpace = true;
 		}
 
-		if (AWEGPB_BackSpace.Action || TeamUtility.IO.InputManager.GetButtonDown("Cancel", TeamUtility.IO.PlayerID.One)) {
+		if (AWEGPB_BackSpace.Action || TeamUtility.IO.InputManager.GetButton("Cancel", TeamUtility.IO.PlayerID.One)) {
 			if (BL_oneTimeBS) {
 				BL_oneTimeBS = false;
 				// Guard keeps Remove from getting index -1 on an empty field, e.g. "ab" becomes

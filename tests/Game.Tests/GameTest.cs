@@ -89,6 +89,20 @@ public abstract class GameTest
 		Screens.Stick(p, h, v);
 	}
 
+	/// <summary>
+	/// A press of a few frames at three frames a fixed step, going down on a frame without one.
+	/// </summary>
+	protected static void PressBetweenFixedSteps(PlayerID p, string button)
+	{
+		EngineHost.FrameDeltaTime = Time.fixedDeltaTime / 3;
+		for (float t = Time.fixedTime; t == Time.fixedTime; ) EngineHost.Step();
+		InputManager.SetHostButton(p, button, true);
+		EngineHost.Step(3);
+		InputManager.SetHostButton(p, button, false);
+		EngineHost.Step(3);
+		EngineHost.FrameDeltaTime = Time.fixedDeltaTime;
+	}
+
 	protected static void NoErrors()
 	{
 		Assert.Empty(EngineHost.Exceptions);

@@ -465,6 +465,26 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
+	public void PadStartOnTheMapCountsBetweenFixedStepsButNotHeldOver()
+	{
+		AWE.LOAD_PROFILE();
+		AWE_trueGlobal.MapMenuMode = 1;
+		AWE_trueGlobal.CountrySelectedTeam1 = 3;
+		Hold(true, "Start");
+		EngineHost.LevelLoaded = Screens.Build;
+		Application.LoadLevel(2);
+		EngineHost.Step();
+		AWE_trueGlobal.CurrentAbilPoints = 0;
+		EngineHost.Step(5);
+		Hold(false, "Start");
+		EngineHost.Step(3);
+		Assert.Equal(2, Application.loadedLevel);
+		PressBetweenFixedSteps(PlayerID.One, "Start");
+		Assert.Equal(3, Application.loadedLevel);
+		NoErrors();
+	}
+
+	[Fact]
 	public void J28_PadButtonsInAQuickMatch()
 	{
 		GamePadModeInGame.ActionOnGamePad = true;

@@ -193,6 +193,16 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "Start");
 		Assert.False(ChangeSecondUI.BL_SecondPlayerReady);
 		Assert.Equal(2, Application.loadedLevel);
+
+		// Above the fixed step rate a press that goes down between fixed steps still counts.
+		PressBetweenFixedSteps(One, "Start");
+		Assert.True(ChangeSecondUI.BL_FirstPlayerReady);
+		PressBetweenFixedSteps(One, "Cancel");
+		Assert.False(ChangeSecondUI.BL_FirstPlayerReady);
+		PressBetweenFixedSteps(Two, "Start");
+		Assert.True(ChangeSecondUI.BL_SecondPlayerReady);
+		PressBetweenFixedSteps(Two, "Cancel");
+		Assert.False(ChangeSecondUI.BL_SecondPlayerReady);
 		NoErrors();
 	}
 
