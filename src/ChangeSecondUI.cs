@@ -303,6 +303,7 @@ public class ChangeSecondUI : MonoBehaviour
                 }
                 else countFRM++;
             }
+            else countFRM = 0;
         }
 
         // When the first player's wardrobe closes, the second player's wardrobe is closed on the

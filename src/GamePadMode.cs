@@ -122,7 +122,7 @@ public class GamePadMode : MonoBehaviour
 
 		frm++;
 
-		if (bl_cons)
+		if (bl_cons && Event.current != null)
 		{
 			cons.text += Event.current.keyCode.ToString() + System.Environment.NewLine;
 		}
@@ -156,7 +156,7 @@ public class GamePadMode : MonoBehaviour
 			{
 				if (BL_OneSwitch6)
 				{
-					BL_OneSwitch2 = false;
+					BL_OneSwitch6 = false;
 					AWE_trueGlobal.ChWin = true;
 				}
 			}

@@ -76,6 +76,7 @@ public class KeyBoardGPM : MonoBehaviour
 			if (BL_oneTimeSpace) {
 				BL_oneTimeSpace = false;
 				AWEGPT_InputField.TextLANG [AWE.LANG] += " ";
+				AWEGPT_InputField.Refreh_Text_Lang ();
 			}
 		} else {
 			BL_oneTimeSpace = true;
