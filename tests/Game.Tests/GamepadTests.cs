@@ -389,6 +389,27 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
+	public void SwitchingThePadLayoutOffBringsBackQuickAndMultiplayer()
+	{
+		EngineHost.JoystickNames = new[] { "Pad A" };
+		Application.LoadLevel(1);
+		EngineHost.Step();
+		Stage.Core(); AWE.LOAD_PROFILE();
+		Screens.Pads();
+		A_MainMenuProc m = Screens.PadMenu().AMMP;
+		EngineHost.Step(3);
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", -1);
+		EngineHost.Step();
+		Pad("Submit", "Start", "Cancel");
+		InputManager.SetHostAxis(PlayerID.One, "HorizontalSwitch", 0);
+		EngineHost.Step(2);
+		Assert.False(GamePadMode.ChangeUI);
+		Assert.True(m.PlayQuick.PercentWidth > 0 && m.PlayMulty.PercentWidth > 0);
+		Assert.Same(m.ModeSelection.transform, m.PlayMulty.transform.parent);
+		NoErrors();
+	}
+
+	[Fact]
 	public void J27_MapByPadShouldersAdditionalMenuHintsAndStart()
 	{
 		AWE.LOAD_PROFILE();
@@ -439,6 +460,26 @@ public class GamepadTests : GameTest
 		AWE_trueGlobal.CurrentAbilPoints = 0;
 		Pad("Start");
 		Assert.True(GamePadModeInGame.ActionOnGamePad);
+		Assert.Equal(3, Application.loadedLevel);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PadStartOnTheMapCountsBetweenFixedStepsButNotHeldOver()
+	{
+		AWE.LOAD_PROFILE();
+		AWE_trueGlobal.MapMenuMode = 1;
+		AWE_trueGlobal.CountrySelectedTeam1 = 3;
+		Hold(true, "Start");
+		EngineHost.LevelLoaded = Screens.Build;
+		Application.LoadLevel(2);
+		EngineHost.Step();
+		AWE_trueGlobal.CurrentAbilPoints = 0;
+		EngineHost.Step(5);
+		Hold(false, "Start");
+		EngineHost.Step(3);
+		Assert.Equal(2, Application.loadedLevel);
+		PressBetweenFixedSteps(PlayerID.One, "Start");
 		Assert.Equal(3, Application.loadedLevel);
 		NoErrors();
 	}
@@ -498,6 +539,31 @@ public class GamepadTests : GameTest
 		Pad("Start");
 		EngineHost.Step();
 		Assert.Equal(2, Application.loadedLevel);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PadTextsTakeTheSlotOfTheirLanguage()
+	{
+		// Spanish (4) keeps its restart prompt, French (3) gets the French one; where no translation
+		// is known (the continue prompt, the German mine hint) the English text stands.
+		AWE.LANG = 4;
+		PadMatch();
+		ChangeInGameUI ui = UnityEngine.Object.FindObjectOfType<ChangeInGameUI>();
+		Assert.DoesNotContain("Appuyez", ui.TXTRestart.TextLANG[4]);
+		for (int l = 2; l < 6; l++) Assert.Equal(ui.TIG.TapAnywhere.TextLANG[1], ui.TIG.TapAnywhere.TextLANG[l]);
+		Assert.Equal(AWE_trueGlobal.TranerSpeech[72], AWE_trueGlobal.TranerSpeech[142]);
+		AWE.LANG = 3;
+		PadMatch();
+		Assert.StartsWith("Appuyez", UnityEngine.Object.FindObjectOfType<ChangeInGameUI>().TXTRestart.TextLANG[3]);
+
+		// The pad map's B and Y legends, in French and Spanish.
+		EngineHost.LevelLoaded = Screens.Build;
+		Application.LoadLevel(2);
+		EngineHost.Step(3);
+		ChangeSecondUI map = UnityEngine.Object.FindObjectOfType<ChangeSecondUI>();
+		Assert.Equal(new[] { "Annuler/\nRetour au menu", "Cancelar/\nVolver al menú" }, new[] { map.AWEGPT_BHint.TextLANG[3], map.AWEGPT_BHint.TextLANG[4] });
+		Assert.Equal(new[] { "Menu\nsupplémentaire", "Menú adicional" }, new[] { map.AWEGPT_YHint.TextLANG[3], map.AWEGPT_YHint.TextLANG[4] });
 		NoErrors();
 	}
 
@@ -580,6 +646,24 @@ public class GamepadTests : GameTest
 		Assert.Equal("Bobq W", kb.AWEGPTB_Name.text);
 		Assert.True(g.UI_multiwin.activeSelf);
 		Assert.False(ChangeInGameUI.BL_Name || g.awew.isVisible);
+
+		// A blank network name takes what is typed; opened again (empty) and left so, it keeps it.
+		kb.AWEGPTB_NetName.text = "";
+		Stick(0, -1);
+		Stick(0, -1);
+		Lit(g.GPM.tempRect, UnityEngine.Object.FindObjectOfType<ChangeInGameUI>().AWEGPB_InputBTNet);
+		Pad("Submit");
+		Stick(1, 0);
+		Stick(1, 0);
+		Pad("Submit");
+		Pad("Start");
+		Assert.Equal("a", kb.AWEGPTB_NetName.text);
+		Stick(-1, 0);
+		Pad("Submit");
+		EngineHost.Step();
+		Assert.True(ChangeInGameUI.BL_NetName && g.awew.isVisible);
+		Pad("Start");
+		Assert.Equal("a", kb.AWEGPTB_NetName.text);
 		NoErrors();
 	}
 }

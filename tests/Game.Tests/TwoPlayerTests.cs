@@ -193,6 +193,16 @@ public class TwoPlayerTests : GameTest
 		Pad(Two, "Start");
 		Assert.False(ChangeSecondUI.BL_SecondPlayerReady);
 		Assert.Equal(2, Application.loadedLevel);
+
+		// Above the fixed step rate a press that goes down between fixed steps still counts.
+		PressBetweenFixedSteps(One, "Start");
+		Assert.True(ChangeSecondUI.BL_FirstPlayerReady);
+		PressBetweenFixedSteps(One, "Cancel");
+		Assert.False(ChangeSecondUI.BL_FirstPlayerReady);
+		PressBetweenFixedSteps(Two, "Start");
+		Assert.True(ChangeSecondUI.BL_SecondPlayerReady);
+		PressBetweenFixedSteps(Two, "Cancel");
+		Assert.False(ChangeSecondUI.BL_SecondPlayerReady);
 		NoErrors();
 	}
 
@@ -221,13 +231,14 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal("Очки умений израсходованы", ui.AWEGPT_HintPlayer2.TextLANG[0]);
 		Assert.Equal(4, AWE_trueGlobal.CurrentAbilPoints);
 
-		// Nothing lies left of his first column: after that failed search Submit presses nothing.
+		// Nothing lies left of his first column: after that failed search Submit presses the
+		// button still highlighted.
 		Reach(ui.GPMP2, list.AbilsListButtons[0]);
 		Stick(Two, -1);
 		Lit(ui.GPMP2.tempRect, list.AbilsListButtons[0]);
 		InputManager.SetHostButton(Two, "Submit", true);
 		EngineHost.Step();
-		Assert.DoesNotContain(AWE.UI_btn_list, b => b.Action);
+		Assert.Same(list.AbilsListButtons[0], Assert.Single(AWE.UI_btn_list, b => b.Action));
 		NoErrors();
 	}
 
