@@ -53,6 +53,7 @@ public class A_Portal_Me : MonoBehaviour
                             // The cooldown stops an immediate jump back, since the exit is also
                             // within reach of a portal.
                             portalFreez = 0.5f;
+                            break;
                         }
                     }
                 }

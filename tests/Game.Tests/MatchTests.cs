@@ -607,5 +607,13 @@ public class MatchTests : GameTest
 		Assert.Equal(2, G.Ach_PortalBallOnly);
 		EngineHost.RunSeconds(1f);
 		Assert.True(portal == null && Find("PortalExit(Clone)") == null);
+
+		// A second portal on the first one's exit: the ball comes out there once, not back.
+		Object.Instantiate(match.PortalPref, new Vector3(0.05f, 0f, 0.3f), Quaternion.identity);
+		Object.Instantiate(match.PortalPref, new Vector3(-0.125f, 0f, 0.3f), Quaternion.identity);
+		Put(ball, 0.15f, 0.03f, 0.35f);
+		EngineHost.Step();
+		Assert.Equal(-0.1f, ball.transform.position.x, 3);
+		Assert.Equal(3, G.Ach_PortalBallOnly);
 	}
 }
