@@ -2452,7 +2452,7 @@ public class A_AbilProc : MonoBehaviour
 							}
 							else 
 							{
-								if (PlaneIntersect.Cursor3D.x >= 0)
+								if (PlaneIntersect.Cursor3D.x < 0)
 								{
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 									foreach (GameObject Gate in Gates)

@@ -2318,7 +2318,7 @@ private void Update()
 							}
 						}
 					}
-					else if (PlaneIntersect.Cursor3D.x >= 0f)
+					else if (PlaneIntersect.Cursor3D.x < 0f)
 					{
 						foreach (GameObject gate in GameObject.FindGameObjectsWithTag("Gate2"))
 						{

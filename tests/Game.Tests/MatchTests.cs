@@ -127,6 +127,23 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void GateAbilitySteersTheGoalOnTheCursorsHalfWithTheGoalsEitherWay()
+	{
+		Load(1, 0, 0, 17, 2);
+		Put(Find("Gate1").transform, 1.5f, 0f, 0f);
+		Put(Find("Gate2").transform, -1.5f, 0f, 0f);
+		KickOff();
+		Stage.Click(match.AbilButtons[0]);
+		EngineHost.MousePosition = Camera.main.WorldToScreenPoint(new Vector3(-0.8f, 0f, -0.5f));
+		EngineHost.MouseButtons[0] = true;
+		EngineHost.RunSeconds(0.5f);
+		EngineHost.MouseButtons[0] = false;
+		Assert.InRange(Find("Gate2").GetComponent<A_Gates>().Target, -0.7f, -0.3f);
+		Assert.Equal(0f, Find("Gate1").GetComponent<A_Gates>().Target);
+		NoErrors();
+	}
+
+	[Fact]
 	public void J14_EveryAbilityTypeSpendsOneCharge()
 	{
 		Load(1, 0, 0, 0, 2);

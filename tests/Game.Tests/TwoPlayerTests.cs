@@ -232,18 +232,20 @@ public class TwoPlayerTests : GameTest
 	}
 
 	// A local match as the lobby leaves it: player two has mines (30), slow motion (10), a shield and a
-	// speed-up, and chose no country.
-	static A_AbilProc2 Match(int mines = 30)
+	// speed-up, and chose no country; or the second slot holds another ability, and goal 2 stands at x gate2.
+	static A_AbilProc2 Match(int mines = 30, int second = 6, float gate2 = 1.5f)
 	{
 		Stage.Core();
 		AWE_trueGlobal.LocalMP = true;
 		AWE_trueGlobal.MapMenuMode = 1;
 		AWE_trueGlobal.CountrySelectedTeam1 = 3;
-		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, 6, 1, 2, 25, 26, 26 };
+		AWE_trueGlobal.SelectedAbilsType27 = new[] { 0, second, 1, 2, 25, 26, 26 };
 		AWE_trueGlobal.SelectedAbilsCountSaveOnStart27 = new[] { mines, 10, 1, 1, 0, 0, 0 };
 		EngineHost.LevelLoaded = Screens.Build;
 		Application.LoadLevel(3);
 		EngineHost.Step();
+		GameObject.Find("Gate1").transform.position = new Vector3(-gate2, 0f, 0f);
+		GameObject.Find("Gate2").transform.position = new Vector3(gate2, 0f, 0f);
 		Assert.True(Stage.RunUntil(() => AWE_trueGlobal.BeginMatch, 10f));
 		EngineHost.Step(3);
 		return UnityEngine.Object.FindObjectOfType<A_AbilProc2>();
@@ -310,6 +312,22 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal(1, AWE_trueGlobal.WinLose);
 		Assert.Equal("Winner: " + AWE_trueGlobal.Countries[2], ui.TXTWinTeam.GetComponent<GUIText>().text);
 		Assert.Same(ui.AAP.FLAGS[2], ui.WinTeamFlag.texture);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PlayerTwosGateSteersTheGoalOnTheCursorsHalfWithTheGoalsEitherWay()
+	{
+		Match(30, 17, -1.5f);
+		Pad(Two, "SwitchAbilRight");
+		Pad(Two, "Fire");
+		GameObject.Find("Player1").transform.position = new Vector3(0.5f, 0f, 0.6f);
+		EngineHost.MousePosition = Camera.main.WorldToScreenPoint(Vector3.zero);
+		EngineHost.MouseButtons[0] = true;
+		EngineHost.RunSeconds(0.5f);
+		EngineHost.MouseButtons[0] = false;
+		Assert.Equal(0.6f, GameObject.Find("Gate1").GetComponent<A_Gates>().Target, 3);
+		Assert.Equal(0f, GameObject.Find("Gate2").GetComponent<A_Gates>().Target);
 		NoErrors();
 	}
 
