@@ -53,8 +53,26 @@ public class A_Player2Control : MonoBehaviour {
         MyTransform = transform;
     }
 
+    // A press in a frame that runs no fixed step waits in missed for the next frame's steps.
+    string missed = "";
+    int fixedFrame;
+
+    void Update() {
+        if(fixedFrame == Time.frameCount) {
+            missed = "";
+        }else {
+            foreach(string b in new[] { "SwitchAbilLeft", "SwitchAbilRight", "QuickAbilX", "QuickAbilB", "QuickAbilY", "Fire" })
+                if(InputManager.GetButtonDown(b, PlayerID.Two)) missed += b + " ";
+        }
+    }
+
+    bool ButtonDown(string button) {
+        return InputManager.GetButtonDown(button, PlayerID.Two) || missed.Contains(button + " ");
+    }
+
     void FixedUpdate ()
     {
+        fixedFrame = Time.frameCount;
         PlayControlPos = MyTransform.position;
 
         if(AWE_trueGlobal.BeginMatch)
@@ -92,7 +110,7 @@ public class A_Player2Control : MonoBehaviour {
                         AAP.AbilQuickImages[AAP.currentAbilUse].SetVisible(true);
                     }
                 }
-                if(InputManager.GetButtonDown("SwitchAbilLeft", PlayerID.Two)) {
+                if(ButtonDown("SwitchAbilLeft")) {
                     if(BL_left) {
                         BL_left = false;
                         AAP.currentAbilUse--;
@@ -104,7 +122,7 @@ public class A_Player2Control : MonoBehaviour {
                 }else {
                     BL_left = true;
                 }
-                if(InputManager.GetButtonDown("SwitchAbilRight", PlayerID.Two)) {
+                if(ButtonDown("SwitchAbilRight")) {
                     if(BL_right) {
                         BL_right = false;
                         AAP.currentAbilUse++;
@@ -115,8 +133,8 @@ public class A_Player2Control : MonoBehaviour {
                 }else {
                     BL_right = true;
                 }
-                if (InputManager.GetButtonDown("QuickAbilX", PlayerID.Two) || InputManager.GetButtonDown("QuickAbilB", PlayerID.Two) || InputManager.GetButtonDown("QuickAbilY", PlayerID.Two) || InputManager.GetButtonDown("Fire", PlayerID.Two)) {
-                    if (InputManager.GetButtonDown("QuickAbilX", PlayerID.Two)) {
+                if (ButtonDown("QuickAbilX") || ButtonDown("QuickAbilB") || ButtonDown("QuickAbilY") || ButtonDown("Fire")) {
+                    if (ButtonDown("QuickAbilX")) {
                         if(AAP.quickAbilX >= 0) {
                             AAP.BL_ButtonDown = true;
                             // InstrumentSlottemp is one-based, so slot index 0 is sent as 1.
@@ -126,21 +144,21 @@ public class A_Player2Control : MonoBehaviour {
                             // FixedUpdate early, which also skips movement for that step.
                             return;
                         }
-                    }else if (InputManager.GetButtonDown("QuickAbilB", PlayerID.Two)) {
+                    }else if (ButtonDown("QuickAbilB")) {
                         if(AAP.quickAbilB >= 0) {
                             AAP.BL_ButtonDown = true;
                             AAP.InstrumentSlottemp = AAP.quickAbilB + 1;
                         }else {
                             return;
                         }
-                    }else if (InputManager.GetButtonDown("QuickAbilY", PlayerID.Two)) {
+                    }else if (ButtonDown("QuickAbilY")) {
                         if(AAP.quickAbilY >= 0) {
                             AAP.BL_ButtonDown = true;
                             AAP.InstrumentSlottemp = AAP.quickAbilY + 1;
                         }else {
                             return;
                         }
-                    }else if (InputManager.GetButtonDown("Fire", PlayerID.Two)) {
+                    }else if (ButtonDown("Fire")) {
                         AAP.BL_ButtonDown = true;
                         AAP.InstrumentSlottemp = AAP.currentAbilUse + 1;
                     }

@@ -87,8 +87,31 @@ public class A_PlayerControl : MonoBehaviour
     float HS;
     float VS;
 
+    // A press in a frame that runs no fixed step waits in missed for the next frame's steps.
+    string missed = "";
+    int fixedFrame;
+
+    void Update()
+    {
+        if (fixedFrame == Time.frameCount)
+        {
+            missed = "";
+        }
+        else
+        {
+            foreach (string b in new[] { "SwitchAbilLeft", "SwitchAbilRight", "QuickAbilX", "QuickAbilB", "QuickAbilY", "Fire" })
+                if (TeamUtility.IO.InputManager.GetButtonDown(b, TeamUtility.IO.PlayerID.One)) missed += b + " ";
+        }
+    }
+
+    bool ButtonDown(string button)
+    {
+        return TeamUtility.IO.InputManager.GetButtonDown(button, TeamUtility.IO.PlayerID.One) || missed.Contains(button + " ");
+    }
+
     void FixedUpdate()
     {
+        fixedFrame = Time.frameCount;
         PlayControlPos = MyTransform.position;
 
         if (AWE_trueGlobal.BeginMatch)
@@ -154,7 +177,7 @@ public class A_PlayerControl : MonoBehaviour
 
                 // GetButtonDown is true for one frame only, so BL_left mostly resets on the
                 // following step; it guards against repeats within a single press.
-                if (TeamUtility.IO.InputManager.GetButtonDown("SwitchAbilLeft", TeamUtility.IO.PlayerID.One))
+                if (ButtonDown("SwitchAbilLeft"))
                 {
                     if (BL_left)
                     {
@@ -174,7 +197,7 @@ public class A_PlayerControl : MonoBehaviour
                     BL_left = true;
                 }
             
-                if (TeamUtility.IO.InputManager.GetButtonDown("SwitchAbilRight", TeamUtility.IO.PlayerID.One))
+                if (ButtonDown("SwitchAbilRight"))
                 {
                     if (BL_right)
                     {
@@ -194,14 +217,14 @@ public class A_PlayerControl : MonoBehaviour
                 }
             
             
-                if (TeamUtility.IO.InputManager.GetButtonDown("QuickAbilX", TeamUtility.IO.PlayerID.One) ||
-                    TeamUtility.IO.InputManager.GetButtonDown("QuickAbilB", TeamUtility.IO.PlayerID.One) ||
-                    TeamUtility.IO.InputManager.GetButtonDown("QuickAbilY", TeamUtility.IO.PlayerID.One) ||
-                    TeamUtility.IO.InputManager.GetButtonDown("Fire", TeamUtility.IO.PlayerID.One))
+                if (ButtonDown("QuickAbilX") ||
+                    ButtonDown("QuickAbilB") ||
+                    ButtonDown("QuickAbilY") ||
+                    ButtonDown("Fire"))
                 {
                     // X takes priority over B, B over Y, Y over Fire when several are pressed in
                     // the same step.
-                    if (TeamUtility.IO.InputManager.GetButtonDown("QuickAbilX", TeamUtility.IO.PlayerID.One))
+                    if (ButtonDown("QuickAbilX"))
                     {
                         if (AAP.quickAbilX >= 0) 
                         {
@@ -218,7 +241,7 @@ public class A_PlayerControl : MonoBehaviour
                     } 
                     else
                     {
-                        if (TeamUtility.IO.InputManager.GetButtonDown("QuickAbilB", TeamUtility.IO.PlayerID.One))
+                        if (ButtonDown("QuickAbilB"))
                         {
                             if (AAP.quickAbilB >= 0) 
                             {
@@ -232,7 +255,7 @@ public class A_PlayerControl : MonoBehaviour
                         } 
                         else
                         {
-                            if (TeamUtility.IO.InputManager.GetButtonDown("QuickAbilY", TeamUtility.IO.PlayerID.One))
+                            if (ButtonDown("QuickAbilY"))
                             {
                                 if (AAP.quickAbilY >= 0) 
                                 {
@@ -246,7 +269,7 @@ public class A_PlayerControl : MonoBehaviour
                             } 
                             else
                             {    
-                                if (TeamUtility.IO.InputManager.GetButtonDown("Fire", TeamUtility.IO.PlayerID.One))
+                                if (ButtonDown("Fire"))
                                 {
                                     AAP.BL_ButtonDown = true;
                                     AAP.InstrumentSlottemp = AAP.currentAbilUse + 1;

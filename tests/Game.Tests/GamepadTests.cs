@@ -331,6 +331,12 @@ public class GamepadTests : GameTest
 		EngineHost.Step();
 		Assert.True(aap.BL_ButtonDown);
 		Assert.Equal(3, aap.InstrumentSlottemp);
+		Hold(false, "QuickAbilB");
+
+		// At 60 frames a second some frames run no physics step; no press is lost in them.
+		EngineHost.FrameDeltaTime = 1f / 60f;
+		for (int i = 0; i < 6; i++) { Pad("SwitchAbilRight"); EngineHost.Step(3); }
+		Assert.Equal(0, aap.currentAbilUse);
 		NoErrors();
 	}
 

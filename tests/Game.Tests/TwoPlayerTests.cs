@@ -276,6 +276,12 @@ public class TwoPlayerTests : GameTest
 		Assert.Equal(1, a.currentAbilUse);
 		Pad(Two, "SwitchAbilLeft");
 		Assert.Equal(0, a.currentAbilUse);
+		EngineHost.FrameDeltaTime = 1f / 60f;	// some frames run no physics step; no press is lost in them
+		for (int i = 0; i < 6; i++) { Pad(Two, "SwitchAbilRight"); EngineHost.Step(3); }
+		Assert.Equal(2, a.currentAbilUse);
+		EngineHost.FrameDeltaTime = Time.fixedDeltaTime;
+		Pad(Two, "SwitchAbilLeft");
+		Pad(Two, "SwitchAbilLeft");
 		Fire();
 		Assert.Equal(29, AWE_trueGlobal.SelectedAbilsCount27[0]);
 
