@@ -397,7 +397,7 @@ public class A_PlayerFAN : MonoBehaviour
         {
             Flaggy.transform.position = transform.position + new Vector3(-0.025f, 0.25f, -0.02f);
             Flaggy.transform.rotation = Quaternion.Euler(0f, 0, AWE.RADcos(transform.position.x * 70) * 4 * 5);  
-            Flaggy.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+            Flaggy.transform.rotation *= Quaternion.Euler(-90, 0, 0);
         }
 
         if (!AWE_trueGlobal.Pause)
