@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Banner that shows the level's win condition for 4.5 seconds, then hides its window, image and
-/// second child.
+/// second child, and then removes itself.
 /// </summary>
 public class Uslowie : MonoBehaviour {
 private float TimeToHide = 0f;
@@ -49,6 +49,7 @@ public AWE_guiProcText[] Uslo = new AWE_guiProcText[8];
 
             // The delay runs in game time, so a lower frame rate does not lengthen it.
             if (TimeToHide <= 0) {
+				TimeToHide = 0;
 				transform.GetComponent<AWE_window>().SetVisible(false);
 				transform.GetChild (0).GetComponent<AWE_guiProc_image>().SetVisible(false);
 				transform.GetChild (1).gameObject.SetActive(false);

@@ -79,7 +79,7 @@ public class MatchTests : GameTest
 		Assert.False(banner.Uslo[1].gameObject.activeSelf);
 
 		EngineHost.RunSeconds(4.6f);
-		Assert.False(banner.GetComponent<AWE_window>().isVisible);
+		Assert.True(banner == null);
 		EngineHost.RunSeconds(2.2f);
 		Assert.False(G.BeginMatch);
 		EngineHost.RunSeconds(0.3f);
