@@ -1218,9 +1218,9 @@ public class A_AbilProc : MonoBehaviour
 					if (t_type2 >= 800 && t_type2 < 900)
 					{
 						// Timer code 800 to 899 works the other way round: whole halves give :00
-						// and odd codes give :30. Mathf.RoundToInt rounds .5 to even. Example: 801
-						// gives 0.5, which rounds to 0, so 1:30; 802 gives 1, so 2:00.
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2);
+						// and odd codes give :30. The 0.1 taken off rounds every half down.
+						// Example: 801 gives 0.4, which rounds to 0, so 1:30; 802 gives 0.9, so 2:00.
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2 - 0.1f);
 						
 						if ((t_type2 - 800)/2 == Mathf.RoundToInt((t_type2 - 800)/2))
 						{

@@ -573,8 +573,8 @@ public class A_AbilProc2 : MonoBehaviour
 				float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
 				if (timeCode >= 800f && timeCode < 900f)
 				{
-					// Codes from 800 have no 0.1 lift, and their parity is the reverse of the 700
-					// range: 800 is 1:00, 801 is 1:30 and 802 is 2:00.
+					// Codes from 800 take 0.1 off the odd codes' halves, and their parity is the
+					// reverse of the 700 range: 800 is 1:00, 801 is 1:30 and 802 is 2:00.
 					if ((timeCode - 800f) / 2f == (float)Mathf.RoundToInt((timeCode - 800f) / 2f))
 					{
 						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800f) / 2f);
@@ -582,7 +582,7 @@ public class A_AbilProc2 : MonoBehaviour
 					}
 					else
 					{
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800f) / 2f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800f) / 2f - 0.1f);
 						AWE_trueGlobal.sec = 30f;
 					}
 				}
