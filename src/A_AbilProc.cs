@@ -2979,11 +2979,11 @@ public class A_AbilProc : MonoBehaviour
 									Natives.SubmitScores(1, AWE_trueGlobal.RecordStars);			
 								}
 									
-								if(isPlayed == 2)
+								if(isPlayed == 40)
 									Analytics.Track("Level_stars", "Bronze=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 4)
+								else if(isPlayed == 80)
 									Analytics.Track("Level_stars", "Silver=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 6)
+								else if(isPlayed == 120)
 									Analytics.Track("Level_stars", "Gold=Level"+A_MapPoints.PointSelected);
 							}
 						}
