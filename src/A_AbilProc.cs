@@ -3325,7 +3325,7 @@ public class A_AbilProc : MonoBehaviour
 										{
 											calc_revard += 250;
 											stars++;
-											AWE_trueGlobal.ChangeMoney(500 + AWE_trueGlobal.GradesCur[2] * 25 / 2);
+											AWE_trueGlobal.ChangeMoney(250 + AWE_trueGlobal.GradesCur[2] * 25 / 2);
 										}
 										if (AWE_trueGlobal.WinLose == 1)
 										{
