@@ -1218,9 +1218,9 @@ public class A_AbilProc : MonoBehaviour
 					if (t_type2 >= 800 && t_type2 < 900)
 					{
 						// Timer code 800 to 899 works the other way round: whole halves give :00
-						// and odd codes give :30. Mathf.RoundToInt rounds .5 to even. Example: 801
-						// gives 0.5, which rounds to 0, so 1:30; 802 gives 1, so 2:00.
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2);
+						// and odd codes give :30. The 0.1 taken off rounds every half down.
+						// Example: 801 gives 0.4, which rounds to 0, so 1:30; 802 gives 0.9, so 2:00.
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2 - 0.1f);
 						
 						if ((t_type2 - 800)/2 == Mathf.RoundToInt((t_type2 - 800)/2))
 						{
@@ -2452,7 +2452,7 @@ public class A_AbilProc : MonoBehaviour
 							}
 							else 
 							{
-								if (PlaneIntersect.Cursor3D.x >= 0)
+								if (PlaneIntersect.Cursor3D.x < 0)
 								{
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 									foreach (GameObject Gate in Gates)
@@ -2979,11 +2979,11 @@ public class A_AbilProc : MonoBehaviour
 									Natives.SubmitScores(1, AWE_trueGlobal.RecordStars);			
 								}
 									
-								if(isPlayed == 2)
+								if(isPlayed == 40)
 									Analytics.Track("Level_stars", "Bronze=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 4)
+								else if(isPlayed == 80)
 									Analytics.Track("Level_stars", "Silver=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 6)
+								else if(isPlayed == 120)
 									Analytics.Track("Level_stars", "Gold=Level"+A_MapPoints.PointSelected);
 							}
 						}
@@ -3325,7 +3325,7 @@ public class A_AbilProc : MonoBehaviour
 										{
 											calc_revard += 250;
 											stars++;
-											AWE_trueGlobal.ChangeMoney(500 + AWE_trueGlobal.GradesCur[2] * 25 / 2);
+											AWE_trueGlobal.ChangeMoney(250 + AWE_trueGlobal.GradesCur[2] * 25 / 2);
 										}
 										if (AWE_trueGlobal.WinLose == 1)
 										{

@@ -79,7 +79,7 @@ public class MatchTests : GameTest
 		Assert.False(banner.Uslo[1].gameObject.activeSelf);
 
 		EngineHost.RunSeconds(4.6f);
-		Assert.False(banner.GetComponent<AWE_window>().isVisible);
+		Assert.True(banner == null);
 		EngineHost.RunSeconds(2.2f);
 		Assert.False(G.BeginMatch);
 		EngineHost.RunSeconds(0.3f);
@@ -123,6 +123,23 @@ public class MatchTests : GameTest
 		Assert.Equal(0.35f, Time.timeScale);
 		Stage.Click(match.GuardModeButton);
 		Assert.True(G.Guard_team1);
+		NoErrors();
+	}
+
+	[Fact]
+	public void GateAbilitySteersTheGoalOnTheCursorsHalfWithTheGoalsEitherWay()
+	{
+		Load(1, 0, 0, 17, 2);
+		Put(Find("Gate1").transform, 1.5f, 0f, 0f);
+		Put(Find("Gate2").transform, -1.5f, 0f, 0f);
+		KickOff();
+		Stage.Click(match.AbilButtons[0]);
+		EngineHost.MousePosition = Camera.main.WorldToScreenPoint(new Vector3(-0.8f, 0f, -0.5f));
+		EngineHost.MouseButtons[0] = true;
+		EngineHost.RunSeconds(0.5f);
+		EngineHost.MouseButtons[0] = false;
+		Assert.InRange(Find("Gate2").GetComponent<A_Gates>().Target, -0.7f, -0.3f);
+		Assert.Equal(0f, Find("Gate1").GetComponent<A_Gates>().Target);
 		NoErrors();
 	}
 
@@ -607,5 +624,13 @@ public class MatchTests : GameTest
 		Assert.Equal(2, G.Ach_PortalBallOnly);
 		EngineHost.RunSeconds(1f);
 		Assert.True(portal == null && Find("PortalExit(Clone)") == null);
+
+		// A second portal on the first one's exit: the ball comes out there once, not back.
+		Object.Instantiate(match.PortalPref, new Vector3(0.05f, 0f, 0.3f), Quaternion.identity);
+		Object.Instantiate(match.PortalPref, new Vector3(-0.125f, 0f, 0.3f), Quaternion.identity);
+		Put(ball, 0.15f, 0.03f, 0.35f);
+		EngineHost.Step();
+		Assert.Equal(-0.1f, ball.transform.position.x, 3);
+		Assert.Equal(3, G.Ach_PortalBallOnly);
 	}
 }
