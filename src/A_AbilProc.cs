@@ -2510,6 +2510,9 @@ public class A_AbilProc : MonoBehaviour
 						}
 					}
 				}
+				// The pad press is used in the frame its fixed step set it; a frame without a step
+				// must not use it again.
+				BL_ButtonDown = false;
 			}
 			
 			// Match rules run only while undecided (WinLose 0). 1 is a win and -1 a loss. Once

@@ -2379,6 +2379,9 @@ private void Update()
 					}
 				}
 			}
+			// The pad press is used in the frame its fixed step set it; a frame without a step
+			// must not use it again.
+			BL_ButtonDown = false;
 		}
 	}
 	else

@@ -535,6 +535,11 @@ public class GamepadTests : GameTest
 		Pad("QuickAbilX");
 		EngineHost.Step();
 		Assert.Equal(new[] { 5, 4 }, new[] { AWE_trueGlobal.SelectedAbilsCount7[0], AWE_trueGlobal.SelectedAbilsCount7[1] });
+		// At 60 frames a second a press spends one charge, in the frames without a fixed step too.
+		EngineHost.FrameDeltaTime = 1f / 60f;
+		for (int i = 0; i < 3; i++) { Pad("QuickAbilX"); EngineHost.Step(3); }
+		EngineHost.FrameDeltaTime = Time.fixedDeltaTime;
+		Assert.Equal(1, AWE_trueGlobal.SelectedAbilsCount7[1]);
 
 		// At full time the navigator is on again: Start presses the collapsed Next, back to the map.
 		AWE_trueGlobal.min = 0;
