@@ -70,9 +70,9 @@ public class KeyBoardGPM : MonoBehaviour
 			}
 		}
 
-		// Space and backspace also accept pad buttons for player one, sharing the same latch as
-		// the on-screen key.
-		if (AWEGPB_Space.Action || TeamUtility.IO.InputManager.GetButtonDown ("QuickAbilX", TeamUtility.IO.PlayerID.One)) {
+		// Space and backspace also accept pad buttons for player one, read as held behind the same
+		// latch as the on-screen key, so a frame without a fixed step cannot drop the press.
+		if (AWEGPB_Space.Action || TeamUtility.IO.InputManager.GetButton ("QuickAbilX", TeamUtility.IO.PlayerID.One)) {
 			if (BL_oneTimeSpace) {
 				BL_oneTimeSpace = false;
 				AWEGPT_InputField.TextLANG [AWE.LANG] += " ";

@@ -641,7 +641,7 @@ public class GamepadTests : GameTest
 		Stick(1, 0);
 		Lit(g.GPM.tempRect, kb.AWEGPB_Buttons[11]);
 		Pad("Submit");
-		Pad("QuickAbilX");
+		PressBetweenFixedSteps(PlayerID.One, "QuickAbilX");	// a space, pressed between fixed steps
 		Stick(1, 0);	// the glow comes back onto the key just pressed
 		Stick(1, 0);
 		Pad("Submit");
