@@ -473,7 +473,7 @@ public class ChangeInGameUI : MonoBehaviour
 		if(AWE_trueGlobal.LocalMP)
 		{
 			//двигаем умения MOBILE UI
-			for(int i = 0;i<7;i++)
+			for(int i = 0;i<AWE_trueGlobal.SLOTS;i++)
 			{
 				// Seven slots are laid out evenly, so the arrays need at least seven entries.
 				// Buttons run from -0.95 to 0.25 in steps of 0.2. Labels run from -0.425 to 0.115,

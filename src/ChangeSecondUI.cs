@@ -1853,7 +1853,7 @@ public class ChangeSecondUI : MonoBehaviour
             // Spreads the seven slots evenly from the left edge in steps of 0.2: i = 0 gives -1.0
             // and i = 6 gives 0.2. AbilBtn, AbilBtnBack and AbilCount must each hold at least
             // seven entries.
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
             {
                 abilsPanel.AbilBtn[i].alignHorizontal = -1f + 0.2f * i;
                 abilsPanel.AbilBtn[i].GetComponent<AWE_gui>().OriginalColor = ColorForLocalTeam1;
