@@ -95,8 +95,7 @@ public class ChangeMainUI : MonoBehaviour
             // In normal mode the attention text is tinted white at alpha 0.43. The component then
             // disables itself, which stops FixedUpdate, so a later change of GamePadMode.ChangeUI
             // is not picked up in this scene.
-            Color atr = new Color(1.0f, 1.0f, 1.0f, 0.43f);
-            AttentionText.SetColor("_Color", atr);
+            AttentionText.SetColor("_Color", new Color(1.0f, 1.0f, 1.0f, 0.43f));
             enabled = false;
         }
     }
@@ -851,10 +850,9 @@ public class ChangeMainUI : MonoBehaviour
         // FixedUpdate collapses it to 0 while its submenu is open.
         AWEGPB_NewMulti.PercentWidth = 0.14f;
 
-        Color atr = Color.white;
         // In gamepad mode the attention text is full white, while normal mode uses alpha 0.43. The
         // change goes onto the shared material, so every user of AttentionText sees it.
-        AttentionText.SetColor("_Color", atr);
+        AttentionText.SetColor("_Color", Color.white);
     }
 
 }//-- end class
