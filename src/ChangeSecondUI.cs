@@ -1923,14 +1923,14 @@ public class ChangeSecondUI : MonoBehaviour
             GArderobBG.texture = GarderobBGtexture;
 
             AMM.Win_AbilList.GetComponent<AbilsWindow>().Close.alignHorizontal = 0f;
-            // Uses the position of BGtextHint, which was set above, and then pushes the hint panel
-            // to z = -100 so it draws behind the other GUI layers.
             AbilCloseText.alignHorizontal = 0f;
 
             // The locked-slot marker is turned off because slots 5 and 6 are hidden in this
             // layout.
             AMM.LockedSlot.gameObject.SetActive(false);
 
+            // Keeps the x and y of BGtextHint and pushes the hint panel to z = -100 so it draws
+            // behind the other GUI layers.
             Vector3 hintPosition = BGtextHint.transform.position;
             BGtextHint.transform.position = new Vector3(hintPosition.x, hintPosition.y, -100f);
 
