@@ -475,7 +475,7 @@ public class GamePadMode : MonoBehaviour
 					// 99 means "no candidate found". It is kept apart from real slots, which run 0
 					// to CountOfButtonTemp-1 and stay below 100.
 					tempIndex = 99;
-						bool yy=true;
+						bool searching=true;
 						// Nearest-button search. The vertical band starts at interval and doubles
 						// each pass while nothing is found, for at most 8 passes and only while
 						// the band stays under 1. For example 0.1 becomes 0.2, 0.4 and 0.8, then
@@ -484,11 +484,11 @@ public class GamePadMode : MonoBehaviour
 						float stt=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
-					if (interval < 1&&yy)
+					if (interval < 1&&searching)
 					{				
 					if (CountOfButtonTemp > 1)
 					{
-							bool y=true;
+							bool first=true;
 							for (int i = 0; i < CountOfButtonTemp; i++)
 							{
 							// Slots holding 999 are empty entries in the index table and are never
@@ -512,12 +512,12 @@ public class GamePadMode : MonoBehaviour
 								{
 							if (tempRect.gameObject.transform.position.y + interval >= touchY)
 								{
-									if(y)
+									if(first)
 									{
 										// Convert.ToByte throws above 255. Indices stay below 100
 										// here, so the conversion always fits.
 										tempIndex = Convert.ToByte(i);
-										y=false;
+										first=false;
 									}
 									else
 									{
@@ -540,7 +540,7 @@ public class GamePadMode : MonoBehaviour
 							interval=interval*(float)2;
 						}
 						else
-							yy=false;
+							searching=false;
 					}
 						}
 					// tempIndex2 remembers the last successful pick. Submit falls back to it when
@@ -565,15 +565,15 @@ public class GamePadMode : MonoBehaviour
 				 if(tempRect.gameObject.transform.position.x<=1f)
 				 {
 					tempIndex = 99;
-						bool yy=true;
+						bool searching=true;
 						float stt=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
-						if (interval < 1&&yy)
+						if (interval < 1&&searching)
 						{	
 					if (CountOfButtonTemp > 1)
 					{
-							bool y=true;
+							bool first=true;
 							for (int i = 0; i < CountOfButtonTemp; i++)
 							{
 							if (IndexesOfButtonTempX[i] != 999)
@@ -593,10 +593,10 @@ public class GamePadMode : MonoBehaviour
 								{
 							if (tempRect.gameObject.transform.position.y + interval >= touchY)
 								{
-									if(y)
+									if(first)
 									{
 										tempIndex = Convert.ToByte(i);
-										y=false;
+										first=false;
 									}
 									else
 									{
@@ -620,7 +620,7 @@ public class GamePadMode : MonoBehaviour
 							interval=interval*(float)2;
 						}
 						else
-							yy=false;
+							searching=false;
 					}
 						}
 					if (tempIndex2 != tempIndex)
@@ -641,15 +641,15 @@ public class GamePadMode : MonoBehaviour
 				 if(tempRect.gameObject.transform.position.y>=0f)
 				 {
 					tempIndex = 99;
-						bool yy=true;
+						bool searching=true;
 						float stt=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
-						if (interval < 1&&yy)
+						if (interval < 1&&searching)
 					{		
 					if (CountOfButtonTemp > 1)
 					{
-							bool y=true;
+							bool first=true;
 							for (int i = 0; i < CountOfButtonTemp; i++)
 							{
 							if (IndexesOfButtonTempX[i] != 999)
@@ -669,10 +669,10 @@ public class GamePadMode : MonoBehaviour
 								{
 							if (tempRect.gameObject.transform.position.x + interval >= touchX)
 								{
-									if(y)
+									if(first)
 									{
 										tempIndex = Convert.ToByte(i);
-										y=false;
+										first=false;
 									}
 									else
 									{
@@ -696,7 +696,7 @@ public class GamePadMode : MonoBehaviour
 							interval=interval*(float)2;
 						}
 						else
-							yy=false;
+							searching=false;
 					}
 						}
 					if (tempIndex2 != tempIndex)
@@ -718,15 +718,15 @@ public class GamePadMode : MonoBehaviour
 				 {
 						BL_DownAxis = false;
 					tempIndex = 99;
-						bool yy=true;
+						bool searching=true;
 						float stt=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
-						if (interval < 1&&yy)
+						if (interval < 1&&searching)
 						{	
 					if (CountOfButtonTemp > 1)
 					{
-							bool y=true;
+							bool first=true;
 							for (int i = 0; i < CountOfButtonTemp; i++)
 							{
 							if (IndexesOfButtonTempX[i] != 999)
@@ -746,10 +746,10 @@ public class GamePadMode : MonoBehaviour
 								{
 							if (tempRect.gameObject.transform.position.x + interval >= touchX)
 								{
-									if(y)
+									if(first)
 									{
 										tempIndex = Convert.ToByte(i);
-										y=false;
+										first=false;
 									}
 									else
 									{
@@ -773,7 +773,7 @@ public class GamePadMode : MonoBehaviour
 							interval=interval*(float)2;
 						}
 						else
-							yy=false;
+							searching=false;
 					}
 						}
 					if (tempIndex2 != tempIndex)
