@@ -479,9 +479,9 @@ public class GamePadMode : MonoBehaviour
 						// Nearest-button search. The vertical band starts at interval and doubles
 						// each pass while nothing is found, for at most 8 passes and only while
 						// the band stays under 1. For example 0.1 becomes 0.2, 0.4 and 0.8, then
-						// 1.6 stops the search. interval is restored from stt afterwards, so the
+						// 1.6 stops the search. interval is restored from startInterval afterwards, so the
 						// widening never carries over to the next press.
-						float stt=interval;
+						float startInterval=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
 					if (interval < 1&&searching)
@@ -556,7 +556,7 @@ public class GamePadMode : MonoBehaviour
 						// Clearing BL_DownAxis makes the stick act once per tilt. The end of
 						// Update re-arms it only after the stick returns inside ±0.5.
 						BL_DownAxis = false;
-						interval=stt;
+						interval=startInterval;
 				}
 				}
 				if (HS > 0.5f)
@@ -566,7 +566,7 @@ public class GamePadMode : MonoBehaviour
 				 {
 					tempIndex = 99;
 						bool searching=true;
-						float stt=interval;
+						float startInterval=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
 						if (interval < 1&&searching)
@@ -632,7 +632,7 @@ public class GamePadMode : MonoBehaviour
 						if (tempIndex != 99)
 							ChangeOriolSelect(tempIndex);
 						BL_DownAxis = false;
-						interval=stt;
+						interval=startInterval;
 				}
 				}
 
@@ -642,7 +642,7 @@ public class GamePadMode : MonoBehaviour
 				 {
 					tempIndex = 99;
 						bool searching=true;
-						float stt=interval;
+						float startInterval=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
 						if (interval < 1&&searching)
@@ -708,7 +708,7 @@ public class GamePadMode : MonoBehaviour
 						if (tempIndex != 99)
 							ChangeOriolSelect(tempIndex);
 						BL_DownAxis = false;
-						interval=stt;
+						interval=startInterval;
 				}
 				}
 
@@ -719,7 +719,7 @@ public class GamePadMode : MonoBehaviour
 						BL_DownAxis = false;
 					tempIndex = 99;
 						bool searching=true;
-						float stt=interval;
+						float startInterval=interval;
 						for(int j=2 ; j<10 ; j++)
 						{
 						if (interval < 1&&searching)
@@ -784,7 +784,7 @@ public class GamePadMode : MonoBehaviour
 						if (tempIndex != 99)
 							ChangeOriolSelect(tempIndex);
 						BL_DownAxis = false;
-						interval=stt;
+						interval=startInterval;
 					Debug.Log(tempIndex);
 				}
 				}
