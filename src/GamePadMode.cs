@@ -537,7 +537,7 @@ public class GamePadMode : MonoBehaviour
 
 						if(tempIndex==99)
 						{
-							interval=interval*(float)2;
+							interval=interval*2;
 						}
 						else
 							searching=false;
@@ -617,7 +617,7 @@ public class GamePadMode : MonoBehaviour
 
 						if(tempIndex==99)
 						{
-							interval=interval*(float)2;
+							interval=interval*2;
 						}
 						else
 							searching=false;
@@ -693,7 +693,7 @@ public class GamePadMode : MonoBehaviour
 
 						if(tempIndex==99)
 						{
-							interval=interval*(float)2;
+							interval=interval*2;
 						}
 						else
 							searching=false;
@@ -770,7 +770,7 @@ public class GamePadMode : MonoBehaviour
 
 						if(tempIndex==99)
 						{
-							interval=interval*(float)2;
+							interval=interval*2;
 						}
 						else
 							searching=false;
