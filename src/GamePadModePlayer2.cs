@@ -177,18 +177,18 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 											// skipped so the move always leaves it.
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.x>tempf2)
-												if(tempRect.gameObject.transform.position.y-interval<=tempf1)
-														if(tempRect.gameObject.transform.position.y+interval>=tempf1)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.x>touchX)
+												if(tempRect.gameObject.transform.position.y-interval<=touchY)
+														if(tempRect.gameObject.transform.position.y+interval>=touchY)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
 																	// Among candidates, the one with the largest x is
 																	// kept, which is the closest on the left.
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x < tempf2)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x < touchX)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -231,16 +231,16 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.x<tempf2)
-												if(tempRect.gameObject.transform.position.y-interval<=tempf1)
-														if(tempRect.gameObject.transform.position.y+interval>=tempf1)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.x<touchX)
+												if(tempRect.gameObject.transform.position.y-interval<=touchY)
+														if(tempRect.gameObject.transform.position.y+interval>=touchY)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x > tempf2)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x > touchX)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -278,16 +278,16 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.y>tempf1)
-												if(tempRect.gameObject.transform.position.x-interval<=tempf2)
-														if(tempRect.gameObject.transform.position.x+interval>=tempf2)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.y>touchY)
+												if(tempRect.gameObject.transform.position.x-interval<=touchX)
+														if(tempRect.gameObject.transform.position.x+interval>=touchX)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y < tempf1)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y < touchY)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -325,16 +325,16 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.y<tempf1)
-												if(tempRect.gameObject.transform.position.x-interval<=tempf2)
-													if(tempRect.gameObject.transform.position.x+interval>=tempf2)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.y<touchY)
+												if(tempRect.gameObject.transform.position.x-interval<=touchX)
+													if(tempRect.gameObject.transform.position.x+interval>=touchX)																														
 														if(MoreFirstTemp){
 															tempIndex=Convert.ToByte(j);
 															MoreFirstTemp=false;
 														}else{
-															if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y > tempf1)
+															if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y > touchY)
 																tempIndex=Convert.ToByte(j);
 														}
 									}
