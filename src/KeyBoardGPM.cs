@@ -220,7 +220,7 @@ public class KeyBoardGPM : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keys 11..42 in Russening keyboard row order, lowercase.
+	/// Keys 11..42 in Russian keyboard row order, lowercase.
 	/// </summary>
 	void LangRus()
 	{
