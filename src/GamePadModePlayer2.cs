@@ -165,10 +165,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 
 					tempIndex=99;
 
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
@@ -199,7 +199,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -221,10 +221,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 			if (HS > 0.5f) {
 				if (tempRect.gameObject.transform.position.x <= 1) {	
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
@@ -249,7 +249,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -268,10 +268,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 			if (VS < -0.5f) {
 				if (tempRect.gameObject.transform.position.y >= 0) {
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
@@ -296,7 +296,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -315,10 +315,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 				if (tempRect.gameObject.transform.position.y <= 1) {
 					BL_DownAxis=false;
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
@@ -343,7 +343,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else{
 							interval=interval*2;
 							}
