@@ -165,10 +165,10 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 
 					tempIndex=99;
 
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
@@ -177,18 +177,18 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 											// skipped so the move always leaves it.
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.x>tempf2)
-												if(tempRect.gameObject.transform.position.y-interval<=tempf1)
-														if(tempRect.gameObject.transform.position.y+interval>=tempf1)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.x>touchX)
+												if(tempRect.gameObject.transform.position.y-interval<=touchY)
+														if(tempRect.gameObject.transform.position.y+interval>=touchY)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
 																	// Among candidates, the one with the largest x is
 																	// kept, which is the closest on the left.
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x < tempf2)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x < touchX)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -199,7 +199,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -221,26 +221,26 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 			if (HS > 0.5f) {
 				if (tempRect.gameObject.transform.position.x <= 1) {	
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.x<tempf2)
-												if(tempRect.gameObject.transform.position.y-interval<=tempf1)
-														if(tempRect.gameObject.transform.position.y+interval>=tempf1)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.x<touchX)
+												if(tempRect.gameObject.transform.position.y-interval<=touchY)
+														if(tempRect.gameObject.transform.position.y+interval>=touchY)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x > tempf2)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.x > touchX)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -249,7 +249,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -268,26 +268,26 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 			if (VS < -0.5f) {
 				if (tempRect.gameObject.transform.position.y >= 0) {
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.y>tempf1)
-												if(tempRect.gameObject.transform.position.x-interval<=tempf2)
-														if(tempRect.gameObject.transform.position.x+interval>=tempf2)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.y>touchY)
+												if(tempRect.gameObject.transform.position.x-interval<=touchX)
+														if(tempRect.gameObject.transform.position.x+interval>=touchX)																														
 																if(MoreFirstTemp){
 																	tempIndex=Convert.ToByte(j);
 																	MoreFirstTemp=false;
 																}else{
-																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y < tempf1)
+																	if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y < touchY)
 																		tempIndex=Convert.ToByte(j);
 																}
 									}
@@ -296,7 +296,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else
 							interval=interval*2;
 						}
@@ -315,26 +315,26 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 				if (tempRect.gameObject.transform.position.y <= 1) {
 					BL_DownAxis=false;
 					tempIndex=99;
-					bool BL_Temp=true;
+					bool BL_Searching=true;
 					float interval2=interval;
 					for(int i=2;i<10;i++){
-						if(interval<1 && BL_Temp){
+						if(interval<1 && BL_Searching){
 						
 								if(CountOfButtonTemp>1){
 										bool MoreFirstTemp=true;							
 										for (int j=0; j<CountOfButtonTemp; j++) {
 											if(AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x == tempRect.gameObject.transform.position.x && AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y == tempRect.gameObject.transform.position.y)
 												continue;
-											float tempf1=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
-											float tempf2=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
-											if(tempRect.gameObject.transform.position.y<tempf1)
-												if(tempRect.gameObject.transform.position.x-interval<=tempf2)
-													if(tempRect.gameObject.transform.position.x+interval>=tempf2)																														
+											float touchY=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.y;
+											float touchX=AWE.UI_btn_list[IndexesOfButtonTempX[j]].gameObject.transform.position.x;
+											if(tempRect.gameObject.transform.position.y<touchY)
+												if(tempRect.gameObject.transform.position.x-interval<=touchX)
+													if(tempRect.gameObject.transform.position.x+interval>=touchX)																														
 														if(MoreFirstTemp){
 															tempIndex=Convert.ToByte(j);
 															MoreFirstTemp=false;
 														}else{
-															if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y > tempf1)
+															if(AWE.UI_btn_list[IndexesOfButtonTempX[tempIndex]].gameObject.transform.position.y > touchY)
 																tempIndex=Convert.ToByte(j);
 														}
 									}
@@ -343,7 +343,7 @@ public partial class GamePadModePlayer2 : MonoBehaviour {
 										tempIndex=0;
 										}
 						if(tempIndex!=99)
-							BL_Temp=false;
+							BL_Searching=false;
 						else{
 							interval=interval*2;
 							}
