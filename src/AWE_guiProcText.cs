@@ -104,10 +104,10 @@ public class AWE_guiProcText : MonoBehaviour
 		
 		// Aspect ratio 2 or wider shrinks text and offsets to 0.8 unless the object or its parent
 		// is one of the named "ss" exceptions; the named windows opt out of that shrink.
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 1.4f && specialOffset;
+		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 		
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / (float)Screen.height >= 2f;
+		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
 		
 		bool ss = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
 		

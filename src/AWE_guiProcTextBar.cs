@@ -78,7 +78,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
 	void LateUpdate()
 	{
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 2.0f;
+		bool Specialscale = (float)Screen.width / Screen.height > 2.0f;
 
 		// Layout is recomputed only when asked every frame, when the resolution changes, or once
 		// after Start.

@@ -175,10 +175,10 @@ public class AWE_guiProc_button : MonoBehaviour
 	{
 		Vector3 Pos = myTransform.position;
 
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 1.4f && specialOffset;
+		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / (float)Screen.height >= 2f;
+		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
 
 		bool ss = gameObject.name.Equals("UI_options") ||
 					gameObject.name.Equals("UI_Credits") ||

@@ -48,14 +48,14 @@ public class AWE_guiProc_image : MonoBehaviour {
         
         // Only objects with specialOffset opt in; the vertical override below applies when the
         // aspect ratio is above 1.4.
-        bool longScreen = ((float)Screen.width / (float)Screen.height) > 1.4f && specialOffset;
+        bool longScreen = ((float)Screen.width / Screen.height) > 1.4f && specialOffset;
 
         //iPhoneX problem
         float sWidth = Screen.width;
 
         // At 2:1 or wider, scale and horizontal position shrink toward center, except under the
         // parents listed below.
-        bool specialFit2 = ((float)Screen.width / (float)Screen.height) >= 2f;
+        bool specialFit2 = ((float)Screen.width / Screen.height) >= 2f;
         if (specialFit2)
         {
             if (name.Equals("UI_BG_exitopt"))

@@ -46,12 +46,12 @@ public class AWE_gui_Progressbar : MonoBehaviour {
         // otherwise the width still follows Progress, as x does.
         if (SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            Vector3 cLS = new Vector3(PercentWidth * Progress, (float)Screen.width / scrHeight * PercentHeight, 1f);
+            Vector3 cLS = new Vector3(PercentWidth * Progress, Screen.width / scrHeight * PercentHeight, 1f);
 
             if (!AttachToObject)
             {
                 NewPos.y = alignVertical * (1 - cLS.y) * 0.5f + 0.5f; 
-                NewPos.y += YPercentOffset / scrHeight * (float)Screen.width;
+                NewPos.y += YPercentOffset / scrHeight * Screen.width;
             }
             MyTransform.localScale = cLS;
         }
@@ -63,7 +63,7 @@ public class AWE_gui_Progressbar : MonoBehaviour {
             Vector2 Position = AWE.WorldToScreenPos(AttachedTo.transform.position);
             NewPos.x = Position.x / Screen.width - PercentWidth * (0.5f - Progress * 0.5f);
             NewPos.y = (Screen.height - Position.y) / scrHeight;
-            NewPos.y += YPercentOffset / scrHeight * (float)Screen.width;
+            NewPos.y += YPercentOffset / scrHeight * Screen.width;
         }
 
         MyTransform.position = NewPos;

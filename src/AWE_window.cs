@@ -17,7 +17,7 @@ public class AWE_window : MonoBehaviour {
             isVisible = Vis;
             for (int i = 0; i < MyTransform.GetChildCount(); i++)
             {
-                GameObject Child = ((Transform)MyTransform.GetChild(i)).gameObject;
+                GameObject Child = MyTransform.GetChild(i).gameObject;
 
                 AWE_gui l = Child.GetComponent<AWE_gui>();
                 if (l != null)
@@ -54,7 +54,7 @@ public class AWE_window : MonoBehaviour {
                         }
                     } else
                     {
-                        AWE_guiProcTextBar m2 = ((Transform)MyTransform.GetChild(i)).GetComponent<AWE_guiProcTextBar>();
+                        AWE_guiProcTextBar m2 = MyTransform.GetChild(i).GetComponent<AWE_guiProcTextBar>();
 
                         if (m2 != null)
                         {
@@ -81,10 +81,10 @@ public class AWE_window : MonoBehaviour {
         isEnable = Enable;
         for (int i = 0; i < MyTransform.GetChildCount(); i++)
         {
-            AWE_gui l = ((Transform)MyTransform.GetChild(i)).GetComponent<AWE_gui>();
+            AWE_gui l = MyTransform.GetChild(i).GetComponent<AWE_gui>();
             if (l != null)
             {
-                AWE_guiProc_button m = ((Transform)MyTransform.GetChild(i)).GetComponent<AWE_guiProc_button>();
+                AWE_guiProc_button m = MyTransform.GetChild(i).GetComponent<AWE_guiProc_button>();
                 if (m != null)
                 {
                     m.Enabled = Enable;
@@ -93,7 +93,7 @@ public class AWE_window : MonoBehaviour {
             else
             {
 
-                AWE_guiProcTextBar m = ((Transform)MyTransform.GetChild(i)).GetComponent<AWE_guiProcTextBar>();
+                AWE_guiProcTextBar m = MyTransform.GetChild(i).GetComponent<AWE_guiProcTextBar>();
                 if (m != null)
                 {
                     m.Enabled = Enable;

@@ -37,7 +37,7 @@ public class A_menu_tv_screen : MonoBehaviour {
             {
                 // TVision 0, 1 or 2 gives a y offset of 0.275, 0.485 or 0.695, with a slight
                 // jitter.
-                GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.5f + Random.Range(-0.001f, 0.001f), 0.275f + (float)TVision * 0.21f + Random.Range(-0.0005f, 0.0005f));
+                GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.5f + Random.Range(-0.001f, 0.001f), 0.275f + TVision * 0.21f + Random.Range(-0.0005f, 0.0005f));
             }
         }
         else
