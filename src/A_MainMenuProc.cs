@@ -869,11 +869,11 @@ public class A_MainMenuProc : MonoBehaviour
         {
             if (HeroCraft.SDK.Core.Initialized())
             {
-                int fff = 0;
+                int savedFBLogin = 0;
                 // A silent Facebook re-login is attempted only when a login was saved on an
                 // earlier run and no session is active now.
-                AWE.LOAD_int("FBLogin", ref fff);
-                if (AWE_trueGlobal.FBSocial >= 0 && !AWE_trueGlobal.FBLogin && fff == 1 && AWE_trueGlobal.FacebookOn)
+                AWE.LOAD_int("FBLogin", ref savedFBLogin);
+                if (AWE_trueGlobal.FBSocial >= 0 && !AWE_trueGlobal.FBLogin && savedFBLogin == 1 && AWE_trueGlobal.FacebookOn)
                 {
                     HeroCraft.SDK.Natives.profileSocialNetworkLogin(HeroCraft.SDK.ProfileManager.SocialNetworkProfiler.FB, false, false);
                 }
