@@ -43,7 +43,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
 	private	bool UpdateStyle = true;
 	
-	private	string	temptxt = "zero";
+	private	string	focusedControl = "zero";
 
 	public	void	SetVisible(bool vis)
 	{
@@ -142,7 +142,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 			// The control is named after the GameObject so focus can be queried by name.
 			GUI.SetNextControlName (gameObject.name);
 			
-			temptxt = GUI.GetNameOfFocusedControl();
+			focusedControl = GUI.GetNameOfFocusedControl();
 			
 			if	(LimitLenght == 0)
 			{
