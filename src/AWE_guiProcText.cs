@@ -103,19 +103,19 @@ public class AWE_guiProcText : MonoBehaviour
 		}
 		
 		// Aspect ratio 2 or wider shrinks text and offsets to 0.8 unless the object or its parent
-		// is one of the named "ss" exceptions; the named windows opt out of that shrink.
+		// is one of the named fullSize exceptions; the named windows opt out of that shrink.
 		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 		
 		float FontSizeX = Screen.width;
 		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
 		
-		bool ss = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
+		bool fullSize = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
 		
 		if (transform.parent != null)
 		{
 			if (transform.parent.name.Equals("UI_optionsWin"))
 			{
-				ss = true;
+				fullSize = true;
 			}
 			
 			if (transform.parent.name.Equals("UI_targetAndCount") ||
@@ -145,8 +145,8 @@ public class AWE_guiProcText : MonoBehaviour
 
 		if (notsmallscreen)
 		{
-			Scale = new Vector3((FontPercentWidth * (ss ? 1f : 0.8f) + DelatX) * (Screen.width <= 480 ? 1.15f : 1.0f),
-		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight * (ss ? 1f : 0.8f) + DelatX),
+			Scale = new Vector3((FontPercentWidth * (fullSize ? 1f : 0.8f) + DelatX) * (Screen.width <= 480 ? 1.15f : 1.0f),
+		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight * (fullSize ? 1f : 0.8f) + DelatX),
 		                            1);
 		}
 
@@ -161,7 +161,7 @@ public class AWE_guiProcText : MonoBehaviour
 		{
 			if (notsmallscreen)
 			{
-				Pos.x = alignHorizontal * (ss ? 1f : 0.8f) * 0.5f + 0.5f;
+				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * 0.5f + 0.5f;
 			}
 			else
 			{
@@ -192,8 +192,8 @@ public class AWE_guiProcText : MonoBehaviour
 			
 			if (notsmallscreen)
 			{
-				Pos.x += XPercentOffset * (ss ? 1f : 0.8f);
-				Pos.y += YPercentOffset * (ss ? 1f : 0.8f) / FontSizeY * FontSizeX;
+				Pos.x += XPercentOffset * (fullSize ? 1f : 0.8f);
+				Pos.y += YPercentOffset * (fullSize ? 1f : 0.8f) / FontSizeY * FontSizeX;
 				
 				if (gameObject.name.Equals("__GameCenterLabel"))
 				{

@@ -180,7 +180,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		float FontSizeX = Screen.width;
 		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
 
-		bool ss = gameObject.name.Equals("UI_options") ||
+		bool fullSize = gameObject.name.Equals("UI_options") ||
 					gameObject.name.Equals("UI_Credits") ||
 					gameObject.name.Equals("UI_Back") ||
 					gameObject.name.Equals("UI_gotomenu") ||
@@ -201,7 +201,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		{
 			if (transform.parent.name.Equals("UI_optionsWin"))
 			{
-				ss = true;
+				fullSize = true;
 			}
 			
 			if (transform.parent.name.Equals("UI_window_Store") ||
@@ -223,7 +223,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
 		if (notsmallscreen)
 		{
-			Scale = new Vector3(PercentWidth * (ss ? 1f : 0.8f), FontSizeX / FontSizeY * PercentHeight * (ss ? 1f : 0.8f), 1);
+			Scale = new Vector3(PercentWidth * (fullSize ? 1f : 0.8f), FontSizeX / FontSizeY * PercentHeight * (fullSize ? 1f : 0.8f), 1);
 		}
 
 		myTransform.localScale = Scale;
@@ -235,7 +235,7 @@ public class AWE_guiProc_button : MonoBehaviour
 				// On screens with aspect 2 or wider, x moves toward the centre by the 0.8 factor,
 				// then back out by an eighth of that shift. Example: aligned x 0.9 with a shift of
 				// -0.08 becomes 0.82 + (-0.01) = 0.81.
-				Pos.x = alignHorizontal * (ss ? 1f : 0.8f) * (1.0f - Scale.x) * 0.5f + 0.5f;
+				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * (1.0f - Scale.x) * 0.5f + 0.5f;
 				
 				float MetalDX = Pos.x - (alignHorizontal * (1.0f - Scale.x) * 0.5f + 0.5f);
 				
