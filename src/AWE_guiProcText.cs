@@ -107,7 +107,7 @@ public class AWE_guiProcText : MonoBehaviour
 		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 		
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
+		bool wideScreen = (float)Screen.width / Screen.height >= 2f;
 		
 		bool fullSize = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
 		
@@ -127,7 +127,7 @@ public class AWE_guiProcText : MonoBehaviour
 			    transform.parent.name.Equals("UI_All_gameplay") ||
 			    transform.parent.name.Equals("FBLevelResultWindow"))
 			{
-				notsmallscreen = false;
+				wideScreen = false;
 			}
 		}
 
@@ -143,7 +143,7 @@ public class AWE_guiProcText : MonoBehaviour
 		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight + DelatX),
 		                            1);
 
-		if (notsmallscreen)
+		if (wideScreen)
 		{
 			Scale = new Vector3((FontPercentWidth * (fullSize ? 1f : 0.8f) + DelatX) * (Screen.width <= 480 ? 1.15f : 1.0f),
 		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight * (fullSize ? 1f : 0.8f) + DelatX),
@@ -159,7 +159,7 @@ public class AWE_guiProcText : MonoBehaviour
 		
 		if	(!AttachToObject)
 		{
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * 0.5f + 0.5f;
 			}
@@ -190,7 +190,7 @@ public class AWE_guiProcText : MonoBehaviour
 				Pos.y = alignVertical * 1.2f * 0.5f + 0.44f;
 			}
 			
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				Pos.x += XPercentOffset * (fullSize ? 1f : 0.8f);
 				Pos.y += YPercentOffset * (fullSize ? 1f : 0.8f) / FontSizeY * FontSizeX;

@@ -178,7 +178,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / Screen.height >= 2f;
+		bool wideScreen = (float)Screen.width / Screen.height >= 2f;
 
 		bool fullSize = gameObject.name.Equals("UI_options") ||
 					gameObject.name.Equals("UI_Credits") ||
@@ -211,7 +211,7 @@ public class AWE_guiProc_button : MonoBehaviour
 			    transform.parent.name.Equals("UI_All_gameplay") ||
 			    transform.parent.name.Equals("FBLevelResultWindow"))
 			{
-				notsmallscreen = false;
+				wideScreen = false;
 			}
 		}
 
@@ -221,7 +221,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
 		Vector3 Scale = new Vector3(PercentWidth, FontSizeX / FontSizeY * PercentHeight, 1);
 
-		if (notsmallscreen)
+		if (wideScreen)
 		{
 			Scale = new Vector3(PercentWidth * (fullSize ? 1f : 0.8f), FontSizeX / FontSizeY * PercentHeight * (fullSize ? 1f : 0.8f), 1);
 		}
@@ -230,7 +230,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
 		if	(AttachedToObject == null)
 		{
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				// On screens with aspect 2 or wider, x moves toward the centre by the 0.8 factor,
 				// then back out by an eighth of that shift. Example: aligned x 0.9 with a shift of
@@ -266,7 +266,7 @@ public class AWE_guiProc_button : MonoBehaviour
 				Pos.y = alignVertical * 1.2f * 0.5f + 0.45f;
 			}
 			
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				Pos.y += YPercentOffset * 0.8f / FontSizeY * FontSizeX;
 			}
