@@ -237,9 +237,9 @@ public class AWE_guiProc_button : MonoBehaviour
 				// -0.08 becomes 0.82 + (-0.01) = 0.81.
 				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * (1.0f - Scale.x) * 0.5f + 0.5f;
 				
-				float MetalDX = Pos.x - (alignHorizontal * (1.0f - Scale.x) * 0.5f + 0.5f);
+				float DeltaX = Pos.x - (alignHorizontal * (1.0f - Scale.x) * 0.5f + 0.5f);
 				
-				Pos.x += MetalDX / 8;
+				Pos.x += DeltaX / 8;
 			}
 			else
 			{
