@@ -95,9 +95,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 			
 			Scale.y = Screen.width;
 			
-			float ScreenHeight = Screen.height;
-			
-			Scale.y /= ScreenHeight;
+			Scale.y /= Screen.height;
 			
 			Scale.y *= PercentHeight * (Specialscale ? 0.8f : 1);
 			
