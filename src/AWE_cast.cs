@@ -45,14 +45,13 @@ public class AWE_cast : MonoBehaviour
 				if (Credits[LinesOuted].ToString().StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted].ToString().Remove(0, 1);
 					
 					transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
 					// Also written into TextLANG for the current language so AWE_guiProcText's own
 					// refresh shows the same string.
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.14f;
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.13f;
@@ -62,12 +61,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted];
 					
 					transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.11f;
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.12f;
@@ -78,12 +76,11 @@ public class AWE_cast : MonoBehaviour
 			else
 			{
 				string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-				int TmpInd = AWE.LANG;
 				
 				string TmpStr = " ";
 				
 				transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
-				TMP[TmpInd] = TmpStr;
+				TMP[AWE.LANG] = TmpStr;
 			}
 
 			transform.GetChild(j).GetComponent<AWE_guiProcText>().alignVertical = -1.15f - LinesOuted * 0.15f;
@@ -124,12 +121,11 @@ public class AWE_cast : MonoBehaviour
 				if (Credits[LinesOuted].ToString().StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 
 					string TmpStr = Credits[LinesOuted].Remove(0, 1);
 
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 
 					Line.FontPercentWidth = 0.16f;
 					Line.FontPercentHeight = 0.15f;
@@ -139,12 +135,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted];
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.13f;
 					Line.FontPercentHeight = 0.14f;
@@ -165,12 +160,11 @@ public class AWE_cast : MonoBehaviour
 				if (Credits[LinesOuted - 17].ToString().StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted - 17].Remove(0, 1);
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.16f;
 					Line.FontPercentHeight = 0.15f;
@@ -180,12 +174,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted - 17];
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.13f;
 					Line.FontPercentHeight = 0.14f;
