@@ -42,11 +42,11 @@ public class AWE_cast : MonoBehaviour
 			{
 				// The leading "_" marks a title and is removed before display; titles use the
 				// Title material and larger font fractions.
-				if (Credits[LinesOuted].ToString().StartsWith("_"))
+				if (Credits[LinesOuted].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
 					
-					string TmpStr = Credits[LinesOuted].ToString().Remove(0, 1);
+					string TmpStr = Credits[LinesOuted].Remove(0, 1);
 					
 					transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
 					// Also written into TextLANG for the current language so AWE_guiProcText's own
@@ -118,7 +118,7 @@ public class AWE_cast : MonoBehaviour
 			// 1.15, and takes the next credit.
 			if	(Line.alignVertical > 1.15f && LinesOuted < Credits.Length)
 			{
-				if (Credits[LinesOuted].ToString().StartsWith("_"))
+				if (Credits[LinesOuted].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
 
@@ -157,7 +157,7 @@ public class AWE_cast : MonoBehaviour
 			// has wrapped forward, as Awake lays the 16 out below -1.15.
 			if	(Line.alignVertical < -1.15f && LinesOuted > 16)
 			{
-				if (Credits[LinesOuted - 17].ToString().StartsWith("_"))
+				if (Credits[LinesOuted - 17].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
 					
