@@ -10,7 +10,7 @@ using FyberPlugin;
 /// </summary>
 public class AWE_Logos : MonoBehaviour
 {
-	private int	Logos;
+	private int	CurrentLogo;
 
 	private static GameObject[]	logos = new GameObject[4];
 	
@@ -165,9 +165,9 @@ public class AWE_Logos : MonoBehaviour
 		{
 			if (Showed == false)
 			{
-				// Logos reaching 4 means every slot was played or skipped; the menu mode is set
+				// CurrentLogo reaching 4 means every slot was played or skipped; the menu mode is set
 				// every frame from then on.
-				if (Logos > 3)
+				if (CurrentLogo > 3)
 				{
 					AWE_trueGlobal.HCFontValue += "039";
 
@@ -175,9 +175,9 @@ public class AWE_Logos : MonoBehaviour
 				}
 				else
 				{
-					if (logos [Logos] != null)
+					if (logos [CurrentLogo] != null)
 					{
-						logos [Logos].GetComponent<AWE_gui>().SetVisible(true);
+						logos [CurrentLogo].GetComponent<AWE_gui>().SetVisible(true);
 						
 						Showed = true;
 					}
@@ -187,7 +187,7 @@ public class AWE_Logos : MonoBehaviour
 						// returning before it is reset to 5 s.
 						show_Logos = -1.0f;
 						
-						Logos += 1;
+						CurrentLogo += 1;
 						
 						Showed = false;
 						
@@ -199,11 +199,11 @@ public class AWE_Logos : MonoBehaviour
 			}
 			else
 			{
-				logos [Logos].GetComponent<AWE_gui>().SetVisible(false);
+				logos [CurrentLogo].GetComponent<AWE_gui>().SetVisible(false);
 
 				Showed = false;
 
-				Logos += 1;
+				CurrentLogo += 1;
 
 				show_Logos = 0.4f;
 			}
