@@ -16,13 +16,13 @@ public static class AWE_trueGlobal {
 	public static int lockSlotTexture3 = 1000;
 
 	public static int[] SelectedAbilsType7 = {24,24,24,24,24,24,24};
-	public static int[] SelectedAbilsCount7 = new int[7];
-	public static int[] SelectedAbilsCountSaveOnStart7 = new int[7];
+	public static int[] SelectedAbilsCount7 = new int[SLOTS];
+	public static int[] SelectedAbilsCountSaveOnStart7 = new int[SLOTS];
 	public static int[] SelectedAbilsType27 = {24,24,24,24,24,24,24};
-	public static int[] SelectedAbilsCount27 = new int[7];
-	public static int[] SelectedAbilsCountSaveOnStart27 = new int[7];
+	public static int[] SelectedAbilsCount27 = new int[SLOTS];
+	public static int[] SelectedAbilsCountSaveOnStart27 = new int[SLOTS];
 	public static int[] RestoreAbils = {24,24,24,24,24,24,24};
-	public static int[] RestoreAbilsCount = new int[7];
+	public static int[] RestoreAbilsCount = new int[SLOTS];
 	public static int[] RestoreAbils2 = {24,24,24,24,24,24,24};
 
 	public static int CurrentAbilPoints;
@@ -30,11 +30,11 @@ public static class AWE_trueGlobal {
 	public static int OpenedAbilPoints = 3;
 	public static int MaxAbilsSum = 12;
 	// Only the mine is open on a new profile; the others open with the levels (TournamentAbils).
-	public static bool[] ProfileOpenedAbilities = new bool[24];
+	public static bool[] ProfileOpenedAbilities = new bool[AbilsCount];
 	public static int SlotsOpened = 1;
 	// A new profile starts at points grade 1 (4 points), the figures Tutorz's stage-2 lesson takes.
 	public static int[] GradesCur = {0, 0, 0, 1, 0, 0};
-	public static int[] abilsCountPick = new int[24];
+	public static int[] abilsCountPick = new int[AbilsCount];
 
 	//-------- Match
 	public static int MapMenuMode;
@@ -166,7 +166,7 @@ public static class AWE_trueGlobal {
 	static AWE_trueGlobal(){
 		ProfileOpenedAbilities[0] = true;
 		EyeStore[0] = true;
-		for(int i=0;i<24;i++) abilsCountPick[i] = 10;
+		for(int i=0;i<AbilsCount;i++) abilsCountPick[i] = 10;
 		for(int i=0;i<40;i++){
 			FlagStoreFreemium[i] = i < 30;
 			FlagsCostFreemium[i] = i < 35 ? 5000 : -1000;
@@ -189,7 +189,7 @@ public static class AWE_trueGlobal {
 		}
 		// The level at which each ability 0-23 opens.
 		int[] abilRow = {0,1,2,5,4,6,3,8,10,12,15,16,51,18,20,22,31,24,36,41,46,26,28,33};
-		for(int a=0;a<24;a++) TournamentAbils[abilRow[a]][0] = a;
+		for(int a=0;a<AbilsCount;a++) TournamentAbils[abilRow[a]][0] = a;
 		// The computer uses the last five abilities opened so far, one level stronger per planet
 		// after the Earth.
 		for(int p=0;p<60;p++){

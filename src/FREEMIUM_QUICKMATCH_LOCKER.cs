@@ -12,7 +12,7 @@ public class FREEMIUM_QUICKMATCH_LOCKER : MonoBehaviour {
 	void Update () {
 		if (TexReset && AbilsPanel.myself != null)
 		{
-			for (int i = 0; i < 7 && i < transform.childCount; i++)
+			for (int i = 0; i < AWE_trueGlobal.SLOTS && i < transform.childCount; i++)
 			{
 				GUITexture t = transform.GetChild(i).GetComponent<GUITexture>();
 				if (t != null) t.texture = AbilsPanel.myself.AbilBtn[i].GetComponent<GUITexture>().texture;
