@@ -137,10 +137,10 @@ public class STEAM_AWE_multiplayer : Photon.MonoBehaviour {
 				if(PhotonNetwork.connectionStateDetailed==PeerState.JoinedLobby)
 				{
 					TypedLobby Lobby1=new TypedLobby("myLobby",LobbyType.SqlLobby);
-					string st="C0 = "+AWE_trueGlobal.GameModeType;Debug.Log("C0 = "+AWE_trueGlobal.GameModeType);
+					string sqlFilter="C0 = "+AWE_trueGlobal.GameModeType;Debug.Log("C0 = "+AWE_trueGlobal.GameModeType);
 					// Filters on the current mode, so only rooms created with the same C0 value
 					// are joined.
-					PhotonNetwork.JoinRandomRoom(null,0,MatchmakingMode.FillRoom,Lobby1,st);
+					PhotonNetwork.JoinRandomRoom(null,0,MatchmakingMode.FillRoom,Lobby1,sqlFilter);
 				}
 			}
 			else if(WinMode==2)
