@@ -97,7 +97,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		
 		if	(MeGui.Visible)
 		{
-			Color Tmp = GetComponent<GUITexture>().color;
+			Color Tint = GetComponent<GUITexture>().color;
 
 			if	(Enabled && !TouchOff)
 			{
@@ -123,7 +123,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
 					// Colour multipliers: 1.6 flashes on click, 1.15 while held, 0.7 dims disabled
 					// or locked; Lock overrides the rest.
-					Tmp = MeGui.OriginalColor * 1.6f;
+					Tint = MeGui.OriginalColor * 1.6f;
 
 					if (ClickSound != null)
 					{
@@ -144,20 +144,20 @@ public class AWE_guiProc_button : MonoBehaviour
 
 					RemoteDowned = false;
 
-					Tmp = MeGui.OriginalColor * 1.15f;
+					Tint = MeGui.OriginalColor * 1.15f;
 				}
 			}
 			else if	(!TouchOff)
 			{
-				Tmp = MeGui.OriginalColor * 0.7f;
+				Tint = MeGui.OriginalColor * 0.7f;
 			}
 
 			if	(Lock)
 			{
-				Tmp = MeGui.OriginalColor * 0.7f;
+				Tint = MeGui.OriginalColor * 0.7f;
 			}
 		
-			GetComponent<GUITexture>().color = Tmp;
+			GetComponent<GUITexture>().color = Tint;
 		}
 		else
 		{
