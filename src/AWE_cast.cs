@@ -42,17 +42,16 @@ public class AWE_cast : MonoBehaviour
 			{
 				// The leading "_" marks a title and is removed before display; titles use the
 				// Title material and larger font fractions.
-				if (Credits[LinesOuted].ToString().StartsWith("_"))
+				if (Credits[LinesOuted].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
-					string TmpStr = Credits[LinesOuted].ToString().Remove(0, 1);
+					string TmpStr = Credits[LinesOuted].Remove(0, 1);
 					
 					transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
 					// Also written into TextLANG for the current language so AWE_guiProcText's own
 					// refresh shows the same string.
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.14f;
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.13f;
@@ -62,12 +61,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted];
 					
 					transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.11f;
 					transform.GetChild(j).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.12f;
@@ -78,12 +76,11 @@ public class AWE_cast : MonoBehaviour
 			else
 			{
 				string[] TMP = transform.GetChild(j).GetComponent<AWE_guiProcText>().TextLANG;
-				int TmpInd = AWE.LANG;
 				
 				string TmpStr = " ";
 				
 				transform.GetChild(j).GetComponent<GUIText>().text = TmpStr;
-				TMP[TmpInd] = TmpStr;
+				TMP[AWE.LANG] = TmpStr;
 			}
 
 			transform.GetChild(j).GetComponent<AWE_guiProcText>().alignVertical = -1.15f - LinesOuted * 0.15f;
@@ -121,15 +118,14 @@ public class AWE_cast : MonoBehaviour
 			// 1.15, and takes the next credit.
 			if	(Line.alignVertical > 1.15f && LinesOuted < Credits.Length)
 			{
-				if (Credits[LinesOuted].ToString().StartsWith("_"))
+				if (Credits[LinesOuted].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 
 					string TmpStr = Credits[LinesOuted].Remove(0, 1);
 
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 
 					Line.FontPercentWidth = 0.16f;
 					Line.FontPercentHeight = 0.15f;
@@ -139,12 +135,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted];
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.13f;
 					Line.FontPercentHeight = 0.14f;
@@ -162,15 +157,14 @@ public class AWE_cast : MonoBehaviour
 			// has wrapped forward, as Awake lays the 16 out below -1.15.
 			if	(Line.alignVertical < -1.15f && LinesOuted > 16)
 			{
-				if (Credits[LinesOuted - 17].ToString().StartsWith("_"))
+				if (Credits[LinesOuted - 17].StartsWith("_"))
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted - 17].Remove(0, 1);
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.16f;
 					Line.FontPercentHeight = 0.15f;
@@ -180,12 +174,11 @@ public class AWE_cast : MonoBehaviour
 				else
 				{
 					string[] TMP = transform.GetChild(i).GetComponent<AWE_guiProcText>().TextLANG;
-					int TmpInd = AWE.LANG;
 					
 					string TmpStr = Credits[LinesOuted - 17];
 					
 					transform.GetChild(i).GetComponent<GUIText>().text = TmpStr;
-					TMP[TmpInd] = TmpStr;
+					TMP[AWE.LANG] = TmpStr;
 					
 					Line.FontPercentWidth = 0.13f;
 					Line.FontPercentHeight = 0.14f;

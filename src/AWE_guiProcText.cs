@@ -103,19 +103,19 @@ public class AWE_guiProcText : MonoBehaviour
 		}
 		
 		// Aspect ratio 2 or wider shrinks text and offsets to 0.8 unless the object or its parent
-		// is one of the named "ss" exceptions; the named windows opt out of that shrink.
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 1.4f && specialOffset;
+		// is one of the named fullSize exceptions; the named windows opt out of that shrink.
+		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 		
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / (float)Screen.height >= 2f;
+		bool wideScreen = (float)Screen.width / Screen.height >= 2f;
 		
-		bool ss = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
+		bool fullSize = gameObject.name.Equals("UI_loltext") || gameObject.name.Equals("UI_timer") || gameObject.name.Equals("Trener_speech");
 		
 		if (transform.parent != null)
 		{
 			if (transform.parent.name.Equals("UI_optionsWin"))
 			{
-				ss = true;
+				fullSize = true;
 			}
 			
 			if (transform.parent.name.Equals("UI_targetAndCount") ||
@@ -127,7 +127,7 @@ public class AWE_guiProcText : MonoBehaviour
 			    transform.parent.name.Equals("UI_All_gameplay") ||
 			    transform.parent.name.Equals("FBLevelResultWindow"))
 			{
-				notsmallscreen = false;
+				wideScreen = false;
 			}
 		}
 
@@ -143,10 +143,10 @@ public class AWE_guiProcText : MonoBehaviour
 		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight + DelatX),
 		                            1);
 
-		if (notsmallscreen)
+		if (wideScreen)
 		{
-			Scale = new Vector3((FontPercentWidth * (ss ? 1f : 0.8f) + DelatX) * (Screen.width <= 480 ? 1.15f : 1.0f),
-		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight * (ss ? 1f : 0.8f) + DelatX),
+			Scale = new Vector3((FontPercentWidth * (fullSize ? 1f : 0.8f) + DelatX) * (Screen.width <= 480 ? 1.15f : 1.0f),
+		                            FontSizeX * (Screen.width <= 480 ? 1.5f : 1.0f) / FontSizeY * (FontPercentHeight * (fullSize ? 1f : 0.8f) + DelatX),
 		                            1);
 		}
 
@@ -159,9 +159,9 @@ public class AWE_guiProcText : MonoBehaviour
 		
 		if	(!AttachToObject)
 		{
-			if (notsmallscreen)
+			if (wideScreen)
 			{
-				Pos.x = alignHorizontal * (ss ? 1f : 0.8f) * 0.5f + 0.5f;
+				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * 0.5f + 0.5f;
 			}
 			else
 			{
@@ -190,10 +190,10 @@ public class AWE_guiProcText : MonoBehaviour
 				Pos.y = alignVertical * 1.2f * 0.5f + 0.44f;
 			}
 			
-			if (notsmallscreen)
+			if (wideScreen)
 			{
-				Pos.x += XPercentOffset * (ss ? 1f : 0.8f);
-				Pos.y += YPercentOffset * (ss ? 1f : 0.8f) / FontSizeY * FontSizeX;
+				Pos.x += XPercentOffset * (fullSize ? 1f : 0.8f);
+				Pos.y += YPercentOffset * (fullSize ? 1f : 0.8f) / FontSizeY * FontSizeX;
 				
 				if (gameObject.name.Equals("__GameCenterLabel"))
 				{

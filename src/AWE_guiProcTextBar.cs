@@ -43,7 +43,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
 	private	bool UpdateStyle = true;
 	
-	private	string	temptxt = "zero";
+	private	string	focusedControl = "zero";
 
 	public	void	SetVisible(bool vis)
 	{
@@ -78,7 +78,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
 	void LateUpdate()
 	{
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 2.0f;
+		bool Specialscale = (float)Screen.width / Screen.height > 2.0f;
 
 		// Layout is recomputed only when asked every frame, when the resolution changes, or once
 		// after Start.
@@ -95,9 +95,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 			
 			Scale.y = Screen.width;
 			
-			float ScreenHeight = Screen.height;
-			
-			Scale.y /= ScreenHeight;
+			Scale.y /= Screen.height;
 			
 			Scale.y *= PercentHeight * (Specialscale ? 0.8f : 1);
 			
@@ -142,7 +140,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
 			// The control is named after the GameObject so focus can be queried by name.
 			GUI.SetNextControlName (gameObject.name);
 			
-			temptxt = GUI.GetNameOfFocusedControl();
+			focusedControl = GUI.GetNameOfFocusedControl();
 			
 			if	(LimitLenght == 0)
 			{

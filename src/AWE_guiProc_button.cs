@@ -97,7 +97,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		
 		if	(MeGui.Visible)
 		{
-			Color Tmp = GetComponent<GUITexture>().color;
+			Color Tint = GetComponent<GUITexture>().color;
 
 			if	(Enabled && !TouchOff)
 			{
@@ -123,7 +123,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
 					// Colour multipliers: 1.6 flashes on click, 1.15 while held, 0.7 dims disabled
 					// or locked; Lock overrides the rest.
-					Tmp = MeGui.OriginalColor * 1.6f;
+					Tint = MeGui.OriginalColor * 1.6f;
 
 					if (ClickSound != null)
 					{
@@ -144,20 +144,20 @@ public class AWE_guiProc_button : MonoBehaviour
 
 					RemoteDowned = false;
 
-					Tmp = MeGui.OriginalColor * 1.15f;
+					Tint = MeGui.OriginalColor * 1.15f;
 				}
 			}
 			else if	(!TouchOff)
 			{
-				Tmp = MeGui.OriginalColor * 0.7f;
+				Tint = MeGui.OriginalColor * 0.7f;
 			}
 
 			if	(Lock)
 			{
-				Tmp = MeGui.OriginalColor * 0.7f;
+				Tint = MeGui.OriginalColor * 0.7f;
 			}
 		
-			GetComponent<GUITexture>().color = Tmp;
+			GetComponent<GUITexture>().color = Tint;
 		}
 		else
 		{
@@ -175,12 +175,12 @@ public class AWE_guiProc_button : MonoBehaviour
 	{
 		Vector3 Pos = myTransform.position;
 
-		bool Specialscale = (float)Screen.width / (float)Screen.height > 1.4f && specialOffset;
+		bool Specialscale = (float)Screen.width / Screen.height > 1.4f && specialOffset;
 
 		float FontSizeX = Screen.width;
-		bool notsmallscreen = (float)Screen.width / (float)Screen.height >= 2f;
+		bool wideScreen = (float)Screen.width / Screen.height >= 2f;
 
-		bool ss = gameObject.name.Equals("UI_options") ||
+		bool fullSize = gameObject.name.Equals("UI_options") ||
 					gameObject.name.Equals("UI_Credits") ||
 					gameObject.name.Equals("UI_Back") ||
 					gameObject.name.Equals("UI_gotomenu") ||
@@ -201,7 +201,7 @@ public class AWE_guiProc_button : MonoBehaviour
 		{
 			if (transform.parent.name.Equals("UI_optionsWin"))
 			{
-				ss = true;
+				fullSize = true;
 			}
 			
 			if (transform.parent.name.Equals("UI_window_Store") ||
@@ -211,7 +211,7 @@ public class AWE_guiProc_button : MonoBehaviour
 			    transform.parent.name.Equals("UI_All_gameplay") ||
 			    transform.parent.name.Equals("FBLevelResultWindow"))
 			{
-				notsmallscreen = false;
+				wideScreen = false;
 			}
 		}
 
@@ -221,25 +221,25 @@ public class AWE_guiProc_button : MonoBehaviour
 
 		Vector3 Scale = new Vector3(PercentWidth, FontSizeX / FontSizeY * PercentHeight, 1);
 
-		if (notsmallscreen)
+		if (wideScreen)
 		{
-			Scale = new Vector3(PercentWidth * (ss ? 1f : 0.8f), FontSizeX / FontSizeY * PercentHeight * (ss ? 1f : 0.8f), 1);
+			Scale = new Vector3(PercentWidth * (fullSize ? 1f : 0.8f), FontSizeX / FontSizeY * PercentHeight * (fullSize ? 1f : 0.8f), 1);
 		}
 
 		myTransform.localScale = Scale;
 
 		if	(AttachedToObject == null)
 		{
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				// On screens with aspect 2 or wider, x moves toward the centre by the 0.8 factor,
 				// then back out by an eighth of that shift. Example: aligned x 0.9 with a shift of
 				// -0.08 becomes 0.82 + (-0.01) = 0.81.
-				Pos.x = alignHorizontal * (ss ? 1f : 0.8f) * (1.0f - Scale.x) * 0.5f + 0.5f;
+				Pos.x = alignHorizontal * (fullSize ? 1f : 0.8f) * (1.0f - Scale.x) * 0.5f + 0.5f;
 				
-				float MetalDX = Pos.x - (alignHorizontal * (1.0f - Scale.x) * 0.5f + 0.5f);
+				float DeltaX = Pos.x - (alignHorizontal * (1.0f - Scale.x) * 0.5f + 0.5f);
 				
-				Pos.x += MetalDX / 8;
+				Pos.x += DeltaX / 8;
 			}
 			else
 			{
@@ -266,7 +266,7 @@ public class AWE_guiProc_button : MonoBehaviour
 				Pos.y = alignVertical * 1.2f * 0.5f + 0.45f;
 			}
 			
-			if (notsmallscreen)
+			if (wideScreen)
 			{
 				Pos.y += YPercentOffset * 0.8f / FontSizeY * FontSizeX;
 			}
