@@ -651,7 +651,7 @@ public class A_AbilProc : MonoBehaviour
 	/// </summary>
 	public static void CheckTeamVisualCompatiblity (bool change_Team1, ref int team1, ref int team2)
 	{
-		for (int qqq = 0; qqq < 3; qqq ++)
+		for (int attempt = 0; attempt < 3; attempt ++)
 			{
 				if (team1 == team2 ||
 					AWE.In(team1, new int[] {0, 20, 24, 26, 28}) && AWE.In(team2, new int[] {0, 20, 24, 26, 28}) ||
