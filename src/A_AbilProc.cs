@@ -1596,13 +1596,13 @@ public class A_AbilProc : MonoBehaviour
 		// Achievement 14 is granted once all achievements 0 to 13 are gained.
 		if(!AWE.AchivesGained[14])
 		{
-			bool xc = true;
+			bool allGained = true;
 			for (int i = 0; i < 14; i ++)
 			{
-				if (!AWE.AchivesGained[i]) xc = false;
+				if (!AWE.AchivesGained[i]) allGained = false;
 			}
 			
-			if (xc)
+			if (allGained)
 			if (!AWE.AchivesGained[14]) 
 			{
 				if(AWE.Freemium)
@@ -3075,15 +3075,15 @@ public class A_AbilProc : MonoBehaviour
 					{
 						// Offline, the Ach_2 counter only rises when every used slot (type below
 						// 24) was emptied during the match.
-						bool xxx = true;
+						bool allAbilsUsed = true;
 						
 						for (int i = 0; i < 7; i ++)
 						{
 							if (AWE_trueGlobal.SelectedAbilsType7[i] < 24 && AWE_trueGlobal.SelectedAbilsCount7[i] != 0)
-								xxx = false;
+								allAbilsUsed = false;
 						}
 						
-						if(xxx)
+						if(allAbilsUsed)
 						{
 							AWE_trueGlobal.Ach_WebWins ++;
 							AWE.SAVE_int("Ach_2", AWE_trueGlobal.Ach_WebWins);
@@ -3104,14 +3104,14 @@ public class A_AbilProc : MonoBehaviour
 					
 					// Achievement 11 needs every player of both teams to be holding a red card
 					// when the match is won.
-					bool xxi = false;
+					bool anyWithoutRedCard = false;
 					GameObject[] _players;
 					_players = GameObject.FindGameObjectsWithTag("team1");
 					foreach (GameObject _player in _players)
 					{
 						if (_player.GetComponent<A_PlayerAI>().RedCard == 0)
 						{
-							xxi = true;
+							anyWithoutRedCard = true;
 							break;
 						}
 					}
@@ -3120,11 +3120,11 @@ public class A_AbilProc : MonoBehaviour
 					{
 						if (_player.GetComponent<A_PlayerAI>().RedCard == 0)
 						{
-							xxi = true;
+							anyWithoutRedCard = true;
 							break;
 						}
 					}
-					if (!xxi && !AWE.AchivesGained[11]) 
+					if (!anyWithoutRedCard && !AWE.AchivesGained[11]) 
 					{
 						if(AWE.Freemium)
 							AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[6]));
