@@ -1653,19 +1653,19 @@ public class A_AbilProc : MonoBehaviour
 		if (UpdateVisual)
 		{
             UpdateVisual = false;
-				int w;
-				int z;
-				float q;
-				float x;
+				int row;
+				int column;
+				float offsetX;
+				float offsetY;
 				
-				z = _team1_cntry%15;
-				q = z/15f;
-				q *= 0.99609375f;
+				column = _team1_cntry%15;
+				offsetX = column/15f;
+				offsetX *= 0.99609375f;
 				
-				w = _team1_cntry/15;
-				x = 1 - w*0.25f;
+				row = _team1_cntry/15;
+				offsetY = 1 - row*0.25f;
 				
-				Team1_Mtrl.mainTextureOffset = new Vector2(	q, x);
+				Team1_Mtrl.mainTextureOffset = new Vector2(	offsetX, offsetY);
 				
 				GameObject[] _players;
 				_players = GameObject.FindGameObjectsWithTag("team1");
@@ -1686,14 +1686,14 @@ public class A_AbilProc : MonoBehaviour
 					if (_team1_hat == 7) Team1Hat_Mtrl.mainTextureOffset = new Vector2(	0.875f,	 0);
 				}
 				
-				z = _team2_cntry%15;
-				q = z/15f;
-				q *= 0.99609375f;
+				column = _team2_cntry%15;
+				offsetX = column/15f;
+				offsetX *= 0.99609375f;
 				
-				w = _team2_cntry/15;
-				x = 1 - w*0.25f;
+				row = _team2_cntry/15;
+				offsetY = 1 - row*0.25f;
 				
-				Team2_Mtrl.mainTextureOffset = new Vector2(	q, x);
+				Team2_Mtrl.mainTextureOffset = new Vector2(	offsetX, offsetY);
 				
 				GameObject[] _players2;
 				_players2 = GameObject.FindGameObjectsWithTag("team2");
