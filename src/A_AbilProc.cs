@@ -2431,11 +2431,11 @@ public class A_AbilProc : MonoBehaviour
 								GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate1");
 								foreach (GameObject Gate in Gates)
 								{
-									float tert = PlaneIntersect.Cursor3D.z;
-									if (tert > 0.9) tert = 0.9f;
-									else if (tert < -0.9) tert = -0.9f;
+									float target = PlaneIntersect.Cursor3D.z;
+									if (target > 0.9) target = 0.9f;
+									else if (target < -0.9) target = -0.9f;
 									
-									Gate.GetComponent<A_Gates>().Target = tert;
+									Gate.GetComponent<A_Gates>().Target = target;
 								}
 							}
 							else 
@@ -2443,11 +2443,11 @@ public class A_AbilProc : MonoBehaviour
 								GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 								foreach (GameObject Gate in Gates)
 								{
-									float tert = PlaneIntersect.Cursor3D.z;
-									if (tert > 0.9) tert = 0.9f;
-									else if (tert < -0.9) tert = -0.9f;
+									float target = PlaneIntersect.Cursor3D.z;
+									if (target > 0.9) target = 0.9f;
+									else if (target < -0.9) target = -0.9f;
 									
-									Gate.GetComponent<A_Gates>().Target = tert;
+									Gate.GetComponent<A_Gates>().Target = target;
 								}
 							}
 							else 
@@ -2457,11 +2457,11 @@ public class A_AbilProc : MonoBehaviour
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 									foreach (GameObject Gate in Gates)
 									{
-										float tert = PlaneIntersect.Cursor3D.z;
-										if (tert > 0.9f) tert = 0.9f;
-										else if (tert < -0.9f) tert = -0.9f;
+										float target = PlaneIntersect.Cursor3D.z;
+										if (target > 0.9f) target = 0.9f;
+										else if (target < -0.9f) target = -0.9f;
 										
-										Gate.GetComponent<A_Gates>().Target = tert;
+										Gate.GetComponent<A_Gates>().Target = target;
 									}
 								}
 								else 
@@ -2469,11 +2469,11 @@ public class A_AbilProc : MonoBehaviour
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate1");
 									foreach (GameObject Gate in Gates)
 									{
-										float tert = PlaneIntersect.Cursor3D.z;
-										if (tert > 0.9f) tert = 0.9f;
-										else if (tert < -0.9f) tert = -0.9f;
+										float target = PlaneIntersect.Cursor3D.z;
+										if (target > 0.9f) target = 0.9f;
+										else if (target < -0.9f) target = -0.9f;
 										
-										Gate.GetComponent<A_Gates>().Target = tert;
+										Gate.GetComponent<A_Gates>().Target = target;
 									}
 								}
 							}
