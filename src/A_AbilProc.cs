@@ -2105,8 +2105,8 @@ public class A_AbilProc : MonoBehaviour
 									MultiplayerCoord.y += 0.04f;
 									MultiplayerCoord.z += 0.02f;
 									Instantiate(SpeedPrefFX, MultiplayerCoord, Quaternion.Euler(0f, 0, 0));
-									GameObject Shld = Instantiate(SpeedPref, MultiplayerCoord, Quaternion.Euler(-90f, 0, 0)) as GameObject;
-									Shld.GetComponent<A_SpeedUp>().MeAttachedTo = closestPlayer;
+									GameObject speedUp = Instantiate(SpeedPref, MultiplayerCoord, Quaternion.Euler(-90f, 0, 0)) as GameObject;
+									speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = closestPlayer;
 									closestPlayer.GetComponent<A_PlayerAI>().InSpeed = true;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
@@ -2315,8 +2315,8 @@ public class A_AbilProc : MonoBehaviour
 									closestPlayer.transform.GetChild(6).gameObject.SetActive(true);
 									closestPlayer.transform.GetChild(7).gameObject.SetActive(true);
 									closestPlayer.transform.GetChild(8).gameObject.SetActive(true);
-									GameObject Shld = Instantiate(SpartaPref, MultiplayerCoord, Quaternion.Euler(0f, 0, 0)) as GameObject;
-									Shld.GetComponent<_A_sparta>().MeAttachedTo = closestPlayer;
+									GameObject sparta = Instantiate(SpartaPref, MultiplayerCoord, Quaternion.Euler(0f, 0, 0)) as GameObject;
+									sparta.GetComponent<_A_sparta>().MeAttachedTo = closestPlayer;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
 							}
