@@ -102,14 +102,14 @@ public class A_AbilProc : MonoBehaviour
 		
         if (evenTurret)
         {
-            GameObject[] FANS = GameObject.FindGameObjectsWithTag("TheTuret");
-            foreach (GameObject FAN in FANS)
+            GameObject[] Turrets = GameObject.FindGameObjectsWithTag("TheTuret");
+            foreach (GameObject Turret in Turrets)
             {
-                float dist = AWE.FindDistance3D_opt(pos, FAN.transform.position);
+                float dist = AWE.FindDistance3D_opt(pos, Turret.transform.position);
 
                 if (dist < radius)
                 {
-                    Destroy(FAN);
+                    Destroy(Turret);
                 }
             }
         }
