@@ -964,9 +964,9 @@ public class A_AbilProc : MonoBehaviour
 			// The fourth level entry encodes the timer in the 700 range; each step of 2 adds one
 			// unit. Example: 702 gives (2/2)+1.5 = 2.5, so fireball_need = round(8*2.5/1.5) =
 			// round(13.33) = 13.
-			float t_type2 = (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3] - 700)/2f + 1.5f;
+			float minutes = (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3] - 700)/2f + 1.5f;
 			
-			AWE_trueGlobal.fireball_need = Mathf.RoundToInt((8 * t_type2)/1.5f);
+			AWE_trueGlobal.fireball_need = Mathf.RoundToInt((8 * minutes)/1.5f);
 			Targ7.TextLANG[AWE.LANG] = Targ7.TextLANG[AWE.LANG].Replace("@", AWE_trueGlobal.fireball_need.ToString());
 			
 			AWE_trueGlobal.team1_TargSmall1 = Mathf.RoundToInt(Random.Range((t_type+1)*0.2f, (t_type+1)*0.8f));
@@ -984,11 +984,11 @@ public class A_AbilProc : MonoBehaviour
 			AWE_trueGlobal.speedPl_count = 0;
 
 			// Depends on min/sec having been set by Start before this call. Example: 2:30 gives
-			// t_type2 = 2.5, so speedPl_need = 50. Any non-zero seconds count as half a minute.
-			float t_type2 = AWE_trueGlobal.min;
-			if (AWE_trueGlobal.sec > 0) t_type2 += 0.5f;
+			// minutes = 2.5, so speedPl_need = 50. Any non-zero seconds count as half a minute.
+			float minutes = AWE_trueGlobal.min;
+			if (AWE_trueGlobal.sec > 0) minutes += 0.5f;
 			
-			AWE_trueGlobal.speedPl_need = Mathf.RoundToInt(20 * t_type2);
+			AWE_trueGlobal.speedPl_need = Mathf.RoundToInt(20 * minutes);
 			Targ8.TextLANG[AWE.LANG] = Targ8.TextLANG[AWE.LANG].Replace("@", AWE_trueGlobal.speedPl_need.ToString());
 			
 			AWE_trueGlobal.team1_TargSmall1 = Mathf.RoundToInt(Random.Range((t_type+1)*0.2f, (t_type+1)*0.8f));
@@ -1195,13 +1195,13 @@ public class A_AbilProc : MonoBehaviour
 					// Timer code 700 to 799: min = 1 + round((t-700)/2 + 0.1), with 30 s added
 					// when the half is whole. Example: 702 gives 1, so min 2 and sec 30 (2:30);
 					// 703 gives 1.5, so round(1.6) = 2, min 3 and sec 0 (3:00).
-					float t_type2 = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+					float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
 					
-					if (t_type2 >= 700 && t_type2 < 800)
+					if (timeCode >= 700 && timeCode < 800)
 					{
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 700)/2 + 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 700)/2 + 0.1f);
 						
-						if ((t_type2 - 700)/2 == Mathf.RoundToInt((t_type2 - 700)/2))
+						if ((timeCode - 700)/2 == Mathf.RoundToInt((timeCode - 700)/2))
 						{
 							AWE_trueGlobal.sec = 30;
 						}
@@ -1213,16 +1213,16 @@ public class A_AbilProc : MonoBehaviour
 				}
 				else if (AWE_trueGlobal.GameModeType == 8)
 				{
-					float t_type2 = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+					float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
 					
-					if (t_type2 >= 800 && t_type2 < 900)
+					if (timeCode >= 800 && timeCode < 900)
 					{
 						// Timer code 800 to 899 works the other way round: whole halves give :00
 						// and odd codes give :30. The 0.1 taken off rounds every half down.
 						// Example: 801 gives 0.4, which rounds to 0, so 1:30; 802 gives 0.9, so 2:00.
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2 - 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800)/2 - 0.1f);
 						
-						if ((t_type2 - 800)/2 == Mathf.RoundToInt((t_type2 - 800)/2))
+						if ((timeCode - 800)/2 == Mathf.RoundToInt((timeCode - 800)/2))
 						{
 							AWE_trueGlobal.sec = 0;
 						}
@@ -1232,11 +1232,11 @@ public class A_AbilProc : MonoBehaviour
 						}
 					}
 					
-					if (t_type2 >= 700 && t_type2 < 800)
+					if (timeCode >= 700 && timeCode < 800)
 					{
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 700)/2 + 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 700)/2 + 0.1f);
 						
-						if ((t_type2 - 700)/2 == Mathf.RoundToInt((t_type2 - 700)/2))
+						if ((timeCode - 700)/2 == Mathf.RoundToInt((timeCode - 700)/2))
 						{
 							AWE_trueGlobal.sec = 30;
 						}
