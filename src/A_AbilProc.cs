@@ -1285,14 +1285,14 @@ public class A_AbilProc : MonoBehaviour
 		
 		
 		// Modes 4 to 8 have their own goal rules and are never reduced by the sentinel below.
-		bool t_type3 = 	AWE_trueGlobal.GameModeType == 4 || 
+		bool isSpecialMode = 	AWE_trueGlobal.GameModeType == 4 || 
 						AWE_trueGlobal.GameModeType == 5 ||	
 						AWE_trueGlobal.GameModeType == 6 ||	
 						AWE_trueGlobal.GameModeType == 7 ||	
 						AWE_trueGlobal.GameModeType == 8;
 
 		if (AWE_trueGlobal.MapMenuMode == 0)
-		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1 && !t_type3)
+		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1 && !isSpecialMode)
 		{
 			// 500 marks a bonus target that is turned off for short levels (t_type 0 or 1). Those
 			// targets are hidden, a real score cannot reach them exactly, and the < 400 checks
@@ -1309,7 +1309,7 @@ public class A_AbilProc : MonoBehaviour
 			target2.SetVisible(false);
 		}
 		else
-		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] == 2 && !t_type3)
+		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] == 2 && !isSpecialMode)
 		{
 			AWE_trueGlobal.team1_TargSmall2 = 500;
 			AWE_trueGlobal.team2_TargSmall2 = 500;
