@@ -553,7 +553,7 @@ public class A_AbilProc2 : MonoBehaviour
 					// A code from 700 to 799 gives 1:30 plus 30 seconds per step: 700 is 1:30, 701
 					// is 2:00, 702 is 2:30 and 703 is 3:00. An even offset gives half a minute and
 					// an odd one a whole minute.
-					if ((timeCode - 700f) / 2f == (float)Mathf.RoundToInt((timeCode - 700f) / 2f))
+					if ((timeCode - 700f) / 2f == Mathf.RoundToInt((timeCode - 700f) / 2f))
 					{
 						// The extra 0.1 lifts an exact half above .5, so Mathf.RoundToInt, which
 						// rounds halves to even, still rounds it up. For 701: 0.5 + 0.1 = 0.6,
@@ -575,7 +575,7 @@ public class A_AbilProc2 : MonoBehaviour
 				{
 					// Codes from 800 take 0.1 off the odd codes' halves, and their parity is the
 					// reverse of the 700 range: 800 is 1:00, 801 is 1:30 and 802 is 2:00.
-					if ((timeCode - 800f) / 2f == (float)Mathf.RoundToInt((timeCode - 800f) / 2f))
+					if ((timeCode - 800f) / 2f == Mathf.RoundToInt((timeCode - 800f) / 2f))
 					{
 						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800f) / 2f);
 						AWE_trueGlobal.sec = 0f;
@@ -590,7 +590,7 @@ public class A_AbilProc2 : MonoBehaviour
 				// code in 800 to 899 this block does not run, so the value set above stays.
 				if (timeCode >= 700f && timeCode < 800f)
 				{
-					if ((timeCode - 700f) / 2f == (float)Mathf.RoundToInt((timeCode - 700f) / 2f))
+					if ((timeCode - 700f) / 2f == Mathf.RoundToInt((timeCode - 700f) / 2f))
 					{
 						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 700f) / 2f + 0.1f);
 						AWE_trueGlobal.sec = 30f;
@@ -1527,7 +1527,7 @@ private void Update()
 		// The kit atlas has 15 columns and rows a quarter of the height, filled from the top.
 		// Country 17 gives column 2, row 1: offset about (0.1328, 0.75).
 		int column = _team1_cntry % 15;
-		float offsetX = (float)column / 15f;
+		float offsetX = column / 15f;
 		// The column fraction is scaled by 0.99609375. Column 14 lands at about 0.9297 rather than
 		// 0.9333.
 		offsetX *= 0.99609375f;
@@ -1573,7 +1573,7 @@ private void Update()
 			}
 		}
 		column = _team2_cntry % 15;
-		offsetX = (float)column / 15f;
+		offsetX = column / 15f;
 		offsetX *= 0.99609375f;
 		row = _team2_cntry / 15;
 		offsetY = 1 - row * 0.25f;
@@ -1937,7 +1937,7 @@ private void Update()
 								{
 									SendMultiplayerInstrument = InstrumentType;
 									MultiplayerCoord = PlaneIntersect.Cursor3D;
-									UnityEngine.Object.Instantiate(GluePref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, (float)UnityEngine.Random.Range(0, 360), 0f));
+									UnityEngine.Object.Instantiate(GluePref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, UnityEngine.Random.Range(0, 360), 0f));
 									AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
 								}
 								else
@@ -1972,7 +1972,7 @@ private void Update()
 										{
 											SendMultiplayerInstrument = InstrumentType;
 											MultiplayerCoord = PlaneIntersect.Cursor3D;
-											UnityEngine.Object.Instantiate(BlockPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, (float)UnityEngine.Random.Range(0, 360), 0f));
+											UnityEngine.Object.Instantiate(BlockPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, UnityEngine.Random.Range(0, 360), 0f));
 											AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
 										}
 										else
@@ -1996,7 +1996,7 @@ private void Update()
 												{
 													SendMultiplayerInstrument = InstrumentType;
 													MultiplayerCoord = PlaneIntersect.Cursor3D + new Vector3(1f, 1.5f, 0.5f);
-													UnityEngine.Object.Instantiate(MeteorPref, MultiplayerCoord, Quaternion.Euler((float)UnityEngine.Random.Range(0, 360), (float)UnityEngine.Random.Range(0, 360), (float)UnityEngine.Random.Range(0, 360)));
+													UnityEngine.Object.Instantiate(MeteorPref, MultiplayerCoord, Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
 													UnityEngine.Object.Instantiate(MeteorSmokePref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
 													AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
 												}
