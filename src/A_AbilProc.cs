@@ -2169,7 +2169,7 @@ public class A_AbilProc : MonoBehaviour
 						else if (InstrumentType == 8)
 						{
 							float closest = 100f;
-							GameObject closestPlayer = null;
+							GameObject closestBall = null;
 							GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
 							foreach (GameObject ball in balls)
 							{
@@ -2179,19 +2179,19 @@ public class A_AbilProc : MonoBehaviour
 								if (closest > dist)
 								{
 									closest = dist;
-									closestPlayer = ball;
+									closestBall = ball;
 								}
 							}
-							if (closestPlayer != null)
+							if (closestBall != null)
 							{
 								// A ball already burning is not relit, and the charge is kept.
-								if(closestPlayer.GetComponent<A_Ball>().Burning <= 0)
+								if(closestBall.GetComponent<A_Ball>().Burning <= 0)
 								{
 									SendMultiplayerInstrument = InstrumentType;
-									MultiplayerCoord = closestPlayer.transform.position;
+									MultiplayerCoord = closestBall.transform.position;
 									MultiplayerCoord.y += 0.04f;
 									MultiplayerCoord.z += 0.02f;
-									closestPlayer.GetComponent<A_Ball>().Burning = 5;
+									closestBall.GetComponent<A_Ball>().Burning = 5;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
 							}
