@@ -3909,7 +3909,7 @@ public class A_AbilProc : MonoBehaviour
 		// when the mode actually flips.
 		if(AWE.Input_Target_Zoom != AWE.Input_Current_Zoom)
 		{
-			bool was = AWE_trueGlobal.FixedCamera;
+			bool wasFixed = AWE_trueGlobal.FixedCamera;
 			if (AWE.Input_Target_Zoom > AWE.Input_Current_Zoom)
 			{
 				AWE_trueGlobal.FixedCamera = true;
@@ -3919,7 +3919,7 @@ public class A_AbilProc : MonoBehaviour
 				AWE_trueGlobal.FixedCamera = false; 
 			}
 			
-			if(was != AWE_trueGlobal.FixedCamera)
+			if(wasFixed != AWE_trueGlobal.FixedCamera)
 			{
 				AWE.Input_Current_Zoom = AWE.Input_Target_Zoom;
 				A_menu_map.SAVE();
