@@ -102,14 +102,14 @@ public class A_AbilProc : MonoBehaviour
 		
         if (evenTurret)
         {
-            GameObject[] FANS = GameObject.FindGameObjectsWithTag("TheTuret");
-            foreach (GameObject FAN in FANS)
+            GameObject[] Turrets = GameObject.FindGameObjectsWithTag("TheTuret");
+            foreach (GameObject Turret in Turrets)
             {
-                float dist = AWE.FindDistance3D_opt(pos, FAN.transform.position);
+                float dist = AWE.FindDistance3D_opt(pos, Turret.transform.position);
 
                 if (dist < radius)
                 {
-                    Destroy(FAN);
+                    Destroy(Turret);
                 }
             }
         }
@@ -651,7 +651,7 @@ public class A_AbilProc : MonoBehaviour
 	/// </summary>
 	public static void CheckTeamVisualCompatiblity (bool change_Team1, ref int team1, ref int team2)
 	{
-		for (int qqq = 0; qqq < 3; qqq ++)
+		for (int attempt = 0; attempt < 3; attempt ++)
 			{
 				if (team1 == team2 ||
 					AWE.In(team1, new int[] {0, 20, 24, 26, 28}) && AWE.In(team2, new int[] {0, 20, 24, 26, 28}) ||
@@ -964,9 +964,9 @@ public class A_AbilProc : MonoBehaviour
 			// The fourth level entry encodes the timer in the 700 range; each step of 2 adds one
 			// unit. Example: 702 gives (2/2)+1.5 = 2.5, so fireball_need = round(8*2.5/1.5) =
 			// round(13.33) = 13.
-			float t_type2 = (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3] - 700)/2f + 1.5f;
+			float minutes = (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3] - 700)/2f + 1.5f;
 			
-			AWE_trueGlobal.fireball_need = Mathf.RoundToInt((8 * t_type2)/1.5f);
+			AWE_trueGlobal.fireball_need = Mathf.RoundToInt((8 * minutes)/1.5f);
 			Targ7.TextLANG[AWE.LANG] = Targ7.TextLANG[AWE.LANG].Replace("@", AWE_trueGlobal.fireball_need.ToString());
 			
 			AWE_trueGlobal.team1_TargSmall1 = Mathf.RoundToInt(Random.Range((t_type+1)*0.2f, (t_type+1)*0.8f));
@@ -984,11 +984,11 @@ public class A_AbilProc : MonoBehaviour
 			AWE_trueGlobal.speedPl_count = 0;
 
 			// Depends on min/sec having been set by Start before this call. Example: 2:30 gives
-			// t_type2 = 2.5, so speedPl_need = 50. Any non-zero seconds count as half a minute.
-			float t_type2 = AWE_trueGlobal.min;
-			if (AWE_trueGlobal.sec > 0) t_type2 += 0.5f;
+			// minutes = 2.5, so speedPl_need = 50. Any non-zero seconds count as half a minute.
+			float minutes = AWE_trueGlobal.min;
+			if (AWE_trueGlobal.sec > 0) minutes += 0.5f;
 			
-			AWE_trueGlobal.speedPl_need = Mathf.RoundToInt(20 * t_type2);
+			AWE_trueGlobal.speedPl_need = Mathf.RoundToInt(20 * minutes);
 			Targ8.TextLANG[AWE.LANG] = Targ8.TextLANG[AWE.LANG].Replace("@", AWE_trueGlobal.speedPl_need.ToString());
 			
 			AWE_trueGlobal.team1_TargSmall1 = Mathf.RoundToInt(Random.Range((t_type+1)*0.2f, (t_type+1)*0.8f));
@@ -1195,13 +1195,13 @@ public class A_AbilProc : MonoBehaviour
 					// Timer code 700 to 799: min = 1 + round((t-700)/2 + 0.1), with 30 s added
 					// when the half is whole. Example: 702 gives 1, so min 2 and sec 30 (2:30);
 					// 703 gives 1.5, so round(1.6) = 2, min 3 and sec 0 (3:00).
-					float t_type2 = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+					float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
 					
-					if (t_type2 >= 700 && t_type2 < 800)
+					if (timeCode >= 700 && timeCode < 800)
 					{
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 700)/2 + 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 700)/2 + 0.1f);
 						
-						if ((t_type2 - 700)/2 == Mathf.RoundToInt((t_type2 - 700)/2))
+						if ((timeCode - 700)/2 == Mathf.RoundToInt((timeCode - 700)/2))
 						{
 							AWE_trueGlobal.sec = 30;
 						}
@@ -1213,16 +1213,16 @@ public class A_AbilProc : MonoBehaviour
 				}
 				else if (AWE_trueGlobal.GameModeType == 8)
 				{
-					float t_type2 = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+					float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
 					
-					if (t_type2 >= 800 && t_type2 < 900)
+					if (timeCode >= 800 && timeCode < 900)
 					{
 						// Timer code 800 to 899 works the other way round: whole halves give :00
 						// and odd codes give :30. The 0.1 taken off rounds every half down.
 						// Example: 801 gives 0.4, which rounds to 0, so 1:30; 802 gives 0.9, so 2:00.
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 800)/2 - 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800)/2 - 0.1f);
 						
-						if ((t_type2 - 800)/2 == Mathf.RoundToInt((t_type2 - 800)/2))
+						if ((timeCode - 800)/2 == Mathf.RoundToInt((timeCode - 800)/2))
 						{
 							AWE_trueGlobal.sec = 0;
 						}
@@ -1232,11 +1232,11 @@ public class A_AbilProc : MonoBehaviour
 						}
 					}
 					
-					if (t_type2 >= 700 && t_type2 < 800)
+					if (timeCode >= 700 && timeCode < 800)
 					{
-						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((t_type2 - 700)/2 + 0.1f);
+						AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 700)/2 + 0.1f);
 						
-						if ((t_type2 - 700)/2 == Mathf.RoundToInt((t_type2 - 700)/2))
+						if ((timeCode - 700)/2 == Mathf.RoundToInt((timeCode - 700)/2))
 						{
 							AWE_trueGlobal.sec = 30;
 						}
@@ -1285,14 +1285,14 @@ public class A_AbilProc : MonoBehaviour
 		
 		
 		// Modes 4 to 8 have their own goal rules and are never reduced by the sentinel below.
-		bool t_type3 = 	AWE_trueGlobal.GameModeType == 4 || 
+		bool isSpecialMode = 	AWE_trueGlobal.GameModeType == 4 || 
 						AWE_trueGlobal.GameModeType == 5 ||	
 						AWE_trueGlobal.GameModeType == 6 ||	
 						AWE_trueGlobal.GameModeType == 7 ||	
 						AWE_trueGlobal.GameModeType == 8;
 
 		if (AWE_trueGlobal.MapMenuMode == 0)
-		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1 && !t_type3)
+		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1 && !isSpecialMode)
 		{
 			// 500 marks a bonus target that is turned off for short levels (t_type 0 or 1). Those
 			// targets are hidden, a real score cannot reach them exactly, and the < 400 checks
@@ -1309,7 +1309,7 @@ public class A_AbilProc : MonoBehaviour
 			target2.SetVisible(false);
 		}
 		else
-		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] == 2 && !t_type3)
+		if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] == 2 && !isSpecialMode)
 		{
 			AWE_trueGlobal.team1_TargSmall2 = 500;
 			AWE_trueGlobal.team2_TargSmall2 = 500;
@@ -1596,13 +1596,13 @@ public class A_AbilProc : MonoBehaviour
 		// Achievement 14 is granted once all achievements 0 to 13 are gained.
 		if(!AWE.AchivesGained[14])
 		{
-			bool xc = true;
+			bool allGained = true;
 			for (int i = 0; i < 14; i ++)
 			{
-				if (!AWE.AchivesGained[i]) xc = false;
+				if (!AWE.AchivesGained[i]) allGained = false;
 			}
 			
-			if (xc)
+			if (allGained)
 			if (!AWE.AchivesGained[14]) 
 			{
 				if(AWE.Freemium)
@@ -1653,19 +1653,19 @@ public class A_AbilProc : MonoBehaviour
 		if (UpdateVisual)
 		{
             UpdateVisual = false;
-				int w;
-				int z;
-				float q;
-				float x;
+				int row;
+				int column;
+				float offsetX;
+				float offsetY;
 				
-				z = _team1_cntry%15;
-				q = z/15f;
-				q *= 0.99609375f;
+				column = _team1_cntry%15;
+				offsetX = column/15f;
+				offsetX *= 0.99609375f;
 				
-				w = _team1_cntry/15;
-				x = 1 - w*0.25f;
+				row = _team1_cntry/15;
+				offsetY = 1 - row*0.25f;
 				
-				Team1_Mtrl.mainTextureOffset = new Vector2(	q, x);
+				Team1_Mtrl.mainTextureOffset = new Vector2(	offsetX, offsetY);
 				
 				GameObject[] _players;
 				_players = GameObject.FindGameObjectsWithTag("team1");
@@ -1686,14 +1686,14 @@ public class A_AbilProc : MonoBehaviour
 					if (_team1_hat == 7) Team1Hat_Mtrl.mainTextureOffset = new Vector2(	0.875f,	 0);
 				}
 				
-				z = _team2_cntry%15;
-				q = z/15f;
-				q *= 0.99609375f;
+				column = _team2_cntry%15;
+				offsetX = column/15f;
+				offsetX *= 0.99609375f;
 				
-				w = _team2_cntry/15;
-				x = 1 - w*0.25f;
+				row = _team2_cntry/15;
+				offsetY = 1 - row*0.25f;
 				
-				Team2_Mtrl.mainTextureOffset = new Vector2(	q, x);
+				Team2_Mtrl.mainTextureOffset = new Vector2(	offsetX, offsetY);
 				
 				GameObject[] _players2;
 				_players2 = GameObject.FindGameObjectsWithTag("team2");
@@ -2105,8 +2105,8 @@ public class A_AbilProc : MonoBehaviour
 									MultiplayerCoord.y += 0.04f;
 									MultiplayerCoord.z += 0.02f;
 									Instantiate(SpeedPrefFX, MultiplayerCoord, Quaternion.Euler(0f, 0, 0));
-									GameObject Shld = Instantiate(SpeedPref, MultiplayerCoord, Quaternion.Euler(-90f, 0, 0)) as GameObject;
-									Shld.GetComponent<A_SpeedUp>().MeAttachedTo = closestPlayer;
+									GameObject speedUp = Instantiate(SpeedPref, MultiplayerCoord, Quaternion.Euler(-90f, 0, 0)) as GameObject;
+									speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = closestPlayer;
 									closestPlayer.GetComponent<A_PlayerAI>().InSpeed = true;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
@@ -2169,7 +2169,7 @@ public class A_AbilProc : MonoBehaviour
 						else if (InstrumentType == 8)
 						{
 							float closest = 100f;
-							GameObject closestPlayer = null;
+							GameObject closestBall = null;
 							GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
 							foreach (GameObject ball in balls)
 							{
@@ -2179,19 +2179,19 @@ public class A_AbilProc : MonoBehaviour
 								if (closest > dist)
 								{
 									closest = dist;
-									closestPlayer = ball;
+									closestBall = ball;
 								}
 							}
-							if (closestPlayer != null)
+							if (closestBall != null)
 							{
 								// A ball already burning is not relit, and the charge is kept.
-								if(closestPlayer.GetComponent<A_Ball>().Burning <= 0)
+								if(closestBall.GetComponent<A_Ball>().Burning <= 0)
 								{
 									SendMultiplayerInstrument = InstrumentType;
-									MultiplayerCoord = closestPlayer.transform.position;
+									MultiplayerCoord = closestBall.transform.position;
 									MultiplayerCoord.y += 0.04f;
 									MultiplayerCoord.z += 0.02f;
-									closestPlayer.GetComponent<A_Ball>().Burning = 5;
+									closestBall.GetComponent<A_Ball>().Burning = 5;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
 							}
@@ -2315,8 +2315,8 @@ public class A_AbilProc : MonoBehaviour
 									closestPlayer.transform.GetChild(6).gameObject.SetActive(true);
 									closestPlayer.transform.GetChild(7).gameObject.SetActive(true);
 									closestPlayer.transform.GetChild(8).gameObject.SetActive(true);
-									GameObject Shld = Instantiate(SpartaPref, MultiplayerCoord, Quaternion.Euler(0f, 0, 0)) as GameObject;
-									Shld.GetComponent<_A_sparta>().MeAttachedTo = closestPlayer;
+									GameObject sparta = Instantiate(SpartaPref, MultiplayerCoord, Quaternion.Euler(0f, 0, 0)) as GameObject;
+									sparta.GetComponent<_A_sparta>().MeAttachedTo = closestPlayer;
 									AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
 								}
 							}
@@ -2431,11 +2431,11 @@ public class A_AbilProc : MonoBehaviour
 								GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate1");
 								foreach (GameObject Gate in Gates)
 								{
-									float tert = PlaneIntersect.Cursor3D.z;
-									if (tert > 0.9) tert = 0.9f;
-									else if (tert < -0.9) tert = -0.9f;
+									float target = PlaneIntersect.Cursor3D.z;
+									if (target > 0.9) target = 0.9f;
+									else if (target < -0.9) target = -0.9f;
 									
-									Gate.GetComponent<A_Gates>().Target = tert;
+									Gate.GetComponent<A_Gates>().Target = target;
 								}
 							}
 							else 
@@ -2443,11 +2443,11 @@ public class A_AbilProc : MonoBehaviour
 								GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 								foreach (GameObject Gate in Gates)
 								{
-									float tert = PlaneIntersect.Cursor3D.z;
-									if (tert > 0.9) tert = 0.9f;
-									else if (tert < -0.9) tert = -0.9f;
+									float target = PlaneIntersect.Cursor3D.z;
+									if (target > 0.9) target = 0.9f;
+									else if (target < -0.9) target = -0.9f;
 									
-									Gate.GetComponent<A_Gates>().Target = tert;
+									Gate.GetComponent<A_Gates>().Target = target;
 								}
 							}
 							else 
@@ -2457,11 +2457,11 @@ public class A_AbilProc : MonoBehaviour
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate2");
 									foreach (GameObject Gate in Gates)
 									{
-										float tert = PlaneIntersect.Cursor3D.z;
-										if (tert > 0.9f) tert = 0.9f;
-										else if (tert < -0.9f) tert = -0.9f;
+										float target = PlaneIntersect.Cursor3D.z;
+										if (target > 0.9f) target = 0.9f;
+										else if (target < -0.9f) target = -0.9f;
 										
-										Gate.GetComponent<A_Gates>().Target = tert;
+										Gate.GetComponent<A_Gates>().Target = target;
 									}
 								}
 								else 
@@ -2469,11 +2469,11 @@ public class A_AbilProc : MonoBehaviour
 									GameObject[] Gates = GameObject.FindGameObjectsWithTag("Gate1");
 									foreach (GameObject Gate in Gates)
 									{
-										float tert = PlaneIntersect.Cursor3D.z;
-										if (tert > 0.9f) tert = 0.9f;
-										else if (tert < -0.9f) tert = -0.9f;
+										float target = PlaneIntersect.Cursor3D.z;
+										if (target > 0.9f) target = 0.9f;
+										else if (target < -0.9f) target = -0.9f;
 										
-										Gate.GetComponent<A_Gates>().Target = tert;
+										Gate.GetComponent<A_Gates>().Target = target;
 									}
 								}
 							}
@@ -3075,15 +3075,15 @@ public class A_AbilProc : MonoBehaviour
 					{
 						// Offline, the Ach_2 counter only rises when every used slot (type below
 						// 24) was emptied during the match.
-						bool xxx = true;
+						bool allAbilsUsed = true;
 						
 						for (int i = 0; i < 7; i ++)
 						{
 							if (AWE_trueGlobal.SelectedAbilsType7[i] < 24 && AWE_trueGlobal.SelectedAbilsCount7[i] != 0)
-								xxx = false;
+								allAbilsUsed = false;
 						}
 						
-						if(xxx)
+						if(allAbilsUsed)
 						{
 							AWE_trueGlobal.Ach_WebWins ++;
 							AWE.SAVE_int("Ach_2", AWE_trueGlobal.Ach_WebWins);
@@ -3104,14 +3104,14 @@ public class A_AbilProc : MonoBehaviour
 					
 					// Achievement 11 needs every player of both teams to be holding a red card
 					// when the match is won.
-					bool xxi = false;
+					bool anyWithoutRedCard = false;
 					GameObject[] _players;
 					_players = GameObject.FindGameObjectsWithTag("team1");
 					foreach (GameObject _player in _players)
 					{
 						if (_player.GetComponent<A_PlayerAI>().RedCard == 0)
 						{
-							xxi = true;
+							anyWithoutRedCard = true;
 							break;
 						}
 					}
@@ -3120,11 +3120,11 @@ public class A_AbilProc : MonoBehaviour
 					{
 						if (_player.GetComponent<A_PlayerAI>().RedCard == 0)
 						{
-							xxi = true;
+							anyWithoutRedCard = true;
 							break;
 						}
 					}
-					if (!xxi && !AWE.AchivesGained[11]) 
+					if (!anyWithoutRedCard && !AWE.AchivesGained[11]) 
 					{
 						if(AWE.Freemium)
 							AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[6]));
@@ -3909,7 +3909,7 @@ public class A_AbilProc : MonoBehaviour
 		// when the mode actually flips.
 		if(AWE.Input_Target_Zoom != AWE.Input_Current_Zoom)
 		{
-			bool was = AWE_trueGlobal.FixedCamera;
+			bool wasFixed = AWE_trueGlobal.FixedCamera;
 			if (AWE.Input_Target_Zoom > AWE.Input_Current_Zoom)
 			{
 				AWE_trueGlobal.FixedCamera = true;
@@ -3919,7 +3919,7 @@ public class A_AbilProc : MonoBehaviour
 				AWE_trueGlobal.FixedCamera = false; 
 			}
 			
-			if(was != AWE_trueGlobal.FixedCamera)
+			if(wasFixed != AWE_trueGlobal.FixedCamera)
 			{
 				AWE.Input_Current_Zoom = AWE.Input_Target_Zoom;
 				A_menu_map.SAVE();
