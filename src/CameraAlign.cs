@@ -113,10 +113,10 @@ public class CameraAlign : MonoBehaviour {
             if (AWE_trueGlobal.FixedCamera){
                 // Sets the distance from the aspect ratio: 1 at 4:3, and for 16:9, 1 + (1.3333 -
                 // 1.7778)*0.3 ≈ 0.867, which moves the camera closer.
-                float asdasdgs = 1 + (1.3333f - (float)Screen.width / (float)Screen.height) * 0.3f;
+                float aspectScale = 1 + (1.3333f - (float)Screen.width / Screen.height) * 0.3f;
                 targCoordX = 0f;
-                targCoordY = 1.7945f * asdasdgs;
-                targCoordZ2 = targCoordZ = 2.2019f * asdasdgs;
+                targCoordY = 1.7945f * aspectScale;
+                targCoordZ2 = targCoordZ = 2.2019f * aspectScale;
                 AWE.Flow(ref AngleX, 40, 9, 10);
             }else{
                 if (A_Ball.AccBCount != 0){
