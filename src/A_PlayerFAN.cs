@@ -163,11 +163,11 @@ public class A_PlayerFAN : MonoBehaviour
         float Power = 0.7f + AWE.FindDistance2D(new Vector2(to.x, to.z), new Vector2(ball.transform.position.x, ball.transform.position.z)) * 0.3f;
         Power *= mulPower;
         
-        A_Ball bb1 = ball.GetComponent<A_Ball>();
+        A_Ball ballScript = ball.GetComponent<A_Ball>();
 
-        bb1.Dir = new Vector3(AWE.RADsin(Angle) * Power, (Power * 0.5f - 0.2f) * HeightMUL, AWE.RADcos(Angle) * Power);
+        ballScript.Dir = new Vector3(AWE.RADsin(Angle) * Power, (Power * 0.5f - 0.2f) * HeightMUL, AWE.RADcos(Angle) * Power);
         // The 0.85 hit timer makes fans wait: they only kick a ball whose timer is zero.
-        bb1.HitMeTimer = 0.85f;
+        ballScript.HitMeTimer = 0.85f;
         AWE_coreCalc.Punch_Sound(ball.transform.position);
 
     }
