@@ -125,18 +125,18 @@ public class CameraAlign : MonoBehaviour {
                     A_Ball.AccCoordX /= A_Ball.AccBCount;
                     A_Ball.AccCoordY /= A_Ball.AccBCount;
 
-                    float HitSelector = 0.04f;
+                    float pullBack = 0.04f;
                     // Pulls back further when more than one ball is counted.
                     if (A_Ball.AccBCount > 1)
-                        HitSelector = 0.15f;
+                        pullBack = 0.15f;
                     
                     if (AWE_trueGlobal.GameModeType == 3){
                         A_Ball.AccCoordX -= 0.5f;
                     }
                     
                     targCoordX = A_Ball.AccCoordX * 0.6f;
-                    targCoordY = 1.18f - A_Ball.AccCoordY * 0.21f + HitSelector * 2.3f;
-                    targCoordZ = 1.39f + A_Ball.AccCoordY * 0.54f + HitSelector * 2.7f;
+                    targCoordY = 1.18f - A_Ball.AccCoordY * 0.21f + pullBack * 2.3f;
+                    targCoordZ = 1.39f + A_Ball.AccCoordY * 0.54f + pullBack * 2.7f;
                     // targCoordZ2 leaves out the pull-back, so the pitch comes from the ball
                     // spread and not from the multi-ball distance.
                     targCoordZ2 = 1.39f + A_Ball.AccCoordY * 0.54f;
