@@ -24,7 +24,7 @@ public class CameraAlign : MonoBehaviour {
     private static float ZrotOfs = 0;
     
     //CameraInHand    
-    private static float CalcValue;
+    private static float InHandTimer;
     //targets
     private static float TARGrotOfsX;
     private static float TARGrotOfsY;
@@ -79,11 +79,11 @@ public class CameraAlign : MonoBehaviour {
 
         //InHand...
         if (CamInHandMode){            
-            CalcValue -= Time.deltaTime;
-            if (CalcValue < 0){
+            InHandTimer -= Time.deltaTime;
+            if (InHandTimer < 0){
                 // Every 0.1–0.5 s, chooses a new small rotation and position target, which is then
                 // approached slowly.
-                CalcValue = Random.Range(0.1f, 0.5f);
+                InHandTimer = Random.Range(0.1f, 0.5f);
                 //target
                 TARGrotOfsX = Random.Range(-0.02f, 0.02f);
                 TARGrotOfsY = Random.Range(-0.01f, 0.01f);
