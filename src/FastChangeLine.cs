@@ -12,7 +12,7 @@ public class FastChangeLine : MonoBehaviour {
 	/// <summary>
 	/// Starts false, so the first press selects the taller 0.093 height.
 	/// </summary>
-	bool bl;
+	bool tallBars;
 
 	// Use this for initialization
 	void Start () {
@@ -23,13 +23,13 @@ public class FastChangeLine : MonoBehaviour {
 	void Update () {
 		if (AWE_trueGlobal.LocalMP) {
 			if(InputManager.GetButtonDown ("QuickAbilY",TeamUtility.IO.PlayerID.One)){
-				if(bl){
-					bl=false;
+				if(tallBars){
+					tallBars=false;
 					bg1.PercentHeight=0.06f;
 					bg2.PercentHeight=0.06f;
 				}
 				else{
-					bl=true;
+					tallBars=true;
 					bg1.PercentHeight=0.093f;
 					bg2.PercentHeight=0.093f;
 				}
