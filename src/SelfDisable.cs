@@ -6,20 +6,20 @@ using UnityEngine;
 /// </summary>
 public class SelfDisable : MonoBehaviour {
 	public float T;
-	float tempT;
+	float elapsed;
 
 	/// <summary>
 	/// Reset here so every re-enable starts a fresh countdown.
 	/// </summary>
 	void OnEnable () {
-		tempT = 0;
+		elapsed = 0;
 	}
 
 	void FixedUpdate () {
-		tempT += Time.deltaTime;
+		elapsed += Time.deltaTime;
 
-		if (tempT >= T) {
-			tempT = 0;
+		if (elapsed >= T) {
+			elapsed = 0;
 			this.gameObject.SetActive (false);
 		}
 	}
