@@ -463,9 +463,9 @@ bool move = true;
 			
 			if(ReqireArrow) 
 			{
-				Color ArrowGUI = Arrow.GetComponent<GUITexture>().color;
-				ArrowGUI.a = AWE.RADcos(Mercannja)  * 0.25f+0.4f;
-				Arrow.GetComponent<GUITexture>().color = ArrowGUI;
+				Color ArrowColor = Arrow.GetComponent<GUITexture>().color;
+				ArrowColor.a = AWE.RADcos(Mercannja)  * 0.25f+0.4f;
+				Arrow.GetComponent<GUITexture>().color = ArrowColor;
 			}
 			
 			
