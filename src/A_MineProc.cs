@@ -41,12 +41,12 @@ public class A_MineProc : MonoBehaviour {
             }
             //BALLS KILL
             bool intersain = false;
-            foreach(GameObject ball in GameObject.FindGameObjectsWithTag("team1")) {
-                if(ball.transform.position.x > transform.position.x - 0.12f) {
-                    if(ball.transform.position.x < transform.position.x + 0.12f) {
-                        if(ball.transform.position.z > transform.position.z - 0.12f) {
-                            if(ball.transform.position.z < transform.position.z + 0.12f) {
-                                if(ball.transform.position.y < 0.1f) {
+            foreach(GameObject unit in GameObject.FindGameObjectsWithTag("team1")) {
+                if(unit.transform.position.x > transform.position.x - 0.12f) {
+                    if(unit.transform.position.x < transform.position.x + 0.12f) {
+                        if(unit.transform.position.z > transform.position.z - 0.12f) {
+                            if(unit.transform.position.z < transform.position.z + 0.12f) {
+                                if(unit.transform.position.y < 0.1f) {
                                     intersain = true;
                                 }
                             }
@@ -55,12 +55,12 @@ public class A_MineProc : MonoBehaviour {
                 }
             }
             if(!intersain) {
-                foreach(GameObject ball in GameObject.FindGameObjectsWithTag("team2")) {
-                    if(ball.transform.position.x > transform.position.x - 0.12f) {
-                        if(ball.transform.position.x < transform.position.x + 0.12f) {
-                            if(ball.transform.position.z > transform.position.z - 0.12f) {
-                                if(ball.transform.position.z < transform.position.z + 0.12f) {
-                                    if(ball.transform.position.y < 0.1f) {
+                foreach(GameObject unit in GameObject.FindGameObjectsWithTag("team2")) {
+                    if(unit.transform.position.x > transform.position.x - 0.12f) {
+                        if(unit.transform.position.x < transform.position.x + 0.12f) {
+                            if(unit.transform.position.z > transform.position.z - 0.12f) {
+                                if(unit.transform.position.z < transform.position.z + 0.12f) {
+                                    if(unit.transform.position.y < 0.1f) {
                                         intersain = true;
                                     }
                                 }
@@ -71,12 +71,12 @@ public class A_MineProc : MonoBehaviour {
             }
             // This loop runs without the !intersain guard that the other loops have; since it only
             // ever sets the flag to true, the result is the same.
-            foreach(GameObject ball in GameObject.FindGameObjectsWithTag("FAN1")) {
-                if(ball.transform.position.x > transform.position.x - 0.12f) {
-                    if(ball.transform.position.x < transform.position.x + 0.12f) {
-                        if(ball.transform.position.z > transform.position.z - 0.12f) {
-                            if(ball.transform.position.z < transform.position.z + 0.12f) {
-                                if(ball.transform.position.y < 0.1f) {
+            foreach(GameObject unit in GameObject.FindGameObjectsWithTag("FAN1")) {
+                if(unit.transform.position.x > transform.position.x - 0.12f) {
+                    if(unit.transform.position.x < transform.position.x + 0.12f) {
+                        if(unit.transform.position.z > transform.position.z - 0.12f) {
+                            if(unit.transform.position.z < transform.position.z + 0.12f) {
+                                if(unit.transform.position.y < 0.1f) {
                                     intersain = true;
                                 }
                             }
@@ -85,12 +85,12 @@ public class A_MineProc : MonoBehaviour {
                 }
             }
             if(!intersain) {
-                foreach(GameObject ball in GameObject.FindGameObjectsWithTag("FAN2")) {
-                    if(ball.transform.position.x > transform.position.x - 0.12f) {
-                        if(ball.transform.position.x < transform.position.x + 0.12f) {
-                            if(ball.transform.position.z > transform.position.z - 0.12f) {
-                                if(ball.transform.position.z < transform.position.z + 0.12f) {
-                                    if(ball.transform.position.y < 0.1f) {
+                foreach(GameObject unit in GameObject.FindGameObjectsWithTag("FAN2")) {
+                    if(unit.transform.position.x > transform.position.x - 0.12f) {
+                        if(unit.transform.position.x < transform.position.x + 0.12f) {
+                            if(unit.transform.position.z > transform.position.z - 0.12f) {
+                                if(unit.transform.position.z < transform.position.z + 0.12f) {
+                                    if(unit.transform.position.y < 0.1f) {
                                         intersain = true;
                                     }
                                 }
@@ -115,12 +115,12 @@ public class A_MineProc : MonoBehaviour {
                 }
             }
             if(!intersain) {
-                foreach(GameObject ball in GameObject.FindGameObjectsWithTag("Cow")) {
-                    if(ball.transform.position.x > transform.position.x - 0.14f) {
-                        if(ball.transform.position.x < transform.position.x + 0.14f) {
-                            if(ball.transform.position.z > transform.position.z - 0.1f) {
-                                if(ball.transform.position.z < transform.position.z + 0.1f) {
-                                    if(ball.transform.position.y < 0.15f) {
+                foreach(GameObject unit in GameObject.FindGameObjectsWithTag("Cow")) {
+                    if(unit.transform.position.x > transform.position.x - 0.14f) {
+                        if(unit.transform.position.x < transform.position.x + 0.14f) {
+                            if(unit.transform.position.z > transform.position.z - 0.1f) {
+                                if(unit.transform.position.z < transform.position.z + 0.1f) {
+                                    if(unit.transform.position.y < 0.15f) {
                                         intersain = true;
                                     }
                                 }
