@@ -24,7 +24,7 @@ public class CameraAlign : MonoBehaviour {
     private static float ZrotOfs = 0;
     
     //CameraInHand    
-    private static float CalcValue;
+    private static float InHandTimer;
     //targets
     private static float TARGrotOfsX;
     private static float TARGrotOfsY;
@@ -79,11 +79,11 @@ public class CameraAlign : MonoBehaviour {
 
         //InHand...
         if (CamInHandMode){            
-            CalcValue -= Time.deltaTime;
-            if (CalcValue < 0){
+            InHandTimer -= Time.deltaTime;
+            if (InHandTimer < 0){
                 // Every 0.1–0.5 s, chooses a new small rotation and position target, which is then
                 // approached slowly.
-                CalcValue = Random.Range(0.1f, 0.5f);
+                InHandTimer = Random.Range(0.1f, 0.5f);
                 //target
                 TARGrotOfsX = Random.Range(-0.02f, 0.02f);
                 TARGrotOfsY = Random.Range(-0.01f, 0.01f);
@@ -113,10 +113,10 @@ public class CameraAlign : MonoBehaviour {
             if (AWE_trueGlobal.FixedCamera){
                 // Sets the distance from the aspect ratio: 1 at 4:3, and for 16:9, 1 + (1.3333 -
                 // 1.7778)*0.3 ≈ 0.867, which moves the camera closer.
-                float asdasdgs = 1 + (1.3333f - (float)Screen.width / (float)Screen.height) * 0.3f;
+                float aspectScale = 1 + (1.3333f - (float)Screen.width / Screen.height) * 0.3f;
                 targCoordX = 0f;
-                targCoordY = 1.7945f * asdasdgs;
-                targCoordZ2 = targCoordZ = 2.2019f * asdasdgs;
+                targCoordY = 1.7945f * aspectScale;
+                targCoordZ2 = targCoordZ = 2.2019f * aspectScale;
                 AWE.Flow(ref AngleX, 40, 9, 10);
             }else{
                 if (A_Ball.AccBCount != 0){
@@ -125,18 +125,18 @@ public class CameraAlign : MonoBehaviour {
                     A_Ball.AccCoordX /= A_Ball.AccBCount;
                     A_Ball.AccCoordY /= A_Ball.AccBCount;
 
-                    float HitSelector = 0.04f;
+                    float pullBack = 0.04f;
                     // Pulls back further when more than one ball is counted.
                     if (A_Ball.AccBCount > 1)
-                        HitSelector = 0.15f;
+                        pullBack = 0.15f;
                     
                     if (AWE_trueGlobal.GameModeType == 3){
                         A_Ball.AccCoordX -= 0.5f;
                     }
                     
                     targCoordX = A_Ball.AccCoordX * 0.6f;
-                    targCoordY = 1.18f - A_Ball.AccCoordY * 0.21f + HitSelector * 2.3f;
-                    targCoordZ = 1.39f + A_Ball.AccCoordY * 0.54f + HitSelector * 2.7f;
+                    targCoordY = 1.18f - A_Ball.AccCoordY * 0.21f + pullBack * 2.3f;
+                    targCoordZ = 1.39f + A_Ball.AccCoordY * 0.54f + pullBack * 2.7f;
                     // targCoordZ2 leaves out the pull-back, so the pitch comes from the ball
                     // spread and not from the multi-ball distance.
                     targCoordZ2 = 1.39f + A_Ball.AccCoordY * 0.54f;
