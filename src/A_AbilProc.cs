@@ -2867,7 +2867,7 @@ public class A_AbilProc : MonoBehaviour
 					if (AWE_trueGlobal.MapMenuMode == 0)
 					{
 						Analytics.Track("Level_won", "Level="+A_MapPoints.PointSelected);
-						bool multiplayer_mode = AWE_trueGlobal.GameModeType == 4 ||
+						bool isSpecialMode = AWE_trueGlobal.GameModeType == 4 ||
 												AWE_trueGlobal.GameModeType == 5 ||
 												AWE_trueGlobal.GameModeType == 6 ||
 												AWE_trueGlobal.GameModeType == 7 ||
@@ -2879,7 +2879,7 @@ public class A_AbilProc : MonoBehaviour
 						int local_stars = AWE_trueGlobal.GameModeType == 3 ? 6 : 1;
 						int level_value = levelValue;
 						
-						if (local_stars >= 1 && local_stars <= 4 && !multiplayer_mode)
+						if (local_stars >= 1 && local_stars <= 4 && !isSpecialMode)
 						{
 							local_stars = 2;
 							if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1) { local_stars += 2;}
@@ -2899,7 +2899,7 @@ public class A_AbilProc : MonoBehaviour
 								AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected] = local_stars;
 							}
 						}
-						else if (local_stars >= 6 && local_stars <= 9 && !multiplayer_mode)
+						else if (local_stars >= 6 && local_stars <= 9 && !isSpecialMode)
 						{
 							local_stars = 7;
 							if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1] <= 1) { local_stars += 2;}
@@ -2940,7 +2940,7 @@ public class A_AbilProc : MonoBehaviour
 						if(AWE.Freemium)
 						if (level_value < local_stars)
 						{
-							int isPlayed = 0;
+							int starsPaid = 0;
 							if (	levelValue != 2 && levelValue != 7 &&
 									levelValue != 3 && levelValue != 8 &&
 									levelValue != 4 && levelValue != 9
@@ -2950,7 +2950,7 @@ public class A_AbilProc : MonoBehaviour
 								local_stars == 7 || local_stars == 8 || local_stars == 9)
 							{
 								AWE_trueGlobal.ChangeMoneyStars(40);
-								isPlayed += 40;
+								starsPaid += 40;
 							}
 							}
 							if (	levelValue != 3 && levelValue != 8 &&
@@ -2961,7 +2961,7 @@ public class A_AbilProc : MonoBehaviour
 								local_stars == 8 || local_stars == 9)
 							{
 								AWE_trueGlobal.ChangeMoneyStars(40);
-								isPlayed += 40;
+								starsPaid += 40;
 							}
 							}
 							if (	levelValue != 4 && levelValue != 9	
@@ -2970,23 +2970,23 @@ public class A_AbilProc : MonoBehaviour
 							if( local_stars == 4 || local_stars == 9)
 							{
 								AWE_trueGlobal.ChangeMoneyStars(40);
-								isPlayed += 40;
+								starsPaid += 40;
 							}
 							}
-							if(isPlayed > 0)
+							if(starsPaid > 0)
 							{
 								if (AWE_trueGlobal.FBLogin) 
 								{
-									AWE_trueGlobal.RecordStars += isPlayed;
+									AWE_trueGlobal.RecordStars += starsPaid;
 									AWE.SAVE_int("RecordStars", AWE_trueGlobal.RecordStars);
 									Natives.SubmitScores(1, AWE_trueGlobal.RecordStars);			
 								}
 									
-								if(isPlayed == 40)
+								if(starsPaid == 40)
 									Analytics.Track("Level_stars", "Bronze=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 80)
+								else if(starsPaid == 80)
 									Analytics.Track("Level_stars", "Silver=Level"+A_MapPoints.PointSelected);
-								else if(isPlayed == 120)
+								else if(starsPaid == 120)
 									Analytics.Track("Level_stars", "Gold=Level"+A_MapPoints.PointSelected);
 							}
 						}
@@ -3023,9 +3023,9 @@ public class A_AbilProc : MonoBehaviour
 								
 								for (int i = 0; i < 5; i ++)
 								{
-									int xxx = AWE_trueGlobal.TournamentAbils[A_MapPoints.PointSelected + 1][i];
-									if (xxx < 24)
-									AWE_trueGlobal.ProfileOpenedAbilities[xxx] = true;
+									int abilityId = AWE_trueGlobal.TournamentAbils[A_MapPoints.PointSelected + 1][i];
+									if (abilityId < 24)
+									AWE_trueGlobal.ProfileOpenedAbilities[abilityId] = true;
 								}
 								
 								A_menu_map.SAVE();
@@ -3273,7 +3273,7 @@ public class A_AbilProc : MonoBehaviour
 						
 						calc_revard = 0;
 						
-						bool multiplayer_mode = AWE_trueGlobal.GameModeType == 4 ||
+						bool isSpecialMode = AWE_trueGlobal.GameModeType == 4 ||
 												AWE_trueGlobal.GameModeType == 5 ||
 												AWE_trueGlobal.GameModeType == 6 ||
 												AWE_trueGlobal.GameModeType == 7 ||
@@ -3288,7 +3288,7 @@ public class A_AbilProc : MonoBehaviour
 								bool target1Visible = target1.GetComponent<AWE_gui>().Visible;
 								bool target2Visible = target2.GetComponent<AWE_gui>().Visible;
 								
-								if (!target1Visible && !target2Visible && !multiplayer_mode)
+								if (!target1Visible && !target2Visible && !isSpecialMode)
 								{
 									if (AWE_trueGlobal.WinLose == 1)
 									{
@@ -3305,7 +3305,7 @@ public class A_AbilProc : MonoBehaviour
 										}
 									}
 								}
-								else if (target1Visible && !target2Visible && !multiplayer_mode)
+								else if (target1Visible && !target2Visible && !isSpecialMode)
 								{
 									if (AWE.Freemium)
 									{

@@ -61,13 +61,13 @@ public class A_QuickMatchAI : MonoBehaviour
             }
             else if (abil == 17)
             {
-                float targetZ = ball.transform.position.z;
-                if (targetZ > 0.9f) targetZ = 0.9f;
-                else if (targetZ < -0.9f) targetZ = -0.9f;
+                float target = ball.transform.position.z;
+                if (target > 0.9f) target = 0.9f;
+                else if (target < -0.9f) target = -0.9f;
 
                 foreach (GameObject Gate in GameObject.FindGameObjectsWithTag("Gate2"))
                 {
-                    Gate.GetComponent<A_Gates>().Target = targetZ;
+                    Gate.GetComponent<A_Gates>().Target = target;
                 }
             }
         }
