@@ -1110,8 +1110,8 @@ public class A_menu_map : MonoBehaviour {
 					bool isEn = false;
 		
 					for (int t=0; t<AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected].Length; t++) {
-						int ztt = AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][t];
-						if(ztt>=0) isEn = true;
+						int enemyAbil = AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][t];
+						if(enemyAbil>=0) isEn = true;
 					}
 					// Points 0 and 1 never show the enemy skills.
 					if(A_MapPoints.PointSelected<2) isEn=false;
@@ -1265,8 +1265,8 @@ public class A_menu_map : MonoBehaviour {
 				
 				// If no point was spent, the loadout is cleared and filled at random. Otherwise
 				// the remaining points are used. Then the play button fires on its own.
-				int sss = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
-				if(AWE_trueGlobal.CurrentAbilPoints==sss){
+				int allPoints = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
+				if(AWE_trueGlobal.CurrentAbilPoints==allPoints){
 					Win_AbilDownPanel.GetComponent<AbilsPanel>().CallClear();
 					Win_AbilDownPanel.GetComponent<AbilsPanel>().CallRand();
 				}else{
@@ -1294,8 +1294,8 @@ public class A_menu_map : MonoBehaviour {
 				if(blink>AWE.PI2){
 					blink-= AWE.PI2;
 				}
-				float ss = AWE.RADcos(blink*10f)*0.3f;
-				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.55f+ss,0.7f+ss,0.28f+ss,0.5f);
+				float pulse = AWE.RADcos(blink*10f)*0.3f;
+				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.55f+pulse,0.7f+pulse,0.28f+pulse,0.5f);
 			}
 			
 			if(Store.isVisible == false && AWE.Freemium == true){
@@ -1578,13 +1578,13 @@ public class A_menu_map : MonoBehaviour {
 		
 		// The empty bar is indexed by the total points and the filled bar by the points spent,
 		// capped at 12. ProgressBARAbils needs at least 13 entries.
-		int sss2 = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
+		int totalPoints = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
 		
-		AbilsBar_CUR.texture = ProgressBARAbilsEMPTY[sss2];
-		int among = sss2-AWE_trueGlobal.CurrentAbilPoints;
-		if(among>12) among=12;
+		AbilsBar_CUR.texture = ProgressBARAbilsEMPTY[totalPoints];
+		int spentPoints = totalPoints-AWE_trueGlobal.CurrentAbilPoints;
+		if(spentPoints>12) spentPoints=12;
 		
-		AbilsBar_LIM.texture = ProgressBARAbils[among];
+		AbilsBar_LIM.texture = ProgressBARAbils[spentPoints];
 
 		if (AWE_trueGlobal.MapMenuMode == 0) {
 
