@@ -460,8 +460,8 @@ public class A_menu_map : MonoBehaviour {
 		Color[] pixels = sourceTex.GetPixels(0, 0, sourceTex.width, sourceTex.height);
 		Texture2D result = new Texture2D(h, w);
 		for(int i=0;i<h*w;i++){
-			int row = Mathf.FloorToInt((float)i/(float)w);
-			int col = Mathf.FloorToInt((float)i-(float)(row*w));
+			int row = Mathf.FloorToInt((float)i/w);
+			int col = Mathf.FloorToInt((float)i-row*w);
 			if(r*r >= (col-cx)*(col-cx)+(row-cy)*(row-cy)){
 				result.SetPixel(col, row, pixels[i]);
 			}else{
@@ -656,9 +656,7 @@ public class A_menu_map : MonoBehaviour {
 						}
 				}
 
-		bool isVis = true;
-		
-		MusicMute.SetCheced(isVis);
+		MusicMute.SetCheced(true);
 
 		OnceShow_Store = false;
 		
