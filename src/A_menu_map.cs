@@ -1284,7 +1284,7 @@ public class A_menu_map : MonoBehaviour {
 			
 			// The play button pulses only when all points are spent and it is enabled. The pulse
 			// is cos(blink * 10) * 0.3 added to each channel. blink wraps at PI2.
-			if(AWE_trueGlobal.CurrentAbilPoints!=0 || AWE_trueGlobal.SelectedAbilsType7[0]==24 || PlayButton.Enabled == false){
+			if(AWE_trueGlobal.CurrentAbilPoints!=0 || AWE_trueGlobal.SelectedAbilsType7[0]==AWE_trueGlobal.emptySlotTexture || PlayButton.Enabled == false){
 				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.65f,0.8f,0.38f,0.5f);
 			}else{
 				
@@ -1323,7 +1323,7 @@ public class A_menu_map : MonoBehaviour {
 						
 						// The chosen skill counts are copied before the match so they can be
 						// restored afterwards.
-						for(int i=0;i<7;i++){
+						for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 							AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 							AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 						}
@@ -1348,7 +1348,7 @@ public class A_menu_map : MonoBehaviour {
 									
 									AWE.SetRenderMode(3);
 									
-									for(int i=0;i<7;i++){
+									for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 										AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 										AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 									}
@@ -1366,7 +1366,7 @@ public class A_menu_map : MonoBehaviour {
 								
 								AWE.SetRenderMode(3);
 								
-								for(int i=0;i<7;i++){
+								for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 									AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 									AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 								}
@@ -1377,7 +1377,7 @@ public class A_menu_map : MonoBehaviour {
 							
 							// Reports each chosen skill type. j runs to 24 to match the length of
 							// Abil_type.
-							for (int i = 0; i < 7; i++) {
+							for (int i = 0; i < AWE_trueGlobal.SLOTS; i++) {
 							for (int j=0; j<24; j++) {
 									if (AWE_trueGlobal.SelectedAbilsType7 [i] == j) {
 										if(AWE_trueGlobal.MapMenuMode == 0)
@@ -1407,7 +1407,7 @@ public class A_menu_map : MonoBehaviour {
 							
 							AWE.SetRenderMode(3);
 							
-							for(int i=0;i<7;i++){
+							for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 								AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 								AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 							}
