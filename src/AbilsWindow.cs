@@ -297,25 +297,25 @@ public class AbilsWindow : MonoBehaviour
 				// Locked abilities show the shared description row stored after the last ability
 				// (index AbilsCount).
 				HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[AWE_trueGlobal.AbilsCount + (AWE.LANG * (AWE_trueGlobal.AbilsCount + 1))][1];
-				int teamSizeOfTheSoftParentNOOBS = -1;
+				int unlockLevel = -1;
 				// Looks up which of the first 60 tournament rows lists this ability; the row
 				// number (t + 1) replaces "99" in the description.
 				for (int t = 0; t < 60; t++)
 				{
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][0]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][1]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][2]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][3]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][4]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][0]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][1]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][2]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][3]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][4]) { unlockLevel = t + 1; break; }
 				}
 
 				// Abilities 16, 18, 19 and 20 get the value 7 when freemium options are off,
 				// overriding the tournament lookup.
 				if (ClickOnAbilIndex == 16 || ClickOnAbilIndex == 18 || ClickOnAbilIndex == 19 || ClickOnAbilIndex == 20)
-				{ if (!AWE_trueGlobal.FreemiumOptions) teamSizeOfTheSoftParentNOOBS = 7; }
-				if (teamSizeOfTheSoftParentNOOBS != -1)
+				{ if (!AWE_trueGlobal.FreemiumOptions) unlockLevel = 7; }
+				if (unlockLevel != -1)
 				{
-					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", teamSizeOfTheSoftParentNOOBS.ToString());
+					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", unlockLevel.ToString());
 					if (!AWE_trueGlobal.FreemiumOptions)
 						HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Substring(0, HintAbilDesc.TextLANG[AWE.LANG].IndexOf("~"));
 					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("~", "\n");
