@@ -192,18 +192,18 @@ public class AbilsWindow : MonoBehaviour
 				SelectedAbil.SetVisible(true);
 				LockedSelected = -1;
 				bool droped = false;
-				int phase2 = -1;
+				int slot = -1;
 				// Local multiplayer uses only the first five slots; otherwise all seven.
 				for (int i = 0; i < (AWE_trueGlobal.LocalMP ? 5 : 7); i++)
 				{
 					if (AWE_trueGlobal.SelectedAbilsType7[i] == ClickOnAbilIndex)
 					{
-						phase2 = i;
+						slot = i;
 					}
 				}
 				// Clicking an ability that is already slotted adds another pick's worth of charges
 				// to that slot, costing one ability point via DecreaseAbil.
-				if (phase2 != -1)
+				if (slot != -1)
 				{
 					if (menuMapLink.DecreaseAbil())
 					{
@@ -211,7 +211,7 @@ public class AbilsWindow : MonoBehaviour
 
 						float defCount1 = (float)AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
 						defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
-						AWE_trueGlobal.SelectedAbilsCount7[phase2] += Mathf.RoundToInt(defCount1);
+						AWE_trueGlobal.SelectedAbilsCount7[slot] += Mathf.RoundToInt(defCount1);
 						abilpanelLink.UpdateAbilsTexturesAndCount();
 
 						//Stack
@@ -222,13 +222,13 @@ public class AbilsWindow : MonoBehaviour
 								// StackPidjom is how many picks the slot now holds, e.g. 18
 								// charges / 6 per pick = 3; it raises the flying icon's target
 								// height.
-								StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[phase2] / Mathf.RoundToInt(defCount1);
+								StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(defCount1);
 								Stack[i].alignHorizontal = AbilsListButtons[ClickOnAbilIndex].alignHorizontal * 1.025f;
 								Stack[i].YPercentOffset = AbilsListButtons[ClickOnAbilIndex].YPercentOffset - 0.005f;
 								Stack[i].alignVertical = AbilsListButtons[ClickOnAbilIndex].alignVertical;
 								Stack[i].GetComponent<GUITexture>().texture = abilpanelLink.ABIL[ClickOnAbilIndex];
 								Stack[i].SetVisible(true);
-								StackTarget[i] = abilpanelLink.AbilBtn[phase2];
+								StackTarget[i] = abilpanelLink.AbilBtn[slot];
 								break;
 							}
 						}
