@@ -54,7 +54,7 @@ public class AbilsWindow : MonoBehaviour
 				  AWE_trueGlobal.SelectedAbilsType7[5] == i ||
 				  AWE_trueGlobal.SelectedAbilsType7[6] == i)
 				{
-					float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+					float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 					// Charges per pick grow by 10% of the base per grade level: base 5 at grade 2
 					// gives 5 + 0.5*2 = 6.
 					defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
@@ -67,7 +67,7 @@ public class AbilsWindow : MonoBehaviour
 				{
 					if (AWE_trueGlobal.ProfileOpenedAbilities[i])
 					{
-						float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+						float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 						defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 						AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
 						(AbilsCostOrCount[i]).Refreh_Text_Lang();
@@ -89,7 +89,7 @@ public class AbilsWindow : MonoBehaviour
 			{
 				if (AWE_trueGlobal.ProfileOpenedAbilities[i])
 				{
-					float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+					float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 					defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 					AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
 					(AbilsCostOrCount[i]).Refreh_Text_Lang();
@@ -209,7 +209,7 @@ public class AbilsWindow : MonoBehaviour
 					{
 						droped = true;
 
-						float defCount1 = (float)AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+						float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
 						defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 						AWE_trueGlobal.SelectedAbilsCount7[slot] += Mathf.RoundToInt(defCount1);
 						abilpanelLink.UpdateAbilsTexturesAndCount();
@@ -247,7 +247,7 @@ public class AbilsWindow : MonoBehaviour
 								droped = true;
 
 								AWE_trueGlobal.SelectedAbilsType7[i] = ClickOnAbilIndex;
-								float defCount1 = (float)AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+								float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
 								defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 								AWE_trueGlobal.SelectedAbilsCount7[i] = Mathf.RoundToInt(defCount1);
 								abilpanelLink.UpdateAbilsTexturesAndCount();
