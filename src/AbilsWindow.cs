@@ -240,7 +240,7 @@ public class AbilsWindow : MonoBehaviour
 					{
 						// Slot type 24 marks an empty slot; the first empty one in range takes the
 						// ability and the loop stops.
-						if (AWE_trueGlobal.SelectedAbilsType7[i] == 24)
+						if (AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.emptySlotTexture)
 						{
 							if (menuMapLink.DecreaseAbil())
 							{
