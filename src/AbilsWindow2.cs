@@ -51,11 +51,11 @@ public class AbilsWindow2 : MonoBehaviour {
                 // Seven entries of SelectedAbilsType27 are checked here, but the slot-filling code
                 // below only uses the first five.
                 if (AWE_trueGlobal.SelectedAbilsType27[0] == i || AWE_trueGlobal.SelectedAbilsType27[1] == i || AWE_trueGlobal.SelectedAbilsType27[2] == i || AWE_trueGlobal.SelectedAbilsType27[3] == i || AWE_trueGlobal.SelectedAbilsType27[4] == i || AWE_trueGlobal.SelectedAbilsType27[5] == i || AWE_trueGlobal.SelectedAbilsType27[6] == i){
-                    float GetAbilCostForClient = AWE_trueGlobal.abilsCountPick[i];
+                    float defCount1 = AWE_trueGlobal.abilsCountPick[i];
                     // The amount added per pick grows 10% for each level of GradesCur[1]. For
                     // example, a base of 3 at grade 2 gives 3 + 3*0.1*2 = 3.6, which rounds to 4.
-                    GetAbilCostForClient += GetAbilCostForClient * 0.1f * AWE_trueGlobal.GradesCur[1]; 
-                    AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(GetAbilCostForClient).ToString();
+                    defCount1 += defCount1 * 0.1f * AWE_trueGlobal.GradesCur[1]; 
+                    AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
                     AbilsCostOrCount[i].Refreh_Text_Lang();
                     AbilsListButtons[i].GetComponent<GUITexture>().texture = PickedButton;
                     AbilsListButtons[i].ClickSound = null;
@@ -66,9 +66,9 @@ public class AbilsWindow2 : MonoBehaviour {
             }
             
             if (AWE_trueGlobal.ProfileOpenedAbilities[i]){//у Активных способностей
-                float GetAbilCostForClient = AWE_trueGlobal.abilsCountPick[i];
-                GetAbilCostForClient += GetAbilCostForClient * 0.1f * AWE_trueGlobal.GradesCur[1]; 
-                AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(GetAbilCostForClient).ToString();
+                float defCount1 = AWE_trueGlobal.abilsCountPick[i];
+                defCount1 += defCount1 * 0.1f * AWE_trueGlobal.GradesCur[1]; 
+                AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
                 AbilsCostOrCount[i].Refreh_Text_Lang();
                 AbilsListButtons[i].GetComponent<GUITexture>().texture = PickButton;
                 
@@ -220,9 +220,9 @@ public class AbilsWindow2 : MonoBehaviour {
                 if (Slot != -1) {
                     if (menuMapLink.DecreaseAbil2()) {
                         Success = true;
-                        float GetAbilCostForClient = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
-                        GetAbilCostForClient += GetAbilCostForClient * 0.1f * AWE_trueGlobal.GradesCur[1];
-                        AWE_trueGlobal.SelectedAbilsCount27[Slot] += Mathf.RoundToInt(GetAbilCostForClient);
+                        float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+                        defCount1 += defCount1 * 0.1f * AWE_trueGlobal.GradesCur[1];
+                        AWE_trueGlobal.SelectedAbilsCount27[Slot] += Mathf.RoundToInt(defCount1);
                         abilpanelLink.UpdateAbilsTexturesAndCount();
                         for (int i = 0; i < 12; i++) {
                             // Uses the first hidden flying icon. If all 12 are in flight, the pick
@@ -231,7 +231,7 @@ public class AbilsWindow2 : MonoBehaviour {
                                 // Gives the stack height as the number of picks. For example, a
                                 // slot count of 8 with 4 per pick gives 2, which raises the icon's
                                 // target by 2*0.003.
-                                StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount27[Slot] / Mathf.RoundToInt(GetAbilCostForClient); 
+                                StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount27[Slot] / Mathf.RoundToInt(defCount1); 
                                 Stack[i].alignHorizontal = AbilsListButtons[ClickOnAbilIndex].alignHorizontal;
                                 // Starts a little offset from the button so the move toward the
                                 // slot can be seen.
@@ -255,13 +255,13 @@ public class AbilsWindow2 : MonoBehaviour {
                             if (menuMapLink.DecreaseAbil2()) {
                                 Success = true;
                                 AWE_trueGlobal.SelectedAbilsType27[i] = ClickOnAbilIndex;
-                                float GetAbilCostForClient = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
-                                GetAbilCostForClient += GetAbilCostForClient * 0.1f * AWE_trueGlobal.GradesCur[1];
-                                AWE_trueGlobal.SelectedAbilsCount27[i] = Mathf.RoundToInt(GetAbilCostForClient);
+                                float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+                                defCount1 += defCount1 * 0.1f * AWE_trueGlobal.GradesCur[1];
+                                AWE_trueGlobal.SelectedAbilsCount27[i] = Mathf.RoundToInt(defCount1);
                                 abilpanelLink.UpdateAbilsTexturesAndCount();
                                 for (int i2 = 0; i2 < 12; i2++) {
                                     if (!StackGUI[i2].Visible) {                                        
-                                        StackPidjom[i2] = AWE_trueGlobal.SelectedAbilsCount27[i] / Mathf.RoundToInt(GetAbilCostForClient); 
+                                        StackPidjom[i2] = AWE_trueGlobal.SelectedAbilsCount27[i] / Mathf.RoundToInt(defCount1); 
                                         Stack[i2].alignHorizontal = AbilsListButtons[ClickOnAbilIndex].alignHorizontal;
                                         Stack[i2].alignHorizontal *= 1.025f;
                                         Stack[i2].YPercentOffset = AbilsListButtons[ClickOnAbilIndex].YPercentOffset;
