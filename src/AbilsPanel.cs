@@ -58,8 +58,8 @@ public class AbilsPanel : MonoBehaviour {
                     // RestoreAbilsCount is the slot's total: each pass adds one point's stack, as
                     // CallUseRestand does, until the slot holds that total.
                     AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.RestoreAbils[i];
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
+                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
                     AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
@@ -103,7 +103,7 @@ public class AbilsPanel : MonoBehaviour {
         float abilCount = AWE_trueGlobal.abilsCountPick[type];
         // Each GradesCur[1] level adds 10% to the units per stack, so a base of 10 at level 3
         // gives 13.
-        abilCount += (float)(abilCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+        abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
 
         for (int i = 0; i < AbilsWindow.MaxStacks; i++)
         {
@@ -113,7 +113,7 @@ public class AbilsPanel : MonoBehaviour {
                 // must already include the new stack before this runs. For example, with a base of
                 // 5, GradesCur[1] = 2 makes abilCount 5 + 5*0.1*2 = 6, and a slot count of 12
                 // gives index 2. If abilCount rounds to 0, this division throws.
-                AbilsListWinlink.StackPidjom[i] = (int)AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(abilCount);
+                AbilsListWinlink.StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(abilCount);
 
                 AbilsListWinlink.Stack[i].alignHorizontal    = AbilBtn[slot].alignHorizontal;
                 AbilsListWinlink.Stack[i].YPercentOffset = 0.03f;
@@ -199,8 +199,8 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
                     AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
@@ -218,8 +218,8 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
                     AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
@@ -399,8 +399,8 @@ public class AbilsPanel : MonoBehaviour {
                     if (abilID < AWE_trueGlobal.emptySlotTexture)
                     {
 
-                        float abilsCount = (float)AWE_trueGlobal.abilsCountPick[abilID];
-                        abilsCount += (float)(abilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                        float abilsCount = AWE_trueGlobal.abilsCountPick[abilID];
+                        abilsCount += abilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
                         if (AWE_trueGlobal.SelectedAbilsCount7[i] > 0)
                         {
                             // Removing a stack gives back one point and hides the stack with the
