@@ -58,9 +58,9 @@ public class AbilsPanel : MonoBehaviour {
                     // RestoreAbilsCount is the slot's total: each pass adds one point's stack, as
                     // CallUseRestand does, until the slot holds that total.
                     AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.RestoreAbils[i];
-                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
-                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
@@ -199,9 +199,9 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
@@ -218,9 +218,9 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += xabilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
