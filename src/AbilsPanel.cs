@@ -134,16 +134,16 @@ public class AbilsPanel : MonoBehaviour {
     public void CallRand()
     {
         CallClear();
-        int abilsCount = AWE_trueGlobal.CurrentAbilPoints;
+        int restPoints = AWE_trueGlobal.CurrentAbilPoints;
 
         bool emodzi = false;
         int currSlot = 0;
         // Each pass uses up one point from the local copy of the budget, whether or not a slot
         // gets filled. With few open abilities, some slots may stay empty.
         for (int i = 0 ; i < AWE_trueGlobal.SLOTS; i++)
-            if (abilsCount > 0)
+            if (restPoints > 0)
             {
-                abilsCount--;
+                restPoints--;
                 if (AWE_trueGlobal.SelectedAbilsType7[currSlot] == AWE_trueGlobal.emptySlotTexture)
                 {
                     int putedAbilsID = -1;
