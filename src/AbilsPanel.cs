@@ -325,7 +325,7 @@ public class AbilsPanel : MonoBehaviour {
     /// </summary>
     public void UpdateAbilsTexturesAndCount()
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
         {
             if (AWE.Freemium && i >= 2 && i <= 4)
                 AbilBtn[i].GetComponent<AWE_gui>().OriginalColor = AbilBtn[5].GetComponent<AWE_gui>().OriginalColor;
@@ -379,7 +379,7 @@ public class AbilsPanel : MonoBehaviour {
     {
         // A click on the back button is passed on to the slot button as a remote action, so both
         // layers act as one button.
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
             if (AbilBtnBack[i].Action)
             {
                 AbilBtn[i].RemoteAction = true;
@@ -391,7 +391,7 @@ public class AbilsPanel : MonoBehaviour {
         if (AbilsListlink.isVisible)
         {
 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
                 if (AbilBtn[i].Action)
                 {
                     int abilID = AWE_trueGlobal.SelectedAbilsType7[i];
@@ -453,7 +453,7 @@ public class AbilsPanel : MonoBehaviour {
         }
         else
         {
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
                 if (AbilBtn[i].Action)
                 {
                     // A click on an empty or filled slot opens the list. A click on the paid slot
