@@ -372,7 +372,7 @@ public AWE_guiProc_button DisableFirstMission;
 							
 							// Screens wider than 2:1 get their own arrow X. For example, 2400x1080
 							// gives 2.22, which uses -0.66 instead of -0.76.
-							bool wideSCR = ((float)Screen.width/(float)Screen.height) > 2.0f;
+							bool wideSCR = ((float)Screen.width/Screen.height) > 2.0f;
 							
 							Arrow.alignHorizontal = wideSCR?-0.66f:-0.76f;
 							Arrow.alignVertical = 0;
@@ -466,7 +466,7 @@ public AWE_guiProc_button DisableFirstMission;
 							
 								ReqireArrow = true;
 							
-								bool wideSCR = ((float)Screen.width/(float)Screen.height) > 2.0f;
+								bool wideSCR = ((float)Screen.width/Screen.height) > 2.0f;
 							
 								Arrow.alignHorizontal = wideSCR?-0.66f:-0.76f;
 								Arrow.alignVertical = 0;
@@ -500,7 +500,7 @@ public AWE_guiProc_button DisableFirstMission;
 						
 								ReqireArrow = true;
 								
-								bool wideSCR = ((float)Screen.width/(float)Screen.height) > 2.0f;
+								bool wideSCR = ((float)Screen.width/Screen.height) > 2.0f;
 							
 								Arrow.alignHorizontal = wideSCR?-0.47f:-0.57f;
 								Arrow.alignVertical = 0;
