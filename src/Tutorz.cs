@@ -345,7 +345,7 @@ public AWE_guiProc_button DisableFirstMission;
 						} 
 						
 						//2-ой шаг - Задаём выбор способности Миной
-						else if (AWE_trueGlobal.SelectedAbilsType7[0] == 24)
+						else if (AWE_trueGlobal.SelectedAbilsType7[0] == AWE_trueGlobal.emptySlotTexture)
 						{
 							A_menu_map.TrenerOverlay = 58;
 							
