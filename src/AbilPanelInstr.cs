@@ -21,7 +21,7 @@ public class AbilPanelInstr : MonoBehaviour {
 			if(bl_oneTime){
 				bl_oneTime = false;
 				Bound.localRotation = new Quaternion(Bound.localRotation.x,0,Bound.localRotation.z,Bound.localRotation.w);
-				// Reads Bound after line 41 rewrote it, so this copies Bound's new x, z and w.
+				// Reads Bound after the line above rewrote it, so this copies Bound's new x, z and w.
 				gameObject.transform.localRotation = new Quaternion(Bound.localRotation.x,1,Bound.localRotation.z,Bound.localRotation.w);
 			}
 
