@@ -572,12 +572,12 @@ public class AbilsPanel2 : MonoBehaviour {
 		}
 		
 		//	для отображения прогресс бара с абилками -----------		
-		int TrueRank = AWE_trueGlobal.OpenedAbilPoints + AWE_trueGlobal.GradesCur[3];
+		int totalPoints = AWE_trueGlobal.OpenedAbilPoints + AWE_trueGlobal.GradesCur[3];
 		// Both progress bar arrays are indexed by point totals. The EMPTY array needs an entry for
-		// every possible TrueRank, while the fill index is capped at 12.
-		AbilsBar_CUR.texture =  AMM.ProgressBARAbilsEMPTY[TrueRank];
+		// every possible totalPoints, while the fill index is capped at 12.
+		AbilsBar_CUR.texture =  AMM.ProgressBARAbilsEMPTY[totalPoints];
 		
-		int FillnessAbils = TrueRank - AWE_trueGlobal.CurrentAbilPoints2;
+		int FillnessAbils = totalPoints - AWE_trueGlobal.CurrentAbilPoints2;
 		if (FillnessAbils > 12){FillnessAbils = 12;}
 		AbilsBar_LIM.texture =   AMM.ProgressBARAbils[FillnessAbils]; 
 	}
