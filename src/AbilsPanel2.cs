@@ -49,9 +49,9 @@ public class AbilsPanel2 : MonoBehaviour {
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
 					AWE_trueGlobal.SelectedAbilsType27[t]	= AWE_trueGlobal.RestoreAbils[t];
-					float sheetCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[t]];
-					sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
-					AWE_trueGlobal.SelectedAbilsCount27[t]	+= Mathf.RoundToInt(sheetCount);
+					float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[t]];
+					abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
+					AWE_trueGlobal.SelectedAbilsCount27[t]	+= Mathf.RoundToInt(abilCount);
 					
 					AddStack(t,AWE_trueGlobal.SelectedAbilsType27[t]);
 					
@@ -99,8 +99,8 @@ public class AbilsPanel2 : MonoBehaviour {
 		// Every pick adds a stack of abilsCountPick[type] raised 10% per level of GradesCur[1];
 		// with base 10 and level 2 that is 10 + 10*0.1*2 = 12. The same formula appears in
 		// CallRand, CallUseRestand and Update and must stay identical in all of them.
-		float sheetCount = AWE_trueGlobal.abilsCountPick[type];
-		sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
+		float abilCount = AWE_trueGlobal.abilsCountPick[type];
+		abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
 		
 		// Only the first hidden stack out of the twelve is used; when all twelve are visible,
 		// nothing is shown but the count still changes.
@@ -112,7 +112,7 @@ public class AbilsPanel2 : MonoBehaviour {
 				// each stack records which pick it came from. Update removes the highest one
 				// first, so undo runs in last-added order.
 				AbilsListWinlink.StackPidjom[i] = 
-				AWE_trueGlobal.SelectedAbilsCount27[slot] / Mathf.RoundToInt(sheetCount);
+				AWE_trueGlobal.SelectedAbilsCount27[slot] / Mathf.RoundToInt(abilCount);
 				
 				
 				AbilsListWinlink.Stack[i].alignHorizontal = AbilBtn[slot].alignHorizontal;
@@ -210,10 +210,10 @@ public class AbilsPanel2 : MonoBehaviour {
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
-					float sheetCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType27[t]];
-					sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
+					float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType27[t]];
+					abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
 		
-					AWE_trueGlobal.SelectedAbilsCount27[t]+=Mathf.RoundToInt(sheetCount);
+					AWE_trueGlobal.SelectedAbilsCount27[t]+=Mathf.RoundToInt(abilCount);
 					
 					AddStack(t,AWE_trueGlobal.SelectedAbilsType27[t]);
 				
@@ -240,10 +240,10 @@ public class AbilsPanel2 : MonoBehaviour {
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
-					float sheetCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType27[t]];
-					sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
+					float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType27[t]];
+					abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
 		
-					AWE_trueGlobal.SelectedAbilsCount27[t]+=Mathf.RoundToInt(sheetCount);
+					AWE_trueGlobal.SelectedAbilsCount27[t]+=Mathf.RoundToInt(abilCount);
 					
 					AddStack(t,AWE_trueGlobal.SelectedAbilsType27[t]);
 				
@@ -427,14 +427,14 @@ public class AbilsPanel2 : MonoBehaviour {
 					Debug.Log(type);
 					if(type<24)
 					{
-						float sheetCount = AWE_trueGlobal.abilsCountPick[type];
-						sheetCount = sheetCount + sheetCount*0.1f * AWE_trueGlobal.GradesCur[1];
+						float abilCount = AWE_trueGlobal.abilsCountPick[type];
+						abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
 						
 						// Each tap removes one pick and refunds one point. The slot returns to
 						// empty only when its count reaches zero exactly.
 						if(AWE_trueGlobal.SelectedAbilsCount27[i]>0)
 						{
-							AWE_trueGlobal.SelectedAbilsCount27[i] -= Mathf.RoundToInt(sheetCount);
+							AWE_trueGlobal.SelectedAbilsCount27[i] -= Mathf.RoundToInt(abilCount);
 							AWE_trueGlobal.CurrentAbilPoints2++;
 							
 							float findPidjom = -1;
