@@ -460,8 +460,8 @@ public class A_menu_map : MonoBehaviour {
 		Color[] pixels = sourceTex.GetPixels(0, 0, sourceTex.width, sourceTex.height);
 		Texture2D result = new Texture2D(h, w);
 		for(int i=0;i<h*w;i++){
-			int row = Mathf.FloorToInt((float)i/(float)w);
-			int col = Mathf.FloorToInt((float)i-(float)(row*w));
+			int row = Mathf.FloorToInt((float)i/w);
+			int col = Mathf.FloorToInt((float)i-row*w);
 			if(r*r >= (col-cx)*(col-cx)+(row-cy)*(row-cy)){
 				result.SetPixel(col, row, pixels[i]);
 			}else{
@@ -656,9 +656,7 @@ public class A_menu_map : MonoBehaviour {
 						}
 				}
 
-		bool isVis = true;
-		
-		MusicMute.SetCheced(isVis);
+		MusicMute.SetCheced(true);
 
 		OnceShow_Store = false;
 		
@@ -1110,8 +1108,8 @@ public class A_menu_map : MonoBehaviour {
 					bool isEn = false;
 		
 					for (int t=0; t<AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected].Length; t++) {
-						int ztt = AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][t];
-						if(ztt>=0) isEn = true;
+						int enemyAbil = AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][t];
+						if(enemyAbil>=0) isEn = true;
 					}
 					// Points 0 and 1 never show the enemy skills.
 					if(A_MapPoints.PointSelected<2) isEn=false;
@@ -1265,8 +1263,8 @@ public class A_menu_map : MonoBehaviour {
 				
 				// If no point was spent, the loadout is cleared and filled at random. Otherwise
 				// the remaining points are used. Then the play button fires on its own.
-				int sss = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
-				if(AWE_trueGlobal.CurrentAbilPoints==sss){
+				int allPoints = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
+				if(AWE_trueGlobal.CurrentAbilPoints==allPoints){
 					Win_AbilDownPanel.GetComponent<AbilsPanel>().CallClear();
 					Win_AbilDownPanel.GetComponent<AbilsPanel>().CallRand();
 				}else{
@@ -1286,7 +1284,7 @@ public class A_menu_map : MonoBehaviour {
 			
 			// The play button pulses only when all points are spent and it is enabled. The pulse
 			// is cos(blink * 10) * 0.3 added to each channel. blink wraps at PI2.
-			if(AWE_trueGlobal.CurrentAbilPoints!=0 || AWE_trueGlobal.SelectedAbilsType7[0]==24 || PlayButton.Enabled == false){
+			if(AWE_trueGlobal.CurrentAbilPoints!=0 || AWE_trueGlobal.SelectedAbilsType7[0]==AWE_trueGlobal.emptySlotTexture || PlayButton.Enabled == false){
 				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.65f,0.8f,0.38f,0.5f);
 			}else{
 				
@@ -1294,8 +1292,8 @@ public class A_menu_map : MonoBehaviour {
 				if(blink>AWE.PI2){
 					blink-= AWE.PI2;
 				}
-				float ss = AWE.RADcos(blink*10f)*0.3f;
-				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.55f+ss,0.7f+ss,0.28f+ss,0.5f);
+				float pulse = AWE.RADcos(blink*10f)*0.3f;
+				PlayButton.GetComponent<AWE_gui>().OriginalColor = new Color(0.55f+pulse,0.7f+pulse,0.28f+pulse,0.5f);
 			}
 			
 			if(Store.isVisible == false && AWE.Freemium == true){
@@ -1325,7 +1323,7 @@ public class A_menu_map : MonoBehaviour {
 						
 						// The chosen skill counts are copied before the match so they can be
 						// restored afterwards.
-						for(int i=0;i<7;i++){
+						for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 							AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 							AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 						}
@@ -1350,7 +1348,7 @@ public class A_menu_map : MonoBehaviour {
 									
 									AWE.SetRenderMode(3);
 									
-									for(int i=0;i<7;i++){
+									for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 										AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 										AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 									}
@@ -1368,7 +1366,7 @@ public class A_menu_map : MonoBehaviour {
 								
 								AWE.SetRenderMode(3);
 								
-								for(int i=0;i<7;i++){
+								for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 									AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 									AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 								}
@@ -1379,7 +1377,7 @@ public class A_menu_map : MonoBehaviour {
 							
 							// Reports each chosen skill type. j runs to 24 to match the length of
 							// Abil_type.
-							for (int i = 0; i < 7; i++) {
+							for (int i = 0; i < AWE_trueGlobal.SLOTS; i++) {
 							for (int j=0; j<24; j++) {
 									if (AWE_trueGlobal.SelectedAbilsType7 [i] == j) {
 										if(AWE_trueGlobal.MapMenuMode == 0)
@@ -1409,7 +1407,7 @@ public class A_menu_map : MonoBehaviour {
 							
 							AWE.SetRenderMode(3);
 							
-							for(int i=0;i<7;i++){
+							for(int i=0;i<AWE_trueGlobal.SLOTS;i++){
 								AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCount7[i];
 								AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCount27[i];
 							}
@@ -1578,13 +1576,13 @@ public class A_menu_map : MonoBehaviour {
 		
 		// The empty bar is indexed by the total points and the filled bar by the points spent,
 		// capped at 12. ProgressBARAbils needs at least 13 entries.
-		int sss2 = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
+		int totalPoints = AWE_trueGlobal.OpenedAbilPoints+AWE_trueGlobal.GradesCur[3];
 		
-		AbilsBar_CUR.texture = ProgressBARAbilsEMPTY[sss2];
-		int among = sss2-AWE_trueGlobal.CurrentAbilPoints;
-		if(among>12) among=12;
+		AbilsBar_CUR.texture = ProgressBARAbilsEMPTY[totalPoints];
+		int spentPoints = totalPoints-AWE_trueGlobal.CurrentAbilPoints;
+		if(spentPoints>12) spentPoints=12;
 		
-		AbilsBar_LIM.texture = ProgressBARAbils[among];
+		AbilsBar_LIM.texture = ProgressBARAbils[spentPoints];
 
 		if (AWE_trueGlobal.MapMenuMode == 0) {
 

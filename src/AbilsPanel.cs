@@ -58,9 +58,9 @@ public class AbilsPanel : MonoBehaviour {
                     // RestoreAbilsCount is the slot's total: each pass adds one point's stack, as
                     // CallUseRestand does, until the slot holds that total.
                     AWE_trueGlobal.SelectedAbilsType7[i] = AWE_trueGlobal.RestoreAbils[i];
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.RestoreAbils[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
@@ -103,7 +103,7 @@ public class AbilsPanel : MonoBehaviour {
         float abilCount = AWE_trueGlobal.abilsCountPick[type];
         // Each GradesCur[1] level adds 10% to the units per stack, so a base of 10 at level 3
         // gives 13.
-        abilCount += (float)(abilCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+        abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
 
         for (int i = 0; i < AbilsWindow.MaxStacks; i++)
         {
@@ -113,7 +113,7 @@ public class AbilsPanel : MonoBehaviour {
                 // must already include the new stack before this runs. For example, with a base of
                 // 5, GradesCur[1] = 2 makes abilCount 5 + 5*0.1*2 = 6, and a slot count of 12
                 // gives index 2. If abilCount rounds to 0, this division throws.
-                AbilsListWinlink.StackPidjom[i] = (int)AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(abilCount);
+                AbilsListWinlink.StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(abilCount);
 
                 AbilsListWinlink.Stack[i].alignHorizontal    = AbilBtn[slot].alignHorizontal;
                 AbilsListWinlink.Stack[i].YPercentOffset = 0.03f;
@@ -134,16 +134,16 @@ public class AbilsPanel : MonoBehaviour {
     public void CallRand()
     {
         CallClear();
-        int abilsCount = AWE_trueGlobal.CurrentAbilPoints;
+        int restPoints = AWE_trueGlobal.CurrentAbilPoints;
 
         bool emodzi = false;
         int currSlot = 0;
         // Each pass uses up one point from the local copy of the budget, whether or not a slot
         // gets filled. With few open abilities, some slots may stay empty.
         for (int i = 0 ; i < AWE_trueGlobal.SLOTS; i++)
-            if (abilsCount > 0)
+            if (restPoints > 0)
             {
-                abilsCount--;
+                restPoints--;
                 if (AWE_trueGlobal.SelectedAbilsType7[currSlot] == AWE_trueGlobal.emptySlotTexture)
                 {
                     int putedAbilsID = -1;
@@ -199,9 +199,9 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
@@ -218,9 +218,9 @@ public class AbilsPanel : MonoBehaviour {
                 {
                     AWE_trueGlobal.CurrentAbilPoints--;
 
-                    float xabilsCount = (float)AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
-                    xabilsCount += (float)(xabilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
-                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(xabilsCount);
+                    float abilCount = AWE_trueGlobal.abilsCountPick[AWE_trueGlobal.SelectedAbilsType7[i]];
+                    abilCount += abilCount * 0.1f * AWE_trueGlobal.GradesCur[1];
+                    AWE_trueGlobal.SelectedAbilsCount7[i] += Mathf.RoundToInt(abilCount);
                     AddStack(i, AWE_trueGlobal.SelectedAbilsType7[i]);
                     if (AWE_trueGlobal.CurrentAbilPoints == 0) break;
                 }
@@ -325,7 +325,7 @@ public class AbilsPanel : MonoBehaviour {
     /// </summary>
     public void UpdateAbilsTexturesAndCount()
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
         {
             if (AWE.Freemium && i >= 2 && i <= 4)
                 AbilBtn[i].GetComponent<AWE_gui>().OriginalColor = AbilBtn[5].GetComponent<AWE_gui>().OriginalColor;
@@ -379,7 +379,7 @@ public class AbilsPanel : MonoBehaviour {
     {
         // A click on the back button is passed on to the slot button as a remote action, so both
         // layers act as one button.
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
             if (AbilBtnBack[i].Action)
             {
                 AbilBtn[i].RemoteAction = true;
@@ -391,7 +391,7 @@ public class AbilsPanel : MonoBehaviour {
         if (AbilsListlink.isVisible)
         {
 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
                 if (AbilBtn[i].Action)
                 {
                     int abilID = AWE_trueGlobal.SelectedAbilsType7[i];
@@ -399,8 +399,8 @@ public class AbilsPanel : MonoBehaviour {
                     if (abilID < AWE_trueGlobal.emptySlotTexture)
                     {
 
-                        float abilsCount = (float)AWE_trueGlobal.abilsCountPick[abilID];
-                        abilsCount += (float)(abilsCount * 0.1f * (float)AWE_trueGlobal.GradesCur[1]);
+                        float abilsCount = AWE_trueGlobal.abilsCountPick[abilID];
+                        abilsCount += abilsCount * 0.1f * AWE_trueGlobal.GradesCur[1];
                         if (AWE_trueGlobal.SelectedAbilsCount7[i] > 0)
                         {
                             // Removing a stack gives back one point and hides the stack with the
@@ -453,7 +453,7 @@ public class AbilsPanel : MonoBehaviour {
         }
         else
         {
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
                 if (AbilBtn[i].Action)
                 {
                     // A click on an empty or filled slot opens the list. A click on the paid slot

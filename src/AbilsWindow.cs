@@ -54,7 +54,7 @@ public class AbilsWindow : MonoBehaviour
 				  AWE_trueGlobal.SelectedAbilsType7[5] == i ||
 				  AWE_trueGlobal.SelectedAbilsType7[6] == i)
 				{
-					float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+					float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 					// Charges per pick grow by 10% of the base per grade level: base 5 at grade 2
 					// gives 5 + 0.5*2 = 6.
 					defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
@@ -67,7 +67,7 @@ public class AbilsWindow : MonoBehaviour
 				{
 					if (AWE_trueGlobal.ProfileOpenedAbilities[i])
 					{
-						float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+						float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 						defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 						AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
 						(AbilsCostOrCount[i]).Refreh_Text_Lang();
@@ -89,7 +89,7 @@ public class AbilsWindow : MonoBehaviour
 			{
 				if (AWE_trueGlobal.ProfileOpenedAbilities[i])
 				{
-					float defCount1 = (float)AWE_trueGlobal.abilsCountPick[i];
+					float defCount1 = AWE_trueGlobal.abilsCountPick[i];
 					defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 					AbilsCostOrCount[i].TextLANG[AWE.LANG] = Mathf.RoundToInt(defCount1).ToString();
 					(AbilsCostOrCount[i]).Refreh_Text_Lang();
@@ -192,26 +192,26 @@ public class AbilsWindow : MonoBehaviour
 				SelectedAbil.SetVisible(true);
 				LockedSelected = -1;
 				bool droped = false;
-				int phase2 = -1;
+				int slot = -1;
 				// Local multiplayer uses only the first five slots; otherwise all seven.
 				for (int i = 0; i < (AWE_trueGlobal.LocalMP ? 5 : 7); i++)
 				{
 					if (AWE_trueGlobal.SelectedAbilsType7[i] == ClickOnAbilIndex)
 					{
-						phase2 = i;
+						slot = i;
 					}
 				}
 				// Clicking an ability that is already slotted adds another pick's worth of charges
 				// to that slot, costing one ability point via DecreaseAbil.
-				if (phase2 != -1)
+				if (slot != -1)
 				{
 					if (menuMapLink.DecreaseAbil())
 					{
 						droped = true;
 
-						float defCount1 = (float)AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+						float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
 						defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
-						AWE_trueGlobal.SelectedAbilsCount7[phase2] += Mathf.RoundToInt(defCount1);
+						AWE_trueGlobal.SelectedAbilsCount7[slot] += Mathf.RoundToInt(defCount1);
 						abilpanelLink.UpdateAbilsTexturesAndCount();
 
 						//Stack
@@ -222,13 +222,13 @@ public class AbilsWindow : MonoBehaviour
 								// StackPidjom is how many picks the slot now holds, e.g. 18
 								// charges / 6 per pick = 3; it raises the flying icon's target
 								// height.
-								StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[phase2] / Mathf.RoundToInt(defCount1);
+								StackPidjom[i] = AWE_trueGlobal.SelectedAbilsCount7[slot] / Mathf.RoundToInt(defCount1);
 								Stack[i].alignHorizontal = AbilsListButtons[ClickOnAbilIndex].alignHorizontal * 1.025f;
 								Stack[i].YPercentOffset = AbilsListButtons[ClickOnAbilIndex].YPercentOffset - 0.005f;
 								Stack[i].alignVertical = AbilsListButtons[ClickOnAbilIndex].alignVertical;
 								Stack[i].GetComponent<GUITexture>().texture = abilpanelLink.ABIL[ClickOnAbilIndex];
 								Stack[i].SetVisible(true);
-								StackTarget[i] = abilpanelLink.AbilBtn[phase2];
+								StackTarget[i] = abilpanelLink.AbilBtn[slot];
 								break;
 							}
 						}
@@ -240,14 +240,14 @@ public class AbilsWindow : MonoBehaviour
 					{
 						// Slot type 24 marks an empty slot; the first empty one in range takes the
 						// ability and the loop stops.
-						if (AWE_trueGlobal.SelectedAbilsType7[i] == 24)
+						if (AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.emptySlotTexture)
 						{
 							if (menuMapLink.DecreaseAbil())
 							{
 								droped = true;
 
 								AWE_trueGlobal.SelectedAbilsType7[i] = ClickOnAbilIndex;
-								float defCount1 = (float)AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
+								float defCount1 = AWE_trueGlobal.abilsCountPick[ClickOnAbilIndex];
 								defCount1 += (defCount1 * 0.1f) * AWE_trueGlobal.GradesCur[1];
 								AWE_trueGlobal.SelectedAbilsCount7[i] = Mathf.RoundToInt(defCount1);
 								abilpanelLink.UpdateAbilsTexturesAndCount();
@@ -297,25 +297,25 @@ public class AbilsWindow : MonoBehaviour
 				// Locked abilities show the shared description row stored after the last ability
 				// (index AbilsCount).
 				HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[AWE_trueGlobal.AbilsCount + (AWE.LANG * (AWE_trueGlobal.AbilsCount + 1))][1];
-				int teamSizeOfTheSoftParentNOOBS = -1;
+				int unlockLevel = -1;
 				// Looks up which of the first 60 tournament rows lists this ability; the row
 				// number (t + 1) replaces "99" in the description.
 				for (int t = 0; t < 60; t++)
 				{
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][0]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][1]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][2]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][3]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
-					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][4]) { teamSizeOfTheSoftParentNOOBS = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][0]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][1]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][2]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][3]) { unlockLevel = t + 1; break; }
+					if (ClickOnAbilIndex == AWE_trueGlobal.TournamentAbils[t][4]) { unlockLevel = t + 1; break; }
 				}
 
 				// Abilities 16, 18, 19 and 20 get the value 7 when freemium options are off,
 				// overriding the tournament lookup.
 				if (ClickOnAbilIndex == 16 || ClickOnAbilIndex == 18 || ClickOnAbilIndex == 19 || ClickOnAbilIndex == 20)
-				{ if (!AWE_trueGlobal.FreemiumOptions) teamSizeOfTheSoftParentNOOBS = 7; }
-				if (teamSizeOfTheSoftParentNOOBS != -1)
+				{ if (!AWE_trueGlobal.FreemiumOptions) unlockLevel = 7; }
+				if (unlockLevel != -1)
 				{
-					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", teamSizeOfTheSoftParentNOOBS.ToString());
+					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", unlockLevel.ToString());
 					if (!AWE_trueGlobal.FreemiumOptions)
 						HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Substring(0, HintAbilDesc.TextLANG[AWE.LANG].IndexOf("~"));
 					HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("~", "\n");
