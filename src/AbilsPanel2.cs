@@ -39,12 +39,12 @@ public class AbilsPanel2 : MonoBehaviour {
 		// to its restored count or none are left; twenty passes over seven slots bound the loop.
 		for(int i=0; i<20; i++)
 		{
-			for(int t=0; t<7; t++)
+			for(int t=0; t<AWE_trueGlobal.SLOTS; t++)
 			{
 				// Slot type values: below 24 is a real ability, 24 is an open empty slot, 25 is
 				// closed, 26 is locked by grade, and 1000 is the first locked slot, which opens
 				// the store. Anything of 24 or above is skipped here.
-				if(AWE_trueGlobal.RestoreAbils[t]<24 && AWE_trueGlobal.CurrentAbilPoints2>0 && AWE_trueGlobal.SelectedAbilsCount27[t]<AWE_trueGlobal.RestoreAbilsCount[t])
+				if(AWE_trueGlobal.RestoreAbils[t]<AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.CurrentAbilPoints2>0 && AWE_trueGlobal.SelectedAbilsCount27[t]<AWE_trueGlobal.RestoreAbilsCount[t])
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
@@ -140,13 +140,13 @@ public class AbilsPanel2 : MonoBehaviour {
 		bool used = false;
 		
 		int slotIndex = 0;
-		for(int i=0; i<7; i++)
+		for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 		{
 			if(restPoints>0)
 			{
 				restPoints--;
 				
-				if(AWE_trueGlobal.SelectedAbilsType27[slotIndex]==24)
+				if(AWE_trueGlobal.SelectedAbilsType27[slotIndex]==AWE_trueGlobal.emptySlotTexture)
 				{
 					int rndFind = -1;
 					
@@ -155,13 +155,13 @@ public class AbilsPanel2 : MonoBehaviour {
 					// changes rnd.
 					for(int d=0;d<30;d++)
 					{
-						int rnd = Random.Range(0,24);
+						int rnd = Random.Range(0,AWE_trueGlobal.emptySlotTexture);
 						
 						// When PointSelected is 0, only ability 0 can be picked.
 						if(A_MapPoints.PointSelected==0)
 							rnd = 0; //статус квес только первый опыт в абилке может быть
 						
-						if(rnd==24)
+						if(rnd==AWE_trueGlobal.emptySlotTexture)
 							rnd = 0;
 						
 						if(AWE_trueGlobal.ProfileOpenedAbilities[rnd] || (used && rnd<8))
@@ -177,7 +177,7 @@ public class AbilsPanel2 : MonoBehaviour {
 						// A type already present in another slot is dropped rather than drawn
 						// again, and slotIndex does not move on. Because of this, fewer slots can
 						// end up filled than points would allow.
-						for(int d=0;d<7;d++)
+						for(int d=0;d<AWE_trueGlobal.SLOTS;d++)
 						{
 							if(AWE_trueGlobal.SelectedAbilsType27[d]==rndFind)
 							{
@@ -196,7 +196,7 @@ public class AbilsPanel2 : MonoBehaviour {
 				else
 					slotIndex++;
 	
-				if(slotIndex>=7)
+				if(slotIndex>=AWE_trueGlobal.SLOTS)
 					break;
 			}
 		}
@@ -204,9 +204,9 @@ public class AbilsPanel2 : MonoBehaviour {
 		
 		for(int i=0; i<20; i++)
 		{
-			for(int t=0; t<7; t++)
+			for(int t=0; t<AWE_trueGlobal.SLOTS; t++)
 			{
-				if(AWE_trueGlobal.SelectedAbilsType27[t]<24 && AWE_trueGlobal.CurrentAbilPoints2>0)
+				if(AWE_trueGlobal.SelectedAbilsType27[t]<AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.CurrentAbilPoints2>0)
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
@@ -234,9 +234,9 @@ public class AbilsPanel2 : MonoBehaviour {
 	{
 		for(int i=0; i<20; i++)
 		{
-			for(int t=0; t<7; t++)
+			for(int t=0; t<AWE_trueGlobal.SLOTS; t++)
 			{
-				if(AWE_trueGlobal.SelectedAbilsType27[t]<24 && AWE_trueGlobal.CurrentAbilPoints2>0)
+				if(AWE_trueGlobal.SelectedAbilsType27[t]<AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.CurrentAbilPoints2>0)
 				{
 					AWE_trueGlobal.CurrentAbilPoints2--;
 					
@@ -274,14 +274,14 @@ public class AbilsPanel2 : MonoBehaviour {
 		bool used = false;
 		int useSlotForMMCore = 1;
 		
-		for(int i=0; i<7; i++)
+		for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 		{
 			// used is always false here, so only the first SlotsOpened slots start as open (24);
 			// the rest start as closed (25).
 			if(i<AWE_trueGlobal.SlotsOpened || (used && i<useSlotForMMCore))
-				AWE_trueGlobal.SelectedAbilsType27[i]=24;
+				AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 			else
-				AWE_trueGlobal.SelectedAbilsType27[i]=25;
+				AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture;
 			
 			
 			if(AWE.Freemium)
@@ -289,59 +289,59 @@ public class AbilsPanel2 : MonoBehaviour {
 				if(i==2)
 				{
 					if(AWE_trueGlobal.GradesCur[0] >= 1)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				if(i==3)
 				{
 					if(AWE_trueGlobal.GradesCur[0] >= 2)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				if(i==4)
 				{
 					if(AWE_trueGlobal.GradesCur[0] >= 3)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				if(i==5)
 				{
 					if(AWE_trueGlobal.GradesCur[0] >= 4)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				if(i==6)
 				{
 					if(AWE_trueGlobal.GradesCur[0] == 5)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				// The first grade-locked slot after an open one becomes 1000, the store entry
 				// point. Its i-1 index is safe because slot 0 is always open: SlotsOpened is at
 				// least 1 (LOAD turns a saved 0 into 1).
-				if(AWE_trueGlobal.SelectedAbilsType27[i] > 24 && AWE_trueGlobal.SelectedAbilsType27[i-1]<=24)
-					AWE_trueGlobal.SelectedAbilsType27[i]=1000;
+				if(AWE_trueGlobal.SelectedAbilsType27[i] > AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType27[i-1]<=AWE_trueGlobal.emptySlotTexture)
+					AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture3;
 			}
 			else
 			{
 				if(i==5)
 				{
 					if(AWE_trueGlobal.GradesCur[0] >= 1)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 				if(i==6)
 				{
 					if(AWE_trueGlobal.GradesCur[0] == 2)
-						AWE_trueGlobal.SelectedAbilsType27[i]=24;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.emptySlotTexture;
 					else
-						AWE_trueGlobal.SelectedAbilsType27[i]=26;
+						AWE_trueGlobal.SelectedAbilsType27[i]=AWE_trueGlobal.lockSlotTexture2;
 				}
 			}
 			
@@ -355,7 +355,7 @@ public class AbilsPanel2 : MonoBehaviour {
 	
 	public void UpdateAbilsTexturesAndCount	()
 	{
-		for(int i=0; i<7; i++)
+		for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 		{
 			
 			if(AWE.Freemium && i>=2 && i<=4)
@@ -364,21 +364,21 @@ public class AbilsPanel2 : MonoBehaviour {
 			
 			// 26 and 1000 hide the button here. The 1000 branch below makes it visible again, so
 			// only 26 stays hidden.
-			AbilBtn[i].SetVisible (!(AWE_trueGlobal.SelectedAbilsType27[i]>25));
+			AbilBtn[i].SetVisible (!(AWE_trueGlobal.SelectedAbilsType27[i]>AWE_trueGlobal.lockSlotTexture));
 			
-			if(AWE_trueGlobal.SelectedAbilsType27[i]<=24)
+			if(AWE_trueGlobal.SelectedAbilsType27[i]<=AWE_trueGlobal.emptySlotTexture)
 				AbilBtn[i].GetComponent<GUITexture>().texture = ABIL[24];
-			else if (AWE_trueGlobal.SelectedAbilsType27[i]==25)
+			else if (AWE_trueGlobal.SelectedAbilsType27[i]==AWE_trueGlobal.lockSlotTexture)
 				AbilBtn[i].GetComponent<GUITexture>().texture = ABIL[25];
-			else if(AWE_trueGlobal.SelectedAbilsType27[i]==1000)
+			else if(AWE_trueGlobal.SelectedAbilsType27[i]==AWE_trueGlobal.lockSlotTexture3)
 			{
 				AbilBtn[i].SetVisible(true);
 				AbilBtn[i].GetComponent<GUITexture>().texture = ABIL[25];
 			}
 			
 			// The back button and the count show only for slots holding a real ability.
-			AbilBtnBack[i].SetVisible(!(AWE_trueGlobal.SelectedAbilsType27[i]>=24));			
-			AbilCount[i].SetVisible(!(AWE_trueGlobal.SelectedAbilsType27[i]>=24));
+			AbilBtnBack[i].SetVisible(!(AWE_trueGlobal.SelectedAbilsType27[i]>=AWE_trueGlobal.emptySlotTexture));			
+			AbilCount[i].SetVisible(!(AWE_trueGlobal.SelectedAbilsType27[i]>=AWE_trueGlobal.emptySlotTexture));
 			
 			if(AbilsListlink.isVisible)
 			{
@@ -405,7 +405,7 @@ public class AbilsPanel2 : MonoBehaviour {
 	
 	void Update()
 	{		
-		for (int i=0; i<7; i++)
+		for (int i=0; i<AWE_trueGlobal.SLOTS; i++)
 		{
 			if (AbilBtnBack[i].Action)
 			{
@@ -419,13 +419,13 @@ public class AbilsPanel2 : MonoBehaviour {
 		
 		if(AbilsListlink.isVisible)
 		{
-			for(int i=0; i<7; i++)
+			for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 			{
 				if(AbilBtn[i].Action)
 				{
 					int type = AWE_trueGlobal.SelectedAbilsType27[i];
 					Debug.Log(type);
-					if(type<24)
+					if(type<AWE_trueGlobal.emptySlotTexture)
 					{
 						float abilCount = AWE_trueGlobal.abilsCountPick[type];
 						abilCount = abilCount + abilCount*0.1f * AWE_trueGlobal.GradesCur[1];
@@ -460,7 +460,7 @@ public class AbilsPanel2 : MonoBehaviour {
 							}						
 							
 							if(AWE_trueGlobal.SelectedAbilsCount27[i]==0)
-								AWE_trueGlobal.SelectedAbilsType27[i] = 24;
+								AWE_trueGlobal.SelectedAbilsType27[i] = AWE_trueGlobal.emptySlotTexture;
 							
 
 							
@@ -469,7 +469,7 @@ public class AbilsPanel2 : MonoBehaviour {
 							UpdateAbilsTexturesAndCount();
 						}
 					}
-					else if(type==1000)
+					else if(type==AWE_trueGlobal.lockSlotTexture3)
 					{
 						AbilsListlink.SetVisible(false);
 						if(!Store.isVisible)
@@ -478,7 +478,7 @@ public class AbilsPanel2 : MonoBehaviour {
 							Store.GetComponent<Store_Window>().CallStore();
 						}
 					}
-					else if(type!=24 && type!=1000)
+					else if(type!=AWE_trueGlobal.emptySlotTexture && type!=AWE_trueGlobal.lockSlotTexture3)
 					{
 						AbilsListWinlink.NoAbils.SetVisible(false);
 						ClosedSlotMessage.SetVisible(true);
@@ -491,11 +491,11 @@ public class AbilsPanel2 : MonoBehaviour {
 		}
 		else
 		{
-			for(int i=0; i<7; i++)
+			for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 			{
 				if(AbilBtn[i].Action)
 				{					
-					if(AWE_trueGlobal.SelectedAbilsType27[i]<=24)
+					if(AWE_trueGlobal.SelectedAbilsType27[i]<=AWE_trueGlobal.emptySlotTexture)
 					{
 						A_menu_map.HideAllWhenCall_AbilList = true;
 						AbilsListlink.SetVisible(true);
@@ -505,7 +505,7 @@ public class AbilsPanel2 : MonoBehaviour {
 						UpdateAbilsTexturesAndCount();
 						break;
 					}
-					else if(AWE_trueGlobal.SelectedAbilsType27[i]==1000)
+					else if(AWE_trueGlobal.SelectedAbilsType27[i]==AWE_trueGlobal.lockSlotTexture3)
 					{
 						AbilsListlink.SetVisible(false);
 						if(!Store.isVisible)
@@ -565,7 +565,7 @@ public class AbilsPanel2 : MonoBehaviour {
 			}
 		}
 		
-		for(int i=0; i<7; i++)
+		for(int i=0; i<AWE_trueGlobal.SLOTS; i++)
 		{
 			AbilCount[i].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount27[i].ToString();
 			AbilCount[i].Refreh_Text_Lang();

@@ -46,8 +46,8 @@ public class AbilsWindow2 : MonoBehaviour {
     public void RefreshAbilsTexturesAndLabels(){//при покупке новых      
         // Covers all 24 list buttons. Each one shows one of three states: already in a slot
         // (Picked), unlocked (Pick) or locked (Unlock, with a purchase sound).
-        for (int i = 0; i < 24; i++){
-            if (i < 24){
+        for (int i = 0; i < AWE_trueGlobal.AbilsCount; i++){
+            if (i < AWE_trueGlobal.AbilsCount){
                 // Seven entries of SelectedAbilsType27 are checked here, but the slot-filling code
                 // below only uses the first five.
                 if (AWE_trueGlobal.SelectedAbilsType27[0] == i || AWE_trueGlobal.SelectedAbilsType27[1] == i || AWE_trueGlobal.SelectedAbilsType27[2] == i || AWE_trueGlobal.SelectedAbilsType27[3] == i || AWE_trueGlobal.SelectedAbilsType27[4] == i || AWE_trueGlobal.SelectedAbilsType27[5] == i || AWE_trueGlobal.SelectedAbilsType27[6] == i){
@@ -158,7 +158,7 @@ public class AbilsWindow2 : MonoBehaviour {
                     _UnlockLabel.SetVisible(false);
                     
                     //Сохраняю купленную абилку в памяти
-                    for (int i = 0; i < 24; i++){
+                    for (int i = 0; i < AWE_trueGlobal.AbilsCount; i++){
                         if (AWE_trueGlobal.ProfileOpenedAbilities[i]){
                             AWE.SAVE_int("Abil" + i.ToString(), 1);
                         }else{
@@ -168,7 +168,7 @@ public class AbilsWindow2 : MonoBehaviour {
                     
                     // abilsNames holds 25 rows per language, 24 abilities plus a shared
                     // locked-ability text at index 24; column 1 is the description.
-                    HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[SelectToUnlock + AWE.LANG*25][1];
+                    HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[SelectToUnlock + AWE.LANG*(AWE_trueGlobal.AbilsCount + 1)][1];
                     HintAbilDesc.Refreh_Text_Lang();
                     SelectToUnlock = -1;
                     RefreshAbilsTexturesAndLabels();
@@ -181,7 +181,7 @@ public class AbilsWindow2 : MonoBehaviour {
         //------Запускаю анимации картинок абилки при клике------
         ClickOnAbilIndex = -1;
                 
-        for (int i = 0; i < 24; i++){//чекаем все 24 кнопки меню.
+        for (int i = 0; i < AWE_trueGlobal.AbilsCount; i++){//чекаем все 24 кнопки меню.
             // If more than one button reports Action, the highest index is used.
             if (AbilsListButtons[i].Action){
                   ClickOnAbilIndex = i;
@@ -251,7 +251,7 @@ public class AbilsWindow2 : MonoBehaviour {
                     for (int i = 0; i < 5; i++) {
                         // 24 marks an empty slot. Only the first empty slot is filled, and the
                         // outer break stops any more slots from taking the same click.
-                        if (AWE_trueGlobal.SelectedAbilsType27[i] == 24) {
+                        if (AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.emptySlotTexture) {
                             if (menuMapLink.DecreaseAbil2()) {
                                 Success = true;
                                 AWE_trueGlobal.SelectedAbilsType27[i] = ClickOnAbilIndex;
@@ -294,11 +294,11 @@ public class AbilsWindow2 : MonoBehaviour {
             
             //--------Подсказка по пикнутой абилке
             //отображение имени
-            HintAbilName.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[ClickOnAbilIndex + AWE.LANG*25][0];
+            HintAbilName.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[ClickOnAbilIndex + AWE.LANG*(AWE_trueGlobal.AbilsCount + 1)][0];
             HintAbilName.Refreh_Text_Lang();
             //отображение описания
             if (AWE_trueGlobal.ProfileOpenedAbilities[ClickOnAbilIndex] || AbilRound){
-                HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[ClickOnAbilIndex + AWE.LANG*25][1];
+                HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[ClickOnAbilIndex + AWE.LANG*(AWE_trueGlobal.AbilsCount + 1)][1];
                 HintAbilDesc.Refreh_Text_Lang();
                 if (AWE.Freemium){
                     _UNLOCK.SetVisible(false);
@@ -306,7 +306,7 @@ public class AbilsWindow2 : MonoBehaviour {
                     SelectToUnlock = -1;
                 }
             }else{
-                HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[24 + AWE.LANG*25][1];
+                HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[AWE_trueGlobal.AbilsCount + AWE.LANG*(AWE_trueGlobal.AbilsCount + 1)][1];
                 //Выяснил что способность находится в турнирном наборе, выставляю описание доступности
                 int TempLV = -1;
                 // The level is the 1-based index of the first of 60 tournament rows, with five
