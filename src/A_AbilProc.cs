@@ -1142,7 +1142,7 @@ public class A_AbilProc : MonoBehaviour
 		
 		// Resets each slot's count to the start-of-match amount and records it in
 		// RestoreAbils/RestoreAbilsCount.
-		for (int c = 0; c < 7; c ++)
+		for (int c = 0; c < AWE_trueGlobal.SLOTS; c ++)
 		{
 			AWE_trueGlobal.RestoreAbils[c] = AWE_trueGlobal.SelectedAbilsType7[c];
 			AWE_trueGlobal.SelectedAbilsCount7[c] = AWE_trueGlobal.RestoreAbilsCount[c] = AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[c];  
@@ -1382,14 +1382,14 @@ public class A_AbilProc : MonoBehaviour
 		Pause_Pause.SetCheced( false);
 		AWE_trueGlobal.Pause = false;
 		
-		for (int a = 0; a < 7; a++)
+		for (int a = 0; a < AWE_trueGlobal.SLOTS; a++)
 		{
 			AbilLabel[a].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount7[a].ToString();	
 			AbilLabel[a].Refreh_Text_Lang();
 			
 			// Ability types 26 and 1000 are drawn with icon 25. Slots holding types 24 and above
 			// are hidden later in Update.
-			if (AWE_trueGlobal.SelectedAbilsType7[a] == 26 || AWE_trueGlobal.SelectedAbilsType7[a] == 1000)  {AWE_trueGlobal.SelectedAbilsType7[a] = 25;}
+			if (AWE_trueGlobal.SelectedAbilsType7[a] == AWE_trueGlobal.lockSlotTexture2 || AWE_trueGlobal.SelectedAbilsType7[a] == AWE_trueGlobal.lockSlotTexture3)  {AWE_trueGlobal.SelectedAbilsType7[a] = AWE_trueGlobal.lockSlotTexture;}
 			AbilButtons[a].GetComponent<GUITexture>().texture = ABIL[AWE_trueGlobal.SelectedAbilsType7[a]];
 		}
 		
@@ -1743,7 +1743,7 @@ public class A_AbilProc : MonoBehaviour
 			// Restoring spent abilities is offered only with FreemiumOptions. The last pressed
 			// slot wins.
 			if (AWE_trueGlobal.FreemiumOptions)
-			for(int i = 0; i < 7; i ++)
+			for(int i = 0; i < AWE_trueGlobal.SLOTS; i ++)
 			{
 				if (AbilAddButtons[i].Action)
 				{
@@ -1873,14 +1873,14 @@ public class A_AbilProc : MonoBehaviour
 			{
 				MainGameUI.SetVisible(true);
 				
-				for(int i = 0; i < 7; i ++)
+				for(int i = 0; i < AWE_trueGlobal.SLOTS; i ++)
 				{
 					
-					AbilButtons[i].SetVisible((AWE_trueGlobal.SelectedAbilsType7[i] < 24));
+					AbilButtons[i].SetVisible((AWE_trueGlobal.SelectedAbilsType7[i] < AWE_trueGlobal.emptySlotTexture));
 					AbilAddButtons[i].SetVisible(false);
 					AbilAddLabel[i].TextLANG[AWE.LANG] = string.Empty;
 					AbilAddLabel[i].Refreh_Text_Lang();
-					AbilLabel[i].SetVisible((AWE_trueGlobal.SelectedAbilsType7[i] < 24));
+					AbilLabel[i].SetVisible((AWE_trueGlobal.SelectedAbilsType7[i] < AWE_trueGlobal.emptySlotTexture));
 				}
 				
 				if(AWE_trueGlobal.MapMenuMode == 0)
@@ -3077,9 +3077,9 @@ public class A_AbilProc : MonoBehaviour
 						// 24) was emptied during the match.
 						bool allAbilsUsed = true;
 						
-						for (int i = 0; i < 7; i ++)
+						for (int i = 0; i < AWE_trueGlobal.SLOTS; i ++)
 						{
-							if (AWE_trueGlobal.SelectedAbilsType7[i] < 24 && AWE_trueGlobal.SelectedAbilsCount7[i] != 0)
+							if (AWE_trueGlobal.SelectedAbilsType7[i] < AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsCount7[i] != 0)
 								allAbilsUsed = false;
 						}
 						

@@ -219,7 +219,7 @@ public class A_AbilProc2 : MonoBehaviour
 		void Awake()
 		{
 			// The seven quick-ability icons start hidden.
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
 			{
 				this.AbilQuickImages[i].GetComponent<AWE_gui>().Visible = false;
 			}
@@ -521,7 +521,7 @@ public class A_AbilProc2 : MonoBehaviour
 	SetTeamsVisual(AWE_trueGlobal.CountrySelectedTeam1, AWE_trueGlobal.hatSelectedTeam1, AWE_trueGlobal.CountrySelectedTeam2, AWE_trueGlobal.hatSelectedTeam2);
 	this.KubokGenBalls = 0f;
 	// The abilities chosen for the match are kept in RestoreAbils2 before any are used.
-	for (int i = 0; i < 7; i++)
+	for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
 	{
 		AWE_trueGlobal.RestoreAbils2[i] = AWE_trueGlobal.SelectedAbilsType27[i];
 		AWE_trueGlobal.SelectedAbilsCount27[i] = AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i];
@@ -755,14 +755,14 @@ public class A_AbilProc2 : MonoBehaviour
 	this.textrnsX = 0f;
 	this.Pause_Pause.SetCheced(false);
 	AWE_trueGlobal.Pause = false;
-	for (int i = 0; i < 7; i++)
+	for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
 	{
 		this.AbilLabel[i].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount27[i].ToString();
 		this.AbilLabel[i].Refreh_Text_Lang();
 		// Types 26 and 1000 are shown and used as type 25, which has an icon in ABIL.
-		if (AWE_trueGlobal.SelectedAbilsType27[i] == 26 || AWE_trueGlobal.SelectedAbilsType27[i] == 1000)
+		if (AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.lockSlotTexture2 || AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.lockSlotTexture3)
 		{
-			AWE_trueGlobal.SelectedAbilsType27[i] = 25;
+			AWE_trueGlobal.SelectedAbilsType27[i] = AWE_trueGlobal.lockSlotTexture;
 		}
 		this.AbilButtons[i].GetComponent<GUITexture>().texture = this.ABIL[AWE_trueGlobal.SelectedAbilsType27[i]];
 	}
@@ -1631,7 +1631,7 @@ private void Update()
 	{
 		if (AWE_trueGlobal.FreemiumOptions)
 		{
-			for (int slot = 0; slot < 7; slot++)
+			for (int slot = 0; slot < AWE_trueGlobal.SLOTS; slot++)
 			{
 				if (AbilAddButtons[slot].Action)
 				{
@@ -1699,13 +1699,13 @@ private void Update()
 		if ((!MainGameUI.isVisible))
 		{
 			MainGameUI.SetVisible(true);
-			for (counter = 0; (counter < 7); counter++)
+			for (counter = 0; (counter < AWE_trueGlobal.SLOTS); counter++)
 			{
-				AbilButtons[counter].SetVisible((AWE_trueGlobal.SelectedAbilsType27[counter] < 24));
+				AbilButtons[counter].SetVisible((AWE_trueGlobal.SelectedAbilsType27[counter] < AWE_trueGlobal.emptySlotTexture));
 				AbilAddButtons[counter].SetVisible(false);
 				AbilAddLabel[counter].TextLANG[AWE.LANG] = string.Empty;
 				AbilAddLabel[counter].Refreh_Text_Lang();
-				AbilLabel[counter].SetVisible((AWE_trueGlobal.SelectedAbilsType27[counter] < 24));
+				AbilLabel[counter].SetVisible((AWE_trueGlobal.SelectedAbilsType27[counter] < AWE_trueGlobal.emptySlotTexture));
 			}
 			if ((AWE_trueGlobal.MapMenuMode == 0))
 			{
