@@ -25,14 +25,14 @@ public class A_Player2Control : MonoBehaviour {
         // Slots with types 24, 25 or 26 count as empty; each one is filled from the next occupied
         // slot to the right, which is then marked empty with type 24.
         for(int i = 0; i < 6; i++) {
-            if(AWE_trueGlobal.SelectedAbilsType27[i] == 24 || AWE_trueGlobal.SelectedAbilsType27[i] == 25 || AWE_trueGlobal.SelectedAbilsType27[i] == 26) {
-                for(int j = i + 1; j < 7; j++) {
-                    if(AWE_trueGlobal.SelectedAbilsType27[j] != 24 && AWE_trueGlobal.SelectedAbilsType27[j] != 25 && AWE_trueGlobal.SelectedAbilsType27[j] != 26){
+            if(AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.emptySlotTexture || AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.lockSlotTexture || AWE_trueGlobal.SelectedAbilsType27[i] == AWE_trueGlobal.lockSlotTexture2) {
+                for(int j = i + 1; j < AWE_trueGlobal.SLOTS; j++) {
+                    if(AWE_trueGlobal.SelectedAbilsType27[j] != AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType27[j] != AWE_trueGlobal.lockSlotTexture && AWE_trueGlobal.SelectedAbilsType27[j] != AWE_trueGlobal.lockSlotTexture2){
                         AWE_trueGlobal.SelectedAbilsCount27[i] = AWE_trueGlobal.SelectedAbilsCount27[j];
                         AWE_trueGlobal.SelectedAbilsType27[i] = AWE_trueGlobal.SelectedAbilsType27[j];
                         AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[i] = AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[j];
                         AWE_trueGlobal.SelectedAbilsCountSaveOnStart27[j] = 0;
-                        AWE_trueGlobal.SelectedAbilsType27[j] = 24;
+                        AWE_trueGlobal.SelectedAbilsType27[j] = AWE_trueGlobal.emptySlotTexture;
                         AWE_trueGlobal.SelectedAbilsCount27[j] = 0;
                         break;
                     }
@@ -41,8 +41,8 @@ public class A_Player2Control : MonoBehaviour {
         }
         // countActiveAbil ends up as the last occupied index, which is the upper bound for cycling
         // through abilities. It stays 0 when no slot is occupied.
-        for(int i = 0; i < 7; i++) {
-            if(AWE_trueGlobal.SelectedAbilsType27[i] != 24 && AWE_trueGlobal.SelectedAbilsType27[i] != 25 && AWE_trueGlobal.SelectedAbilsType27[i] != 26) {
+        for(int i = 0; i < AWE_trueGlobal.SLOTS; i++) {
+            if(AWE_trueGlobal.SelectedAbilsType27[i] != AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType27[i] != AWE_trueGlobal.lockSlotTexture && AWE_trueGlobal.SelectedAbilsType27[i] != AWE_trueGlobal.lockSlotTexture2) {
                 countActiveAbil = i;
             }
         }

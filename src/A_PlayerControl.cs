@@ -39,11 +39,11 @@ public class A_PlayerControl : MonoBehaviour
         // the end; the outer loop stops at 5 because slot 6 has nothing after it to swap in.
         for (var i = 0; i < 6; i++)
         {
-            if (AWE_trueGlobal.SelectedAbilsType7[i] == 24 || AWE_trueGlobal.SelectedAbilsType7[i] == 25 || AWE_trueGlobal.SelectedAbilsType7[i] == 26)
+            if (AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.emptySlotTexture || AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.lockSlotTexture || AWE_trueGlobal.SelectedAbilsType7[i] == AWE_trueGlobal.lockSlotTexture2)
             {
-                for (var j = i + 1; j < 7; j++)
+                for (var j = i + 1; j < AWE_trueGlobal.SLOTS; j++)
                 {
-                    if (AWE_trueGlobal.SelectedAbilsType7[j] != 24 && AWE_trueGlobal.SelectedAbilsType7[j] != 25 && AWE_trueGlobal.SelectedAbilsType7[j] != 26)
+                    if (AWE_trueGlobal.SelectedAbilsType7[j] != AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType7[j] != AWE_trueGlobal.lockSlotTexture && AWE_trueGlobal.SelectedAbilsType7[j] != AWE_trueGlobal.lockSlotTexture2)
                     {
                         // Swaps the first real ability found later into slot i and marks its old
                         // slot as type 24 with zero counts, so the inner search skips it next
@@ -53,7 +53,7 @@ public class A_PlayerControl : MonoBehaviour
                         AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[i] = AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[j];
                         AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[j] = 0;
                         AWE_trueGlobal.SelectedAbilsCount7[j] = 0;
-                        AWE_trueGlobal.SelectedAbilsType7[j] = 24;
+                        AWE_trueGlobal.SelectedAbilsType7[j] = AWE_trueGlobal.emptySlotTexture;
                         break;
                     }
                 }
@@ -61,9 +61,9 @@ public class A_PlayerControl : MonoBehaviour
         }
         // After compaction countActiveAbil is the highest index holding a real ability. With no
         // real ability it stays 0, so cycling still lands on slot 0.
-        for (var i = 0; i < 7; i++)
+        for (var i = 0; i < AWE_trueGlobal.SLOTS; i++)
         {
-            if (AWE_trueGlobal.SelectedAbilsType7[i] != 24 && AWE_trueGlobal.SelectedAbilsType7[i] != 25 && AWE_trueGlobal.SelectedAbilsType7[i] != 26)
+            if (AWE_trueGlobal.SelectedAbilsType7[i] != AWE_trueGlobal.emptySlotTexture && AWE_trueGlobal.SelectedAbilsType7[i] != AWE_trueGlobal.lockSlotTexture && AWE_trueGlobal.SelectedAbilsType7[i] != AWE_trueGlobal.lockSlotTexture2)
             {
                 countActiveAbil = i;
             }
