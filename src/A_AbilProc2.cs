@@ -253,7 +253,7 @@ public class A_AbilProc2 : MonoBehaviour
 				FBPublishButton_starstxt.SetVisible(false);
 			}
 			// Freemium play in map mode 0 shows the 500 and 1000 target art.
-			if ((AWE.Freemium && (AWE_trueGlobal.MapMenuMode == 0)))
+			if (AWE.Freemium && (AWE_trueGlobal.MapMenuMode == 0))
 			{				
 				this.target1.GetComponent<GUITexture>().texture = Target500;
 				this.target2.GetComponent<GUITexture>().texture = Target1000;
@@ -275,7 +275,7 @@ public class A_AbilProc2 : MonoBehaviour
 		this.kubok.SetActive(isCupMode);
 		// Cup mode puts the four team flags along one side line. Other modes put two flags behind
 		// each goal.
-		if ((AWE_trueGlobal.GameModeType != 3))
+		if (AWE_trueGlobal.GameModeType != 3)
 		{
 			UnityEngine.Object.Instantiate(this.FlagTeam1Pref, new Vector3(1.245f, 0.401f, -1.0935f), Quaternion.Euler(-90f, 0f, 0f));
 			UnityEngine.Object.Instantiate(this.FlagTeam1Pref, new Vector3(0.965f, 0.401f, -1.0935f), Quaternion.Euler(-90f, 0f, 0f));
@@ -349,7 +349,7 @@ public class A_AbilProc2 : MonoBehaviour
 		}
 		// Each block lists the countries whose kit does not combine with one hat. A match sets the
 		// hat to -1 (no hat).
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 0) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 0) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			2,
 			3,
@@ -372,11 +372,11 @@ public class A_AbilProc2 : MonoBehaviour
 			37,
 			38,
 			39
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 1) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 1) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			5,
 			13,
@@ -387,11 +387,11 @@ public class A_AbilProc2 : MonoBehaviour
 			25,
 			37,
 			36
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 2) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 2) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			2,
 			3,
@@ -414,11 +414,11 @@ public class A_AbilProc2 : MonoBehaviour
 			28,
 			37,
 			36
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 3) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 3) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			2,
 			3,
@@ -442,11 +442,11 @@ public class A_AbilProc2 : MonoBehaviour
 			27,
 			28,
 			38
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 4) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 4) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			0,
 			1,
@@ -471,11 +471,11 @@ public class A_AbilProc2 : MonoBehaviour
 			24,
 			26,
 			28
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((((AWE_trueGlobal.hatSelectedTeam2 == 5) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
+		if ((AWE_trueGlobal.hatSelectedTeam2 == 5) && AWE.In(AWE_trueGlobal.CountrySelectedTeam2, new int[]
 		{
 			0,
 			1,
@@ -496,17 +496,17 @@ public class A_AbilProc2 : MonoBehaviour
 			24,
 			26,
 			27
-		}))))
+		}))
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
-		if ((AWE_trueGlobal.hatSelectedTeam2 < -1))
+		if (AWE_trueGlobal.hatSelectedTeam2 < -1)
 		{
 			AWE_trueGlobal.hatSelectedTeam2 = -1;
 		}
 		// Online, team 2 mirrors the player's own country, hat and eyes. The random picks above
 		// are replaced.
-		if ((AWE_trueGlobal.MapMenuMode == 2))
+		if (AWE_trueGlobal.MapMenuMode == 2)
 		{
 			AWE_trueGlobal.CountrySelectedTeam2 = AWE_trueGlobal.CountrySelectedTeam1;
 			AWE_trueGlobal.hatSelectedTeam2 = AWE_trueGlobal.hatSelectedTeam1;
@@ -1233,19 +1233,19 @@ public class A_AbilProc2 : MonoBehaviour
 			UpdateVisual = true;
 			_team1_cntry = team1_cntry;
 			// A country of -1 means a random pick, and only from 0 to 19.
-			if ((_team1_cntry == -1))
+			if (_team1_cntry == -1)
 			{
 				_team1_cntry = UnityEngine.Random.Range(0, 20);
 			}
 			_team1_hat = team1_hat;
 			_team2_cntry = team2_cntry;
-			if ((_team2_cntry == -1))
+			if (_team2_cntry == -1)
 			{
 				_team2_cntry = UnityEngine.Random.Range(0, 20);
 			}
 			_team2_hat = team2_hat;
 			// On any planet other than 0, hats are turned off for both teams.
-			if ((AWE_trueGlobal.PlanetSelectedInSpace != 0))
+			if (AWE_trueGlobal.PlanetSelectedInSpace != 0)
 			{
 				_team1_hat = -1;
 				_team2_hat = -1;
@@ -1314,9 +1314,9 @@ private void Update()
 	{
 		AWE_trueGlobal.AwakeGame = false;
 		Awake();
-		bool isSpecialMode = (((((AWE_trueGlobal.GameModeType == 4) || (AWE_trueGlobal.GameModeType == 5)) || (AWE_trueGlobal.GameModeType == 6)) || (AWE_trueGlobal.GameModeType == 7)) || (AWE_trueGlobal.GameModeType == 8));
-		timer.SetActive(((((AWE_trueGlobal.GameModeType == 0) || (AWE_trueGlobal.GameModeType == 3)) || isSpecialMode)));
-		TimerLabel.SetVisible(((((AWE_trueGlobal.GameModeType == 0) || (AWE_trueGlobal.GameModeType == 3)) || isSpecialMode)));
+		bool isSpecialMode = AWE_trueGlobal.GameModeType == 4 || AWE_trueGlobal.GameModeType == 5 || AWE_trueGlobal.GameModeType == 6 || AWE_trueGlobal.GameModeType == 7 || AWE_trueGlobal.GameModeType == 8;
+		timer.SetActive(AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3 || isSpecialMode);
+		TimerLabel.SetVisible(AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3 || isSpecialMode);
 	}
 	// While the shop is open, prices are copied every frame into each language slot below
 	// AWE.LANG. Shop slots 0 to 4 show products 4 to 0, slots 5 to 9 show products 10 to 6, and
@@ -1664,9 +1664,9 @@ private void Update()
 			}
 		}
 	}
-	if ((AWE_trueGlobal.BeginMatch && !AWE_trueGlobal.Pause))
+	if (AWE_trueGlobal.BeginMatch && !AWE_trueGlobal.Pause)
 	{
-		if (((AWE_trueGlobal.MapMenuMode != 2) && (AWE_trueGlobal.GameModeType != 3)))
+		if ((AWE_trueGlobal.MapMenuMode != 2) && (AWE_trueGlobal.GameModeType != 3))
 		{
 			// Outside online and cup play, team 2 goes into guard mode while team 1 leads by more
 			// than 6 goals. At 8:1 it does; at 7:1 it does not.
@@ -1676,13 +1676,13 @@ private void Update()
 		// In cup mode (type 3), two balls are dropped every 5 seconds of play until the match is
 		// decided. This happens only while fewer than 9 balls exist. Subtracting 5 keeps the extra
 		// time, so the rhythm does not drift.
-		if ((((AWE_trueGlobal.GameModeType == 3) && (AWE_trueGlobal.WinLose == 0))))
+		if ((AWE_trueGlobal.GameModeType == 3) && (AWE_trueGlobal.WinLose == 0))
 		{
 			KubokGenBalls += Time.deltaTime;
-			if ((KubokGenBalls > 5))
+			if (KubokGenBalls > 5)
 			{
 				counter = UnityEngine.GameObject.FindGameObjectsWithTag("Ball").Length;
-				if ((counter < 9))
+				if (counter < 9)
 				{
 			    	for (counter = 0; (counter < 2); counter++)
 			    	{
@@ -1696,7 +1696,7 @@ private void Update()
 	    }
 		// The in-match UI is built once, when play first runs. Ability types 24 and up get no
 		// button or label.
-		if ((!MainGameUI.isVisible))
+		if (!MainGameUI.isVisible)
 		{
 			MainGameUI.SetVisible(true);
 			for (counter = 0; (counter < AWE_trueGlobal.SLOTS); counter++)
@@ -1707,7 +1707,7 @@ private void Update()
 				AbilAddLabel[counter].Refreh_Text_Lang();
 				AbilLabel[counter].SetVisible((AWE_trueGlobal.SelectedAbilsType27[counter] < AWE_trueGlobal.emptySlotTexture));
 			}
-			if ((AWE_trueGlobal.MapMenuMode == 0))
+			if (AWE_trueGlobal.MapMenuMode == 0)
 			{
 				// In map mode 0 the guard button appears only from level 10 on, and never in cup
 				// mode.
@@ -1843,19 +1843,19 @@ private void Update()
 			{
 				InstrumentSlot = InstrumentSlottemp;
 				// A slot of -1 or an empty count skips placing the ability.
-				if ((((InstrumentSlot != -1) && (AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] > 0))))
+				if ((InstrumentSlot != -1) && (AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] > 0))
 				{
-					InstrumentType = AWE_trueGlobal.SelectedAbilsType27[(InstrumentSlot - 1)];
-					if ((InstrumentType == 0))
+					InstrumentType = AWE_trueGlobal.SelectedAbilsType27[InstrumentSlot - 1];
+					if (InstrumentType == 0)
 					{
 						SendMultiplayerInstrument = InstrumentType;
 						MultiplayerCoord = PlaneIntersect.Cursor3D;
 						UnityEngine.Object.Instantiate(MinePref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, 0f, 0f));
-						AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+						AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 					}
 					else
 					{
-						if ((InstrumentType == 1))
+						if (InstrumentType == 1)
 						{
 							// Targeted abilities pick the player of either team closest to the
 							// cursor in the ground plane. The search starts at 100, so a player at
@@ -1882,21 +1882,21 @@ private void Update()
 							}
 							// A player who already has a shield is not picked again, and the
 							// ability count stays the same.
-							if (((nearest != null) && !nearest.GetComponent<A_PlayerAI>().InShield))
+							if ((nearest != null) && !nearest.GetComponent<A_PlayerAI>().InShield)
 							{
 								SendMultiplayerInstrument = InstrumentType;
 								MultiplayerCoord = nearest.transform.position;
 								MultiplayerCoord.y += 0.04f;
 								MultiplayerCoord.z += 0.02f;
 								GameObject shield = (UnityEngine.Object.Instantiate(ShldPref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f)) as GameObject);
-								AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+								AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 								shield.GetComponent<A_Shield>().MeAttachedTo = nearest;
 								nearest.GetComponent<A_PlayerAI>().InShield = true;
 							}
 						}
 						else
 						{
-							if ((InstrumentType == 2))
+							if (InstrumentType == 2)
 							{
 								float nearestDistance = 100f;
 								GameObject nearest = null;
@@ -1918,7 +1918,7 @@ private void Update()
 										nearest = player;
 									}
 								}
-								if (((nearest != null) && !nearest.GetComponent<A_PlayerAI>().InSpeed))
+								if ((nearest != null) && !nearest.GetComponent<A_PlayerAI>().InSpeed)
 								{
 									SendMultiplayerInstrument = InstrumentType;
 									MultiplayerCoord = nearest.transform.position;
@@ -1928,35 +1928,35 @@ private void Update()
 									GameObject speedUp = (UnityEngine.Object.Instantiate(SpeedPref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f)) as GameObject);
 									speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = nearest;
 									nearest.GetComponent<A_PlayerAI>().InSpeed = true;
-									AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+									AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 								}
 							}
 							else
 							{
-								if ((InstrumentType == 3))
+								if (InstrumentType == 3)
 								{
 									SendMultiplayerInstrument = InstrumentType;
 									MultiplayerCoord = PlaneIntersect.Cursor3D;
 									UnityEngine.Object.Instantiate(GluePref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, UnityEngine.Random.Range(0, 360), 0f));
-									AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+									AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 								}
 								else
 								{
-									if ((InstrumentType == 4))
+									if (InstrumentType == 4)
 									{
 										SendMultiplayerInstrument = InstrumentType;
 										MultiplayerCoord = PlaneIntersect.Cursor3D;
 										// Ball drops are clamped to x within ±1.35. Online the
 										// ball is dropped from 2.2 high, not 0.25.
-										if ((MultiplayerCoord.x > 1.35f))
+										if (MultiplayerCoord.x > 1.35f)
 										{
 											MultiplayerCoord.x = 1.35f;
 										}
-										if ((MultiplayerCoord.x < -1.35f))
+										if (MultiplayerCoord.x < -1.35f)
 										{
 											MultiplayerCoord.x = -1.35f;
 										}
-										if ((IsMultiplayer == false))
+										if (IsMultiplayer == false)
 										{
 											UnityEngine.Object.Instantiate(BallPref, (MultiplayerCoord + new Vector3(0f, 0.25f, 0f)), Quaternion.Euler(-90f, 0f, 0f));
 										}
@@ -1964,20 +1964,20 @@ private void Update()
 										{
 											UnityEngine.Object.Instantiate(BallPref, (MultiplayerCoord + new Vector3(0f, 2.2f, 0f)), Quaternion.Euler(-90f, 0f, 0f));
 										}
-										AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+										AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 									}
 									else
 									{
-										if ((InstrumentType == 5))
+										if (InstrumentType == 5)
 										{
 											SendMultiplayerInstrument = InstrumentType;
 											MultiplayerCoord = PlaneIntersect.Cursor3D;
 											UnityEngine.Object.Instantiate(BlockPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, UnityEngine.Random.Range(0, 360), 0f));
-											AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+											AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 										}
 										else
 										{
-											if ((InstrumentType == 6))
+											if (InstrumentType == 6)
 											{
 												// Placing slow motion by a tap on the pitch does
 												// nothing unless the extra button is held. It is
@@ -1986,23 +1986,23 @@ private void Update()
 												{
 													SendMultiplayerInstrument = InstrumentType;
 													turnSlowMo = 7f;
-													AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+													AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 												}
 
 											}
 											else
 											{
-												if ((InstrumentType == 7))
+												if (InstrumentType == 7)
 												{
 													SendMultiplayerInstrument = InstrumentType;
 													MultiplayerCoord = PlaneIntersect.Cursor3D + new Vector3(1f, 1.5f, 0.5f);
 													UnityEngine.Object.Instantiate(MeteorPref, MultiplayerCoord, Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
 													UnityEngine.Object.Instantiate(MeteorSmokePref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
-													AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+													AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 												}
 												else
 												{
-													if ((InstrumentType == 8))
+													if (InstrumentType == 8)
 													{
 														float nearestDistance = 100f;
 														GameObject nearest = null;
@@ -2017,46 +2017,46 @@ private void Update()
 														}
 														// A ball that is already burning is not chosen
 														// again.
-														if (((nearest != null) && (nearest.GetComponent<A_Ball>().Burning <= 0f)))
+														if ((nearest != null) && (nearest.GetComponent<A_Ball>().Burning <= 0f))
 														{
 															SendMultiplayerInstrument = InstrumentType;
 															MultiplayerCoord = nearest.transform.position;
 															MultiplayerCoord.y += 0.04f;
 															MultiplayerCoord.z += 0.02f;
 															nearest.GetComponent<A_Ball>().Burning = 5f;
-															AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+															AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 														}
 													}
 													else
 													{
-														if ((InstrumentType == 9))
+														if (InstrumentType == 9)
 														{
 															SendMultiplayerInstrument = InstrumentType;
 															MultiplayerCoord = PlaneIntersect.Cursor3D;
 															UnityEngine.Object.Instantiate(PortalPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, 0f, 0f));
-															AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+															AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 														}
 														else
 														{
-															if ((InstrumentType == 10))
+															if (InstrumentType == 10)
 															{
 																SendMultiplayerInstrument = InstrumentType;
 																MultiplayerCoord = PlaneIntersect.Cursor3D;
 																UnityEngine.Object.Instantiate(FirewallPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, 0f, 0f));
-																AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 															}
 															else
 															{
-																if ((InstrumentType == 11))
+																if (InstrumentType == 11)
 																{
 																	SendMultiplayerInstrument = InstrumentType;
 																	MultiplayerCoord = PlaneIntersect.Cursor3D;
 																	UnityEngine.Object.Instantiate(RainPref, PlaneIntersect.Cursor3D, Quaternion.Euler(-90f, 0f, 0f));
-																	AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																	AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																}
 																else
 																{
-																	if ((InstrumentType == 12))
+																	if (InstrumentType == 12)
 																	{
 																		float nearestDistance = 100f;
 																		GameObject nearest = null;
@@ -2081,32 +2081,32 @@ private void Update()
 																		// A red card applies only to a player without one.
 																		// Online, only the sound plays and the count drops
 																		// here; the card and child 5 are not set locally.
-																		if (((nearest != null) && (nearest.GetComponent<A_PlayerAI>().RedCard == 0f)))
+																		if ((nearest != null) && (nearest.GetComponent<A_PlayerAI>().RedCard == 0f))
 																		{
 																			SendMultiplayerInstrument = InstrumentType;
 																			MultiplayerCoord = nearest.transform.position;
-																			if ((IsMultiplayer == false))
+																			if (IsMultiplayer == false)
 																			{
 																				nearest.GetComponent<A_PlayerAI>().RedCard = 20f;
 																				nearest.transform.GetChild(5).gameObject.SetActive(true);
 																			}
 																			AudioSource.PlayClipAtPoint(RedCard[UnityEngine.Random.Range(0, 3)], base.transform.position);
-																			AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																			AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																		}
 																	}
 																	else
 																	{
-																		if ((InstrumentType == 13))
+																		if (InstrumentType == 13)
 																		{
 																			SendMultiplayerInstrument = InstrumentType;
 																			MultiplayerCoord = PlaneIntersect.Cursor3D;
 																			MultiplayerCoord.y = 0.05348875f;
 																			UnityEngine.Object.Instantiate(FansPrefab, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
-																			AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																			AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																		}
 																		else
 																		{
-																			if ((InstrumentType == 14))
+																			if (InstrumentType == 14)
 																			{
 																				float nearestDistance = 100f;
 																				GameObject nearest = null;
@@ -2131,7 +2131,7 @@ private void Update()
 																				// Sparta needs a player not already in Sparta. It
 																				// shows children 6 to 8 and attaches the effect to
 																				// that player for 15 units.
-																				if (((nearest != null) && (nearest.GetComponent<A_PlayerAI>().Sparta == 0f)))
+																				if ((nearest != null) && (nearest.GetComponent<A_PlayerAI>().Sparta == 0f))
 																				{
 																					SendMultiplayerInstrument = InstrumentType;
 																					MultiplayerCoord = nearest.transform.position;
@@ -2141,42 +2141,42 @@ private void Update()
 																					nearest.transform.GetChild(8).gameObject.SetActive(true);
 																					GameObject sparta = (UnityEngine.Object.Instantiate(SpartaPref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f)) as GameObject);
 																					sparta.GetComponent<_A_sparta>().MeAttachedTo = nearest;
-																					AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																					AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																				}
 																			}
 																			else
 																			{
-																				if ((InstrumentType == 15))
+																				if (InstrumentType == 15)
 																				{
 																					SendMultiplayerInstrument = InstrumentType;
 																					MultiplayerCoord = PlaneIntersect.Cursor3D;
 																					MultiplayerCoord.y = 1.1f;
 																					UnityEngine.Object.Instantiate(CagePref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f));
-																					AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																					AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																				}
 																				else
 																				{
-																					if ((InstrumentType == 16))
+																					if (InstrumentType == 16)
 																					{
 																						SendMultiplayerInstrument = InstrumentType;
 																						MultiplayerCoord = PlaneIntersect.Cursor3D;
 																						MultiplayerCoord.y = 1.1f;
 																						UnityEngine.Object.Instantiate(CanonPref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f));
-																						AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																						AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																					}
 																					else
 																					{
-																						if ((InstrumentType == 18))
+																						if (InstrumentType == 18)
 																						{
 																							SendMultiplayerInstrument = InstrumentType;
 																							MultiplayerCoord = PlaneIntersect.Cursor3D;
 																							MultiplayerCoord.y = 1.1f;
 																							UnityEngine.Object.Instantiate(CowPref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f));
-																							AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																							AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																						}
 																						else
 																						{
-																							if ((InstrumentType == 19))
+																							if (InstrumentType == 19)
 																							{
 																								SendMultiplayerInstrument = InstrumentType;
 																								MultiplayerCoord = PlaneIntersect.Cursor3D;
@@ -2185,11 +2185,11 @@ private void Update()
 																								// that they travel in from off to the side.
 																								MultiplayerCoord.x -= 3.5f;
 																								UnityEngine.Object.Instantiate(UfoPref, MultiplayerCoord, Quaternion.Euler(-90f, 0f, 0f));
-																								AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																								AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																							}
 																							else
 																							{
-																								if ((InstrumentType == 20))
+																								if (InstrumentType == 20)
 																								{
 																									SendMultiplayerInstrument = InstrumentType;
 																									MultiplayerCoord = PlaneIntersect.Cursor3D;
@@ -2197,37 +2197,37 @@ private void Update()
 																									MultiplayerCoord.x -= 2.968f;
 																									MultiplayerCoord.z += 1.85465f;
 																									UnityEngine.Object.Instantiate(PlanePref, MultiplayerCoord, Quaternion.Euler(0f, 32f, 0f));
-																									AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																									AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																								}
 																								else
 																								{
-																									if ((InstrumentType == 21))
+																									if (InstrumentType == 21)
 																									{
 																										SendMultiplayerInstrument = InstrumentType;
 																										MultiplayerCoord = PlaneIntersect.Cursor3D;
 																										MultiplayerCoord.y = 1.1f;
 																										UnityEngine.Object.Instantiate(RocketPref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
-																										AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																										AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																									}
 																									else
 																									{
-																										if ((InstrumentType == 22))
+																										if (InstrumentType == 22)
 																										{
 																											SendMultiplayerInstrument = InstrumentType;
 																											MultiplayerCoord = PlaneIntersect.Cursor3D;
 																											MultiplayerCoord.y = 1.1f;
 																											UnityEngine.Object.Instantiate(TornadoPref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
-																											AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																											AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																										}
 																										else
 																										{
-																											if ((InstrumentType == 23))
+																											if (InstrumentType == 23)
 																											{
 																												SendMultiplayerInstrument = InstrumentType;
 																												MultiplayerCoord = PlaneIntersect.Cursor3D;
 																												MultiplayerCoord.y = 1.1f;
 																												UnityEngine.Object.Instantiate(TurretPref, MultiplayerCoord, Quaternion.Euler(0f, 0f, 0f));
-																												AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] -= 1;
+																												AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] -= 1;
 																											}
 																										}
 																									}
@@ -2251,13 +2251,13 @@ private void Update()
 							}
 						}
 					}
-					AbilLabel[(InstrumentSlot - 1)].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)].ToString();
-					AbilLabel[(InstrumentSlot - 1)].Refreh_Text_Lang();
-					if ((AWE_trueGlobal.SelectedAbilsCount27[(InstrumentSlot - 1)] == 0))
+					AbilLabel[InstrumentSlot - 1].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1].ToString();
+					AbilLabel[InstrumentSlot - 1].Refreh_Text_Lang();
+					if (AWE_trueGlobal.SelectedAbilsCount27[InstrumentSlot - 1] == 0)
 					{
-						if ((AWE_trueGlobal.MapMenuMode == 2))
+						if (AWE_trueGlobal.MapMenuMode == 2)
 						{
-							AbilButtons[(InstrumentSlot - 1)].GetComponent<AWE_gui>().OriginalColor = new Color(0.2f, 0.2f, 0.2f, 0.3f);
+							AbilButtons[InstrumentSlot - 1].GetComponent<AWE_gui>().OriginalColor = new Color(0.2f, 0.2f, 0.2f, 0.3f);
 						}
 						else
 						{
@@ -2388,7 +2388,7 @@ private void Update()
 	{
 		// On the extra-time offer, declining ends the match as a loss. This resets the victory
 		// streak and stops recording.
-		if ((ExtraTime))
+		if (ExtraTime)
 		{
 			if (WinLoseNextExtra.Downed)
 			{
@@ -2447,15 +2447,15 @@ private void Update()
 			{
 				// An online match starts its countdown only when connected. The master also needs
 				// a second player.
-				if ((((!PhotonNetwork.isMasterClient && (PhotonNetwork.connectionStateDetailed == PeerState.Joined)) || (((((AWE_multiplayer.PlayersCount == 2) && PhotonNetwork.isMasterClient) && (PhotonNetwork.connectionStateDetailed == PeerState.Joined)))))))
+				if ((!PhotonNetwork.isMasterClient && PhotonNetwork.connectionStateDetailed == PeerState.Joined) || (AWE_multiplayer.PlayersCount == 2 && PhotonNetwork.isMasterClient && PhotonNetwork.connectionStateDetailed == PeerState.Joined))
 				{
 					Pause_Pause.GetComponent<AWE_gui>().SetVisible(true);
 					// Online, the countdown runs only from 3 seconds down. A timer above 3 waits
 					// here.
-					if ((BeginWaitTimer <= 3f))
+					if (BeginWaitTimer <= 3f)
 					{
 						BeginWaitTimer -= Time.deltaTime;
-						if ((BeginWaitTimer <= 0f))
+						if (BeginWaitTimer <= 0f)
 						{
 							BeginWaitTimer = 6.1f;
 							AWE_trueGlobal.BeginMatch = true;
@@ -2473,14 +2473,14 @@ private void Update()
 			{
 				// Offline, the countdown runs from the 7 seconds set in Awake.
 				BeginWaitTimer -= Time.deltaTime;
-				if ((BeginWaitTimer <= 0f))
+				if (BeginWaitTimer <= 0f)
 				{
 					AWE_trueGlobal.BeginMatch = true;
 					BeginWaitTimer = 5f;
 					AudioSource.PlayClipAtPoint(StartMatch, Camera.main.transform.position);
 				}
 			}			
-			if ((MainGameUI.isVisible))
+			if (MainGameUI.isVisible)
 			{
 				MainGameUI.SetVisible(false);
 			}
@@ -2499,7 +2499,7 @@ private void Update()
 	}
 	// After a Facebook post the share controls are hidden, and the flag is cleared so this runs
 	// once.
-	if ((AWE_trueGlobal.FBPublished && FBPublishButton.GetComponent<AWE_gui>().Visible))
+	if (AWE_trueGlobal.FBPublished && FBPublishButton.GetComponent<AWE_gui>().Visible)
 	{
 		FBPublishButton.GetComponent<AWE_gui>().SetVisible(false);
 		FBPublishButton_txt.SetVisible(false);
@@ -2551,11 +2551,11 @@ private void Update()
 			Pause_Menu.SetVisible(AWE_trueGlobal.Pause);
 			Pause_Settings.SetVisible(false);
 			// Online play never offers restart in the pause menu.
-			if ((AWE_trueGlobal.MapMenuMode != 2))
+			if (AWE_trueGlobal.MapMenuMode != 2)
 			{
 				Pause_Restart.SetVisible(AWE_trueGlobal.Pause);
 			}
-			if ((AWE_trueGlobal.Pause))
+			if (AWE_trueGlobal.Pause)
 			{
 				if (Everyplay.IsSupported() && AWE_trueGlobal.EveryplayOn)
 				{
@@ -2653,7 +2653,7 @@ private void Update()
 							}
 							// ReqireCredits sends the player to render mode 4, and otherwise to
 							// mode 2.
-							if ((ReqireCredits))
+							if (ReqireCredits)
 							{
 								AWE.SetRenderMode(4);
 							}
@@ -2688,20 +2688,20 @@ private void Update()
 	AWE.Input_Current_Zoom = AWE.Input_Target_Zoom;
 	A_menu_map.SAVE();
 	}
-	if ((AWE.Input_Target_Zoom != AWE.Input_Current_Zoom))
+	if (AWE.Input_Target_Zoom != AWE.Input_Current_Zoom)
 	{
 	bool wasFixed = AWE_trueGlobal.FixedCamera;
 	// A zoom in fixes the camera, and a zoom out frees it. The current zoom is synced and saved
 	// only when the mode changes.
-	if ((AWE.Input_Target_Zoom > AWE.Input_Current_Zoom))
+	if (AWE.Input_Target_Zoom > AWE.Input_Current_Zoom)
 	{
 		AWE_trueGlobal.FixedCamera = true;
 	}
-	else if ((AWE.Input_Target_Zoom < AWE.Input_Current_Zoom))
+	else if (AWE.Input_Target_Zoom < AWE.Input_Current_Zoom)
 	{
 		AWE_trueGlobal.FixedCamera = false;
 	}
-	if ((wasFixed != AWE_trueGlobal.FixedCamera))
+	if (wasFixed != AWE_trueGlobal.FixedCamera)
 	{
 		AWE.Input_Current_Zoom = AWE.Input_Target_Zoom;
 		A_menu_map.SAVE();
