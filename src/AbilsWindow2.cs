@@ -308,26 +308,26 @@ public class AbilsWindow2 : MonoBehaviour {
             }else{
                 HintAbilDesc.TextLANG[AWE.LANG] = AWE_trueGlobal.abilsNames[AWE_trueGlobal.AbilsCount + AWE.LANG*(AWE_trueGlobal.AbilsCount + 1)][1];
                 //Выяснил что способность находится в турнирном наборе, выставляю описание доступности
-                int TempLV = -1;
+                int unlockLevel = -1;
                 // The level is the 1-based index of the first of 60 tournament rows, with five
                 // abilities each, that contains this ability.
                 for (int i = 0; i < 60; i++){
-                    if (AWE_trueGlobal.TournamentAbils[i][0] == ClickOnAbilIndex){TempLV = i+1; break;} 
-                    if (AWE_trueGlobal.TournamentAbils[i][1] == ClickOnAbilIndex){TempLV = i+1; break;}
-                    if (AWE_trueGlobal.TournamentAbils[i][2] == ClickOnAbilIndex){TempLV = i+1; break;}
-                    if (AWE_trueGlobal.TournamentAbils[i][3] == ClickOnAbilIndex){TempLV = i+1; break;}
-                    if (AWE_trueGlobal.TournamentAbils[i][4] == ClickOnAbilIndex){TempLV = i+1; break;}
+                    if (AWE_trueGlobal.TournamentAbils[i][0] == ClickOnAbilIndex){unlockLevel = i+1; break;} 
+                    if (AWE_trueGlobal.TournamentAbils[i][1] == ClickOnAbilIndex){unlockLevel = i+1; break;}
+                    if (AWE_trueGlobal.TournamentAbils[i][2] == ClickOnAbilIndex){unlockLevel = i+1; break;}
+                    if (AWE_trueGlobal.TournamentAbils[i][3] == ClickOnAbilIndex){unlockLevel = i+1; break;}
+                    if (AWE_trueGlobal.TournamentAbils[i][4] == ClickOnAbilIndex){unlockLevel = i+1; break;}
                 }
                 if (ClickOnAbilIndex == 16 //BomBN
                     ||  ClickOnAbilIndex == 18 //Explode
                     ||  ClickOnAbilIndex == 19
                     ||  ClickOnAbilIndex == 20){
                     // When FreemiumOptions is off, these four abilities always report level 7.
-                    if (!AWE_trueGlobal.FreemiumOptions){TempLV = 7;}
+                    if (!AWE_trueGlobal.FreemiumOptions){unlockLevel = 7;}
                 }
                 //Замена 99 в описании на требуемый уровень
-                if (TempLV != -1){                    
-                    HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", TempLV.ToString());                    
+                if (unlockLevel != -1){                    
+                    HintAbilDesc.TextLANG[AWE.LANG] = HintAbilDesc.TextLANG[AWE.LANG].Replace("99", unlockLevel.ToString());                    
                     if (!AWE_trueGlobal.FreemiumOptions){//Кастомная замена описания для AllUnlocked                        
                         // Keeps only the text before the first comma. If the text has no comma,
                         // IndexOf returns -1 and Substring throws.
