@@ -93,12 +93,12 @@ public class AWE_guiProc_image : MonoBehaviour {
         float scrHeight = Screen.height + 0.001f;
         // Height is scaled by the aspect ratio so PercentHeight is a share of screen width, e.g.
         // 1920x1080 with 0.1 gives about 0.178.
-        Vector3 cLS = new Vector3(PercentWidth, sWidth / scrHeight * PercentHeight, 1f);
+        Vector3 Scale = new Vector3(PercentWidth, sWidth / scrHeight * PercentHeight, 1f);
         if (specialFit2)
         {
-            cLS = new Vector3(PercentWidth * (special && !special2 ? 1f : 0.8f), sWidth / scrHeight * PercentHeight * (special && !special2 ? 1f : 0.8f), 1f);
+            Scale = new Vector3(PercentWidth * (special && !special2 ? 1f : 0.8f), sWidth / scrHeight * PercentHeight * (special && !special2 ? 1f : 0.8f), 1f);
         }
-        MyTransform.localScale = cLS;
+        MyTransform.localScale = Scale;
         if (AttachedToObject == null)
         {
 
@@ -107,16 +107,16 @@ public class AWE_guiProc_image : MonoBehaviour {
             {
                 // Pulls the x position 20% toward center, then adds back an eighth of that shift.
                 // With align 1 and scale 0.1: 0.86, then 0.95 minus 0.09/8, about 0.849.
-                NewPos.x = alignHorizontal * (special ? 1f : 0.8f) * (1 - cLS.x) * 0.5f + 0.5f;
-                float Delta = NewPos.x - (alignHorizontal * (1 - cLS.x) * 0.5f + 0.5f);
+                NewPos.x = alignHorizontal * (special ? 1f : 0.8f) * (1 - Scale.x) * 0.5f + 0.5f;
+                float Delta = NewPos.x - (alignHorizontal * (1 - Scale.x) * 0.5f + 0.5f);
                 NewPos.x += Delta / 8f;
             }
             else
             {
-                NewPos.x = alignHorizontal * (1 - cLS.x) * 0.5f + 0.5f;
+                NewPos.x = alignHorizontal * (1 - Scale.x) * 0.5f + 0.5f;
             }
 
-            NewPos.y = alignVertical * (1 - cLS.y) * 0.5f + 0.5f;
+            NewPos.y = alignVertical * (1 - Scale.y) * 0.5f + 0.5f;
             if (transform.parent != null)
             {
                 if (transform.parent.name.Equals("UI_window_Garderobe") || transform.parent.name.Equals("WinLoseWindow") || transform.parent.name.Equals("UI_Window_Achive"))

@@ -46,14 +46,14 @@ public class AWE_gui_Progressbar : MonoBehaviour {
         // otherwise the width still follows Progress, as x does.
         if (SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            Vector3 cLS = new Vector3(PercentWidth * Progress, Screen.width / scrHeight * PercentHeight, 1f);
+            Vector3 Scale = new Vector3(PercentWidth * Progress, Screen.width / scrHeight * PercentHeight, 1f);
 
             if (!AttachToObject)
             {
-                NewPos.y = alignVertical * (1 - cLS.y) * 0.5f + 0.5f; 
+                NewPos.y = alignVertical * (1 - Scale.y) * 0.5f + 0.5f; 
                 NewPos.y += YPercentOffset / scrHeight * Screen.width;
             }
-            MyTransform.localScale = cLS;
+            MyTransform.localScale = Scale;
         }
         else
             MyTransform.localScale = new Vector3(PercentWidth * Progress, MyTransform.localScale.y, 1f);
