@@ -91,10 +91,10 @@ public class AWE_coreCalc : MonoBehaviour {
 
             Camera.main.GetComponent<CameraAlign>().SkyDome = SkyDom;
 
-            int randumb = Random.Range(0, 4);
+            int skyQuarter = Random.Range(0, 4);
 
             // Picks one of four vertical quarters of the sky texture.
-            SkyDomMat.mainTextureOffset = new Vector2(0, randumb * 0.25f);
+            SkyDomMat.mainTextureOffset = new Vector2(0, skyQuarter * 0.25f);
 
         }
         else if (AWE_trueGlobal.PlanetSelectedInSpace == 1)
