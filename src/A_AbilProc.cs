@@ -274,7 +274,7 @@ public class A_AbilProc : MonoBehaviour
 	public GameObject ExplosionPref;
 	
 	public Material twist;
-	private float textrnsX;
+	private float twistOffset;
 	
 	public AudioClip[] RedCard = new AudioClip[3];
 	public Texture[] FLAGS = new Texture[40];
@@ -1377,7 +1377,7 @@ public class A_AbilProc : MonoBehaviour
 		
 		WinLosTimeToExit = 0f;
 		
-		textrnsX = 0;
+		twistOffset = 0;
 		
 		Pause_Pause.SetCheced( false);
 		AWE_trueGlobal.Pause = false;
@@ -1634,13 +1634,13 @@ public class A_AbilProc : MonoBehaviour
 			{AWE_trueGlobal.happyTeam2 = 0;}
 		}
 		
-		textrnsX += Time.deltaTime*3.2f;
-		if (textrnsX > 1)
+		twistOffset += Time.deltaTime*3.2f;
+		if (twistOffset > 1)
 		{
-			textrnsX -=1;
+			twistOffset -=1;
 		}
 		
-		twist.mainTextureOffset = new Vector2(0,textrnsX);
+		twist.mainTextureOffset = new Vector2(0,twistOffset);
 		
 		// Cleared every frame so that a value set below (or 100 for pause) exists only in the
 		// frame the action happened. It is read elsewhere, presumably to forward the action.

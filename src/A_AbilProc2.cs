@@ -205,7 +205,7 @@ public class A_AbilProc2 : MonoBehaviour
 		public GameObject FansPrefab;
 		public GameObject ExplosionPref;
 		public Material twist;
-		float textrnsX;
+		float twistOffset;
 		public int currentAbilUse = -1;
 		public int quickAbilX = -1;
 		public int quickAbilB = -1;
@@ -752,7 +752,7 @@ public class A_AbilProc2 : MonoBehaviour
 	this.targetsub1.Refreh_Text_Lang();
 	this.targetsub2.Refreh_Text_Lang();
 	WinLosTimeToExit = 0f;
-	this.textrnsX = 0f;
+	this.twistOffset = 0f;
 	this.Pause_Pause.SetCheced(false);
 	AWE_trueGlobal.Pause = false;
 	for (int i = 0; i < AWE_trueGlobal.SLOTS; i++)
@@ -1512,12 +1512,12 @@ private void Update()
 	}
 	// This scrolls the twist material 3.2 texture lengths per second and keeps the offset in 0 to
 	// 1.
-	textrnsX += Time.deltaTime * 3.2f;
-	if (textrnsX > 1)
+	twistOffset += Time.deltaTime * 3.2f;
+	if (twistOffset > 1)
 	{
-		textrnsX -= 1;
+		twistOffset -= 1;
 	}
-	twist.mainTextureOffset = new Vector2(0, textrnsX);
+	twist.mainTextureOffset = new Vector2(0, twistOffset);
 	// This clears the network ability code every frame before input handling. A value set below
 	// lasts exactly one frame. Abilities use 0 to 23, and pause uses 100.
 	SendMultiplayerInstrument = -1;
